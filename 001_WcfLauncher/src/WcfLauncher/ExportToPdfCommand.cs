@@ -1,0 +1,95 @@
+using System;
+using System.Diagnostics;
+using System.Text;
+using System.Windows.Input;
+using Microsoft.Win32;
+using sharpPDF;
+using sharpPDF.Enumerators;
+using Dravenex.Helpers;
+
+namespace WcfLauncher
+{
+    public class ExportToPdfCommand : ICommand
+    {
+        private readonly AboutDlgModel model;
+
+        public ExportToPdfCommand(AboutDlgModel model)
+        {
+            this.model = model;
+        }
+
+        #region ICommand Members
+
+        /// <summary>
+        /// Builds the whole report text first, then asks for a file; cancelling the dialog writes
+        /// nothing.
+        /// </summary>
+        public void Execute(object parameter)
+        {
+            //create a document
+            var pdfDocument = new pdfDocument(string.Empty, string.Empty);
+
+            //create a page inside document
+            var page1 = pdfDocument.addPage(842, 595);
+            // 842 and 595 points are the A4 page dimensions.
+            var text = new StringBuilder();
+
+            var separator = new string('-', 95);
+
+            foreach (var productInfo in model.InstalledProducts)
+            {
+                // A blank line separates product blocks, but none goes before the first.
+                if (text.Length != 0)
+                    text.AppendLine();
+
+                text.AppendLine(separator);
+
+                text.AppendLine(productInfo.ProductName);
+
+                text.AppendLine();
+
+                text.Append(model.LicenseDetails.GetDetails());
+            }
+
+            // System information follows all product blocks and still appears when no products are
+            // listed.
+            text.AppendLine(separator);
+            text.AppendLine(model.SystemInfo.GetDetails());
+
+            page1.addParagraph(text.ToString(), 30, 812, predefinedFont.csHelvetica, 14, 535);
+
+            var saveFileDialog = new SaveFileDialog
+            {
+                Filter = Properties.Resources.PdfFilesFilter + "|*.pdf|" + Properties.Resources.AllFilesFilter + "|*",
+                DefaultExt = "pdf",
+                FileName = "Sentinel Product Report",
+            };
+
+            var saveFileDialogResult = saveFileDialog.ShowDialog();
+            // ShowDialog returns null or false when the user cancels.
+            if (saveFileDialogResult == null || saveFileDialogResult == false)
+                return;
+
+            var fileName = saveFileDialog.FileName;
+
+            try
+            {
+                pdfDocument.createPDF(fileName);
+                // Opens the saved report with the viewer associated with its extension.
+                Process.Start(fileName);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        public bool CanExecute(object parameter)
+        {
+            return true;
+        }
+
+        public event EventHandler CanExecuteChanged;
+
+        #endregion
+    }
+}

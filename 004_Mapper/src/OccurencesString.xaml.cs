@@ -1,0 +1,12 @@
+namespace Mapper;
+
+/// <summary>
+///     Interaction logic for OccurencesString.xaml
+/// </summary>
+public partial class OccurencesString
+{
+    public OccurencesString()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,12 @@
+namespace Mapper;
+
+/// <summary>
+///     Interaction logic for SetCharactersString.xaml
+/// </summary>
+public partial class SetCharactersString
+{
+    public SetCharactersString()
+    {
+        InitializeComponent();
+    }
+}

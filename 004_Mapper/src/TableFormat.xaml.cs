@@ -1,0 +1,58 @@
+#region usings
+
+using System;
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Threading;
+using Mapper.ViewModel;
+#endregion
+
+namespace Mapper
+{
+  #region TableFormat
+  /// <summary>
+  /// The table format page.
+  /// </summary>
+  public partial class TableFormat : UserControl
+  {
+    #region TableFormat
+    /// <summary>
+    /// TableFormat
+    /// </summary>
+    public TableFormat()
+    {
+      InitializeComponent();
+    }
+    #endregion
+
+    private void TableFormat_OnIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+    {
+      // Acts only on becoming visible, never on hiding.
+      if ((bool)e.NewValue)
+      {
+        BaseWizardViewModel model = DataContext as BaseWizardViewModel;
+        // Records button1 as the active input, if the data context is a BaseWizardViewModel.
+        if (model != null) model.FocusedElement = button1;
+        ThreadPool.QueueUserWorkItem(
+            obj =>
+            {
+              // Waits 200 ms on a pool thread so the UI thread is not blocked before focus moves.
+              Thread.Sleep(200);
+              if (!ViewModelBase.IsInDesignModeStatic)
+                DispatcherHelper.UIDispatcher.BeginInvoke(
+                    new Action(
+                        () =>
+                        {
+                          // Marshalled to the UI dispatcher because button1 may only be touched on
+                          // its own thread.
+                          FocusManager.SetFocusedElement(this, button1);
+                        }));
+            });
+      }
+    }
+  }
+  #endregion
+}

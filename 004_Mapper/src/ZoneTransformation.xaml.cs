@@ -1,0 +1,58 @@
+using System;
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Threading;
+using Mapper.ViewModel;
+
+namespace Mapper;
+
+/// <summary>
+///     Interaction logic for ZoneTransformation.xaml
+/// </summary>
+public partial class ZoneTransformation
+{
+    public ZoneTransformation()
+    {
+        InitializeComponent();
+    }
+
+    private void ZoneTransformation_OnIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+    {
+        if ((bool)e.NewValue)
+        {
+            if (DataContext is BaseWizardViewModel model) model.FocusedElement = listBox;
+
+            // FocusedElement is recorded for refocusing on app reactivation; the list is then
+            // focused again 200 ms later on the UI dispatcher, skipped in design mode.
+            ThreadPool.QueueUserWorkItem(delegate
+            {
+                Thread.Sleep(200);
+                if (!ViewModelBase.IsInDesignModeStatic)
+                    DispatcherHelper.UIDispatcher.BeginInvoke(new Action(() => { FocusManager.SetFocusedElement(this, listBox); }));
+            });
+        }
+    }
+
+    /// <summary>
+    /// Double-clicking the list runs AddTransCommand, only when its CanExecute allows it.
+    /// </summary>
+    private void ListBox_OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
+    {
+        if (DataContext is BaseWizardViewModel model)
+            if (model.AddTransCommand.CanExecute(null))
+                model.AddTransCommand.Execute(null);
+    }
+
+    /// <summary>
+    /// Double-clicking this control runs DeleteTransCommand, guarded by CanExecute in the same way.
+    /// </summary>
+    private void Control_OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
+    {
+        if (DataContext is BaseWizardViewModel model)
+            if (model.DeleteTransCommand.CanExecute(null))
+                model.DeleteTransCommand.Execute(null);
+    }
+}

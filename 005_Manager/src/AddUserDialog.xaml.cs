@@ -1,0 +1,38 @@
+using System.Windows;
+using GalaSoft.MvvmLight.Command;
+using Manager.Controls;
+using Manager.Properties;
+using Manager.ViewModel;
+
+namespace Manager
+{
+    public partial class AddUserDialog
+    {
+        
+        private RelayCommand _closeCommand;
+
+        public AddUserDialog()
+        {
+            InitializeComponent();
+        }
+
+        public AddUserDialog(AddUserViewModel model)
+        {
+            // DataContext is set before InitializeComponent, so bindings resolve against the model
+            // from the start.
+            DataContext = model;
+            InitializeComponent();
+        }
+        
+        /// <summary>
+        /// OK stays disabled until IsValid returns true.
+        /// </summary>
+        public RelayCommand CloseCommand => _closeCommand ?? (_closeCommand = new RelayCommand(
+			() =>
+			{
+				DialogResult = true;
+				Close();
+			},
+			() => this.IsValid()));
+    }
+}

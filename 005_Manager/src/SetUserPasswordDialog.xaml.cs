@@ -1,0 +1,34 @@
+using System.Windows;
+using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.Messaging;
+using Manager.Controls;
+using Manager.ViewModel;
+
+namespace Manager
+{
+    /// <summary>
+    /// Логика взаимодействия для SetUserPasswordDialog.xaml.
+    /// </summary>
+    public partial class SetUserPasswordDialog
+    {
+        public SetUserPasswordDialog() {
+            InitializeComponent();
+        }
+
+        public SetUserPasswordDialog(AddUserViewModel model) : this() {
+            DataContext = model;
+        }
+
+        private RelayCommand _closeCommand;
+
+        public RelayCommand CloseCommand {
+            get {
+                return _closeCommand ?? (_closeCommand = new RelayCommand(() => {
+                    DialogResult = true;
+                    Close();
+                },
+                    () => this.IsValid()));
+            }
+        }
+    }
+}

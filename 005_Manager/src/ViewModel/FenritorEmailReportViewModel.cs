@@ -1,0 +1,74 @@
+using System.Windows;
+using GalaSoft.MvvmLight;
+using Manager.Controls;
+using Manager.RemoteManager;
+using Manager.AppContext;
+using Resources = Manager.Properties.Resources;
+using Manager.Utils;
+
+namespace Manager.ViewModel
+{
+    /// <summary>
+    /// Owns the e-mail report settings for one module and sentinel; it shows defaults until the
+    /// service replies, then swaps in a new settings view model.
+    /// </summary>
+    public class FenritorEmailReportViewModel : ViewModelBase
+    {
+        private FenritorEmailReportSettingsViewModel _settings;
+
+        private string _sentinel;
+        private string _module;
+
+        public FenritorEmailReportViewModel(string module, string sentinelName, MainViewModel owner, bool isEditAllowed)
+        {
+            Owner = owner;
+            IsEditAllowed = isEditAllowed;
+
+            _sentinel = sentinelName;
+            _module = module;
+
+            // Empty settings keep bindings working before the reply; they are replaced wholesale,
+            // not updated in place.
+            _settings = new FenritorEmailReportSettingsViewModel(this, new EmailReportSettings());
+
+            Owner.Client.GetFenritorEmailReportSettingsCompleted += GetFenritorEmailReportSettingsCompleted;
+            Owner.Client.GetFenritorEmailReportSettingsAsync(module, _sentinel);
+        }
+
+        public MainViewModel Owner { get; private set; }
+
+        public bool IsEditAllowed { get; private set; }
+
+        public FenritorEmailReportSettingsViewModel Settings
+        {
+            get
+            {
+                return _settings;
+            }
+            set
+            {
+                if (_settings == value)
+                {
+                    return;
+                }
+
+                _settings = value;
+                RaisePropertyChanged("Settings");
+            }
+        }
+
+        internal string Sentinel => _sentinel;
+
+        internal string Module => _module;
+
+        private void GetFenritorEmailReportSettingsCompleted(object sender, GetFenritorEmailReportSettingsCompletedEventArgs arguments)
+        {
+            // On error the defaults stay in place and nothing is reported.
+            if (arguments.Error != null)
+            {
+                return;
+            }
+            Settings = new FenritorEmailReportSettingsViewModel(this, arguments.Result);
+        }
+    }
+}
