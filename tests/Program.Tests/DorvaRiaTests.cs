@@ -71,6 +71,12 @@ namespace Program.Tests
 			items.End.ChangeStyle(SeekCode.Mark, 0, "\r\n");
 			items.Separator = "=";
 
+			var urgent = block.CreateAction("Urgent");			// sets a variable where its mark stands
+			urgent.Start.ChangeStyle(SeekCode.Mark, 0, "URGENT");
+			urgent.Proc = FxCode.SetValue;
+			urgent.Args[1] = "Priority";
+			urgent.Args[2] = "high";
+
 			var map = Path.Combine(_dir, "orders");
 			Assert.True(design.SaveAs(map));
 
@@ -82,7 +88,7 @@ namespace Program.Tests
 
 			var data = Write("orders.txt",
 				"ORD12345\r\nCUSTOMER:  Smith \r\nITEM QTY=5\r\nITEM REF=AB-7\r\nEND\r\n" +
-				"ORD67890\r\nCUSTOMER: Jones\r\nITEM QTY=2\r\nEND\r\n");
+				"ORD67890\r\nCUSTOMER: Jones\r\nURGENT\r\nITEM QTY=2\r\nEND\r\n");
 			Assert.True(miner.SetData(data));
 			Assert.Equal(Miner.NoError, miner.Start(null));
 
@@ -95,6 +101,37 @@ namespace Program.Tests
 			Assert.Equal("67890", rec.Outputs[1]["Code"]);
 			Assert.Equal("Jones", rec.Outputs[1]["Customer"]);
 			Assert.Equal("2", rec.Outputs[1]["QTY"]);
+			Assert.False(rec.Outputs[0].ContainsKey("Priority"));
+			Assert.Equal("high", rec.Outputs[1]["Priority"]);
+		}
+
+		[Fact]
+		public void DynamicMap_SavedLoadedAndRun_SkipsHeaderAndReportsAssignmentsPerBlock()
+		{
+			var design = NewMiner(new Recorder());
+			design.MapType = MapTypes.Flux;
+			var doc = design.MainDoc;
+			doc.IsDynamic = true;
+			doc.DynAStart = "<";
+			doc.DynAEnd = ">";
+			doc.DynASep = "=";
+			doc.DynBreak = "#";
+			doc.Header.ChangeStyle(SeekCode.Mark, 0, "HDR");
+			var map = Path.Combine(_dir, "dyn.map");
+			Assert.True(design.SaveAs(map));
+
+			var rec = new Recorder();
+			var miner = NewMiner(rec);
+			miner.SetMap(map);
+			Assert.Equal(Miner.NoError, miner.LastError);
+			Assert.True(miner.SetData(Write("dyn.txt", "<Z=0>HDR<A=1><B=\" two \">#<A=3>#")));
+			Assert.Equal(Miner.NoError, miner.Start(null));
+
+			Assert.Equal(2, rec.Outputs.Count);
+			Assert.False(rec.Outputs[0].ContainsKey("Z"));
+			Assert.Equal("1", rec.Outputs[0]["A"]);
+			Assert.Equal(" two ", rec.Outputs[0]["B"]);
+			Assert.Equal("3", rec.Outputs[1]["A"]);
 		}
 
 		[Fact]
