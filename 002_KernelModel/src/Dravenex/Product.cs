@@ -1,6 +1,6 @@
 namespace Dravenex
 {
-    class Product
+    public class Product
     {
         public const string AssemblyVersion = "21.0.1.0";
         public const string AssemblyFileVersion = "21.0.1.0";

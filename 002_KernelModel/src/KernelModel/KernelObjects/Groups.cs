@@ -1,16 +1,11 @@
 using KernelModel.KernelEvents;
-using KernelModel.KernelObjects.Jobs;
-using KernelModel.KernelObjects.Proxies;
 using KernelModel.PluginInterface;
-using PluginLib;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Xml;
-using DravenexContext;
-using XmlPlugin;
 
 namespace KernelModel.KernelObjects
 {

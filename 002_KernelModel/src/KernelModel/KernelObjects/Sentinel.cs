@@ -15,15 +15,14 @@ using KernelModel.PluginInterface;
 using KernelModel.KernelEvents;
 using KernelModel.Properties;
 
-using Fenritor.Lpm.DataAnalyzer;
-using Fenritor.Lpm.DataAnalyzer.Interfaces;
+using IDataAnalyzerCallback = DorvaRia.Interfaces.IMinerCallback;
 
 using PluginInterface;
 
 namespace KernelModel.KernelObjects
 {
-    using Doc = Fenritor.Lpm.DataAnalyzer.Doc;
-    using DataAnalyzer = Fenritor.Lpm.DataAnalyzer.DataAnalyzer;
+    using Doc = DorvaRia.Doc;
+    using DataAnalyzer = DorvaRia.Miner;
 
     public class Sentinel : IEnumerable<Plugin>, IDataAnalyzerCallback
     {

@@ -3,7 +3,7 @@ namespace KernelModel.Properties
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0")]
 	[System.Diagnostics.DebuggerNonUserCodeAttribute()]
 	[System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-	internal sealed class Resources
+	internal sealed partial class Resources
 	{
 		private static global::System.Resources.ResourceManager resourceMan;
 
