@@ -1,6 +1,7 @@
 using System.Windows;
 using System.Windows.Interop;
 using GalaSoft.MvvmLight.Command;
+using Dravenex.Helpers;
 using Mapper.Controls;
 using Mapper.Properties;
 using Mapper.ViewModel;
