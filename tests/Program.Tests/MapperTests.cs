@@ -97,6 +97,32 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void PolyzoneGivesOneVariablePerItem()
+		{
+			NewFileViewModel wizard = Wizard("ITEMS\r\n<A= 1>\r\n<B=2>\r\n", "items");
+			wizard.Next();										// TextBreak: one block
+			Choose(wizard, OptionKind.Polyzone);
+			wizard.PolyzoneName = "Items";
+			wizard.Next();
+			wizard.PolyzoneSeparator = "=";
+			wizard.Next();
+			wizard.StartChoice.Mark = "<";
+			wizard.EndChoice.Mark = ">";
+			wizard.Next();										// PolyzoneTextSearch
+			wizard.Next();										// names: no transformation
+			wizard.SelectedTransformation = wizard.Transformations.First(t => t.Code == Transformation.Trim);
+			wizard.AddTrans1Command.Execute(null);
+			wizard.Next();										// values trimmed
+			Assert.Equal("ZoneTypes", wizard.CurrentPage);
+			Assert.True(wizard.Finish(), wizard.Message);
+
+			var preview = new PreviewViewModel(wizard.Owner);
+			Assert.Equal(0, preview.Run());
+			Assert.Equal(new[] { "A=1", "B=2" },
+				preview.Variables.Where(v => !v.Name.StartsWith("@")).Select(v => v.Name + "=" + v.Value));
+		}
+
+		[Fact]
 		public void ZoneNameAlreadyUsedKeepsThePage()
 		{
 			NewFileViewModel wizard = Wizard("A=1\r\n", "names");

@@ -401,7 +401,7 @@ namespace Mapper.ViewModel
 				case PolyzoneXmlSearchPage:
 					return TransPage;
 				case SubStructureTypePage:
-					if (SubStructureType == 0) return TableFormatPage;
+					if (SubStructureType == 0 && !IsXml) return TableFormatPage;
 					return IsXml ? XmlBreakPage : TextBreakPage;
 				case TableFormatPage:
 					return TableSeparatorPage;
@@ -538,8 +538,9 @@ namespace Mapper.ViewModel
 					break;
 
 				case SubStructureTypePage:
-					_zone.Part.IsDynamic = SubStructureType == 0;
-					if (SubStructureType == 0)
+					// Un noeud XML ne se lit pas en tableau : sa sous-structure est faite de blocs
+					_zone.Part.IsDynamic = SubStructureType == 0 && !IsXml;
+					if (_zone.Part.IsDynamic)
 					{
 						// Une entrée par ligne (le CR de fin est ôté par Dynamic) : les lignes qui
 						// ont le séparateur d'affectation sont des affectations, les autres l'entête
