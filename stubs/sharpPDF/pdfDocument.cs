@@ -95,7 +95,8 @@ namespace sharpPDF
 
 		private static IEnumerable<string> Wrap(XGraphics gfx, XFont font, string text, double width)
 		{
-			foreach (var paragraph in text.Replace("\r\n", "\n").Split('\n'))
+			// The font has no glyph for a tab (table cells of a plain-text report): it moves on like four spaces.
+			foreach (var paragraph in text.Replace("\r\n", "\n").Replace("\t", "    ").Split('\n'))
 			{
 				string line = string.Empty;
 				foreach (var word in paragraph.Split(' '))

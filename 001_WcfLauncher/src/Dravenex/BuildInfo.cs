@@ -13,7 +13,7 @@ namespace Dravenex
 
       static BuildInfo()
       {
-         var c = GetAttribute<BuildInfoAttribute>(typeof(BuildInfo).Assembly);
+         var c = GetAttribute<ProductNameAttribute>(typeof(BuildInfo).Assembly);
 
          ServiceName = c.ServiceName;
          MutexName = c.MutexName;

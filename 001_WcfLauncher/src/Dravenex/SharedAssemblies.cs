@@ -31,7 +31,7 @@ namespace Dravenex
 			var productAttribute = GetAttribute<AssemblyProductAttribute>(a);
 			var copyrightAttribute = GetAttribute<AssemblyCopyrightAttribute>(a);
 			var productionYearAttribute = GetAttribute<Fenritor.MSBuild.Sdk.Attributes.ProductionYearAttribute>(a);
-			var customInfo = GetAttribute<Fenritor.MSBuild.Sdk.Attributes.CustomInfoAttribute>(a);
+			var customInfo = GetAttribute<Fenritor.MSBuild.Sdk.Attributes.FenritorMsiVersionAttribute>(a);
 
 			TalralioAssemblyVersion = fileVersionAttribute.Version;
 			TalralioFileVersion = fileVersionAttribute.Version;
@@ -76,7 +76,7 @@ namespace Dravenex
 		{
 			var a = typeof(CommonAssemblyInfo).Assembly;
 
-			var customInfo = GetAttribute<Fenritor.MSBuild.Sdk.Attributes.CommonInfoAttribute>(a);
+			var customInfo = GetAttribute<Fenritor.MSBuild.Sdk.Attributes.ClientMsiVersionAttribute>(a);
 
 			TalralioWixInstallerVersion = customInfo.WixInstallerVersion;
 			TalralioApplicationVersion = customInfo.ApplicationVersion;

@@ -1,4 +1,3 @@
-using Sentinel;
 using System.Windows;
 using System.Threading;
 using System.Windows.Controls;

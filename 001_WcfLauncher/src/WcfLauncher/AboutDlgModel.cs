@@ -12,7 +12,6 @@ using System.Windows.Media;
 using Dravenex;
 using Dravenex.Helpers;
 using WcfLauncher.RemoteManager;
-using Resources = WcfLauncher.Properties.Resources;
 
 namespace WcfLauncher
 {
@@ -56,7 +55,7 @@ namespace WcfLauncher
             // Only the first product's name gets API.SplitAPCliString replaced with the demo
             // license text. The license manager command built later takes this edited name.
             InstalledProducts[0].ProductName = InstalledProducts[0].ProductName.Replace
-                (API.SplitAPCliString, Resources.DemoLicenseText);
+                (API.SplitAPCliString, Properties.Resources.DemoLicenseText);
 
             CustomerSupportCommand  = new RelayCommand(CustomerSupportCommand_Executed);
             ShowLicenseAgreementCommand = new RelayCommand(ShowLicenseAgreementCommand_Executed);
@@ -159,7 +158,7 @@ namespace WcfLauncher
             // Lays out the name, a line break, the version label and the two API version values,
             // and a closing line break.
             get { return string.Format("{0}{1}{2}{3}{4}{1}", InstalledProducts[0].ProductName, Environment.NewLine,
-                                        Resources.ProductVersion, API.SentinelSSProdVersion, API.ProductServicesVersion, Version); }
+                                        Properties.Resources.ProductVersion, API.SentinelSSProdVersion, API.ProductServicesVersion, Version); }
         }
 
         public string SystemInfo
@@ -197,37 +196,37 @@ namespace WcfLauncher
 
             var tableRow = new TableRow{Foreground = System.Windows.Media.Brushes.Blue };
             trg.Rows.Add(tableRow);
-            tableRow.Cells.Add(new TableCell(new Paragraph(new Run(Resources.SysInfoWindowsEdition))));
+            tableRow.Cells.Add(new TableCell(new Paragraph(new Run(Properties.Resources.SysInfoWindowsEdition))));
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run(SystemInfoHelper.WindowsEditionWithBuild()))));
             
             tableRow = new TableRow{Foreground = System.Windows.Media.Brushes.Blue };
             trg.Rows.Add(tableRow);
-            tableRow.Cells.Add(new TableCell(new Paragraph(new Run(Resources.SysInfoProcessor))));
+            tableRow.Cells.Add(new TableCell(new Paragraph(new Run(Properties.Resources.SysInfoProcessor))));
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run(SystemInfoHelper.Processor()))));
             
             tableRow = new TableRow{Foreground = System.Windows.Media.Brushes.Blue };
             trg.Rows.Add(tableRow);
-            tableRow.Cells.Add(new TableCell(new Paragraph(new Run(Resources.SysInfoComputerName))));
+            tableRow.Cells.Add(new TableCell(new Paragraph(new Run(Properties.Resources.SysInfoComputerName))));
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run(SystemInfoHelper.MachineName()))));
             
             tableRow = new TableRow{Foreground = System.Windows.Media.Brushes.Blue };
             trg.Rows.Add(tableRow);
-            tableRow.Cells.Add(new TableCell(new Paragraph(new Run(Resources.SysInfoDomainName))));
+            tableRow.Cells.Add(new TableCell(new Paragraph(new Run(Properties.Resources.SysInfoDomainName))));
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run(SystemInfoHelper.DomainName()))));
             
             tableRow = new TableRow{Foreground = System.Windows.Media.Brushes.Blue };
             trg.Rows.Add(tableRow);
-            tableRow.Cells.Add(new TableCell(new Paragraph(new Run(Resources.SysInfoVirtualEnvironment))));
+            tableRow.Cells.Add(new TableCell(new Paragraph(new Run(Properties.Resources.SysInfoVirtualEnvironment))));
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run(
-                (CurrentProduct.IsVirtualEnvironment) ? Resources.Yes : Resources.No))));
+                (CurrentProduct.IsVirtualEnvironment) ? Properties.Resources.Yes : Properties.Resources.No))));
             
             tableRow = new TableRow{Foreground = System.Windows.Media.Brushes.Blue };
             trg.Rows.Add(tableRow);
-            tableRow.Cells.Add(new TableCell(new Paragraph(new Run(Resources.SysInfoRDPEnvironment))));
+            tableRow.Cells.Add(new TableCell(new Paragraph(new Run(Properties.Resources.SysInfoRDPEnvironment))));
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run(
-                (SystemInfoHelper.IsRDPEnvironment()) ? Resources.Yes : Resources.No))));
+                (SystemInfoHelper.IsRDPEnvironment()) ? Properties.Resources.Yes : Properties.Resources.No))));
                         
-            return fd.ConvertToString();
+            return XamlHelper.GetPlainTextFromDocument(fd);
         }
 
         public FlowDocument GetLicenseInfoDocument()

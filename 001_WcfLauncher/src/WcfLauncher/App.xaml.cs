@@ -114,7 +114,7 @@ namespace WcfLauncher
                 m_ProcessWatcher = new ProcessWatcher();
 
                 //Check if OS supported
-                if (!OS.IsOSSupported())
+                if (!WindowsFiltering.IsOsSupported())
                 {
                     MessageBox.Show(WcfLauncher.Properties.Resources.OSNotSupported, EncryptedStrings.Get(11393), MessageBoxButton.OK, MessageBoxImage.Warning);
                     Current.Shutdown();

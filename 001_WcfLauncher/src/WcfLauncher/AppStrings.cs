@@ -1,5 +1,3 @@
-using WcfLauncher.Annotations;
-using WcfLauncher.Properties;
 
 namespace WcfLauncher
 {
@@ -8,9 +6,9 @@ namespace WcfLauncher
     /// </summary>
     public sealed class AppStrings : ObservableObject
     {
-        private static readonly Resources strings = new Resources();
+        private static readonly Properties.Resources strings = new Properties.Resources();
 
-        public Resources Strings
+        public Properties.Resources Strings
         {
             get { return strings; }
         }

@@ -26,12 +26,6 @@ namespace WcfLauncher
         /// </summary>
         public void Execute(object parameter)
         {
-            //create a document
-            var pdfDocument = new pdfDocument(string.Empty, string.Empty);
-
-            //create a page inside document
-            var page1 = pdfDocument.addPage(842, 595);
-            // 842 and 595 points are the A4 page dimensions.
             var text = new StringBuilder();
 
             var separator = new string('-', 95);
@@ -48,15 +42,13 @@ namespace WcfLauncher
 
                 text.AppendLine();
 
-                text.Append(model.LicenseDetails.GetDetails());
+                text.Append(XamlHelper.GetPlainTextFromXamlLayout(model.LicenseDetails));
             }
 
             // System information follows all product blocks and still appears when no products are
             // listed.
             text.AppendLine(separator);
-            text.AppendLine(model.SystemInfo.GetDetails());
-
-            page1.addParagraph(text.ToString(), 30, 812, predefinedFont.csHelvetica, 14, 535);
+            text.AppendLine(XamlHelper.GetPlainTextFromXamlLayout(model.SystemInfo));
 
             var saveFileDialog = new SaveFileDialog
             {
@@ -74,13 +66,28 @@ namespace WcfLauncher
 
             try
             {
-                pdfDocument.createPDF(fileName);
+                CreatePdf(text.ToString(), fileName);
                 // Opens the saved report with the viewer associated with its extension.
                 Process.Start(fileName);
             }
             catch (Exception)
             {
             }
+        }
+
+        /// <summary>
+        /// Writes the report text on one A4 page of a new PDF file.
+        /// </summary>
+        internal static void CreatePdf(string text, string fileName)
+        {
+            //create a document
+            var pdfDocument = new pdfDocument(string.Empty, string.Empty);
+
+            //create a page inside document
+            var page1 = pdfDocument.addPage(842, 595);
+            // 842 and 595 points are the A4 page dimensions.
+            page1.addParagraph(text, 30, 812, predefinedFont.csHelvetica, 14, 535);
+            pdfDocument.createPDF(fileName);
         }
 
         public bool CanExecute(object parameter)

@@ -512,11 +512,11 @@ namespace WcfLauncher
                 _timer = null;
             }
 
-            // Reads _tray before its null check, so it relies on the tray still existing.
-            _tray.ContextMenuStrip.Items.Clear();
-            _tray.DoubleClick -= TrayOnDoubleClick;
+            // The tray is gone after a first Dispose (quit disposes, then App.OnExit disposes again).
             if (_tray != null)
             {
+                _tray.ContextMenuStrip.Items.Clear();
+                _tray.DoubleClick -= TrayOnDoubleClick;
                 _tray.Dispose();
                 _tray = null;
             }

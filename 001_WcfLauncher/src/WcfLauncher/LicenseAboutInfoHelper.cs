@@ -14,7 +14,7 @@ namespace WcfLauncher
         public static LicenseProductInfo[] GetInstalledProducts(this ILicenseService licenseService)
         {
             var mode = licenseService.GetMode(true, false);
-            var productVersion = Assembly.ProductVersion;
+            var productVersion = Product.ProductVersion;
             var deactivationsCount = licenseService.DeactivationsCount;
             // A negative deactivation count becomes an empty string; zero and above are printed as
             // digits, so 3 becomes "3" and -1 becomes "".
@@ -62,7 +62,7 @@ namespace WcfLauncher
         {
             var mode = licenseService.GetMode(true, false);
             var isUpdateLicenseInfoSuccess = licenseService.IsUpdateLicenseInfoSuccess;
-            var productVersion = Assembly.ProductVersion;
+            var productVersion = Product.ProductVersion;
             var deactivationsCount = licenseService.DeactivationsCount;
             // DeactivationsCount follows the same rule as above: negative values become an empty
             // string, so -1 gives "" and 0 gives "0".

@@ -186,6 +186,19 @@ namespace WcfLauncher
             }
         }
 
+        /// <summary>
+        /// A rental licence shows its warning once per expiration, through the same mark as the
+        /// lost-connection warning: clearing it lets the warning show again.
+        /// </summary>
+        public void ResetDisplayRentalWarning()
+        {
+            lock (_lock)
+            {
+                if (_lastLicenseProductInfo != null && _lastLicenseProductInfo[0].IsRental)
+                    ResetDisplayLostConnectionWarning();
+            }
+        }
+
         public static LicenseValidStatus IsValidLicense(LicenseProductInfo productInfo)
         {
             bool isLicenseFromService = productInfo.LicenseInfoFromService;

@@ -17,11 +17,8 @@ using System.Windows.Forms;
 using Dravenex.Helpers;
 using Drawing = System.Drawing;
 using MessageBox = System.Windows.MessageBox;
-using PrintingMan;
 using Timer = System.Threading.Timer;
 using UserControl = System.Windows.Controls.UserControl;
-using WcfLauncher.Annotations;
-using WcfLauncher.Mers;
 using WcfLauncher.RemoteManager;
 
 namespace WcfLauncher

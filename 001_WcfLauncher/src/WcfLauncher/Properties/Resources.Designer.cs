@@ -56,6 +56,12 @@ namespace WcfLauncher.Properties
             }
         }
 
+        public static string AllFilesFilter {
+            get {
+                return ResourceManager.GetString("AllFilesFilter", resourceCulture);
+            }
+        }
+
         public static System.Drawing.Icon Available {
             get {
                 object obj = ResourceManager.GetObject("Available", resourceCulture);
@@ -169,6 +175,12 @@ namespace WcfLauncher.Properties
         public static string LicenseDaysLeft {
             get {
                 return ResourceManager.GetString("LicenseDaysLeft", resourceCulture);
+            }
+        }
+
+        public static string LicenseDeactivations {
+            get {
+                return ResourceManager.GetString("LicenseDeactivations", resourceCulture);
             }
         }
 
@@ -387,6 +399,12 @@ namespace WcfLauncher.Properties
         public static string OSNotSupported {
             get {
                 return ResourceManager.GetString("OSNotSupported", resourceCulture);
+            }
+        }
+
+        public static string PdfFilesFilter {
+            get {
+                return ResourceManager.GetString("PdfFilesFilter", resourceCulture);
             }
         }
 

@@ -1,0 +1,31 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Text;
+
+namespace Dravenex.Helpers
+{
+    /// <summary>
+    /// The Windows functions the launcher calls: ini files, shell folders and system metrics.
+    /// </summary>
+    internal static class NativeMethods
+    {
+        public enum SystemMetrics
+        {
+            SM_REMOTESESSION = 0x1000
+        }
+
+        [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
+        public static extern uint GetPrivateProfileString(string lpAppName, string lpKeyName, string lpDefault, StringBuilder lpReturnedString, uint nSize, string lpFileName);
+
+        [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool WritePrivateProfileString(string lpAppName, string lpKeyName, string lpString, string lpFileName);
+
+        [DllImport("shell32.dll", CharSet = CharSet.Auto)]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        public static extern bool SHGetSpecialFolderPath(IntPtr hwndOwner, IntPtr lpszPath, int nFolder, int fCreate);
+
+        [DllImport("user32.dll")]
+        public static extern int GetSystemMetrics(SystemMetrics nIndex);
+    }
+}
