@@ -896,14 +896,14 @@ namespace KernelModel.KernelObjects
         }
 
         /// <summary>
-        /// Rebuilds the whole settings file from memory: a Settings root with the Version
+        /// Rebuilds the whole settings file from memory: a DanMaperSettings root with the Version
         /// attribute, the settings, then the groups. It overwrites the existing file.
         /// </summary>
         public void Write()
         {
             XmlDocument doc = new XmlDocument();
 
-            var root = doc.CreateElement("Settings");
+            var root = doc.CreateElement("DanMaperSettings");
             root.SetAttribute("Version", Version);
 
             XmlNode settings = doc.AppendChild(root);
@@ -998,13 +998,13 @@ namespace KernelModel.KernelObjects
 
         #region OnNewData
         /// <summary>
-        /// id has the form "&lt;group&gt;_&lt;sentinel&gt;". The processes are attached only for
+        /// id has the form "&lt;group&gt;/&lt;sentinel&gt;" (Sentinel.Id). The processes are attached only for
         /// the duration of the data call. An exception from ProcessData leaves them attached.
         /// </summary>
         public FunctionResult OnNewData(string id, object data, string name, DataType type)
         {
             TraceManager.Instance.WriteInfo(TRACE_MODULE_NAME, TracingLevel.TOP, ServiceMetadata.ServiceName, "Id {0} Name {1} Type {2}", id, name, type);
-            string[] Id = id.Split('_');
+            string[] Id = id.Split('/');
             Sentinel sentinel = Groups[Id[0]][Id[1]];
             sentinel.AttachProcesses();
             FunctionResult result = sentinel.ProcessData(data, name, type);
@@ -1017,7 +1017,7 @@ namespace KernelModel.KernelObjects
         #region OnLogEvent
         public void OnLogEvent(string id, string module, string message, EventType type)
         {
-            string[] Id = id.Split('_');
+            string[] Id = id.Split('/');
             Groups[Id[0]][Id[1]].OnLogEvent(module, message, type);
         }
         #endregion
@@ -1045,7 +1045,7 @@ namespace KernelModel.KernelObjects
         /// </summary>
         public int NextCounter(string id, int modul)
         {
-            string[] Id = id.Split('_');
+            string[] Id = id.Split('/');
             Sentinel sentinel = Groups[Id[0]][Id[1]];
             sentinel.Counter = (sentinel.Counter % modul) + 1;
             return sentinel.Counter;   
@@ -1071,7 +1071,7 @@ namespace KernelModel.KernelObjects
         public void NewLogEvent(string message, string sentinel, EventType eventType)
         {
             Sentinel Sentinel;
-            string[] Id = sentinel.Split('_');
+            string[] Id = sentinel.Split('/');
             Sentinel = Groups[Id[0]][Id[1]];
             // 1024 is passed to LogManager together with the sentinel's own log file.
             LogManager.NewLogEvent(message, sentinel, eventType, 1024, Sentinel.LogFile);
@@ -1081,7 +1081,7 @@ namespace KernelModel.KernelObjects
         #region Variable Providing
         public List<VarItem> VariableList(string id)
         {
-            string[] Id = id.Split('_');
+            string[] Id = id.Split('/');
             return Groups[Id[0]][Id[1]].Vars;
         }
         #endregion
@@ -1089,7 +1089,7 @@ namespace KernelModel.KernelObjects
         #region Programabbruch
         public void Abort(string id)
         {
-            string[] Id = id.Split('_');
+            string[] Id = id.Split('/');
             Sentinel Sentinel = Groups[Id[0]][Id[1]];
             // The state is replaced, not combined, before Stop is called, so Stop sees Error
             // together with Waiting and Started.

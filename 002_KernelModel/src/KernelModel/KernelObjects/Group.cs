@@ -252,7 +252,7 @@ namespace KernelModel.KernelObjects
             // with no matching Leave.
             TraceManager.Instance.WriteInfo("KernelModel.KernelObjects", TracingLevel.LessDetails, ServiceMetadata.ServiceName, "Enter Save (Name={0})", this.Name);
             XmlElement groupNode = xmldoc.CreateElement("Group");
-            groupNode.SetAttribute("name", this.Name);
+            groupNode.SetAttribute("Name", this.Name);
             // The element is attached to the parent before the Sentinels write into it, so each
             // member's config ends up under this Group's element in list order.
             XmlNode newGroupNode = groupsNode.AppendChild(groupNode);

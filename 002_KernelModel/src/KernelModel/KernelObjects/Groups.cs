@@ -231,9 +231,9 @@ namespace KernelModel.KernelObjects
         internal void WriteToXml(XmlDocument xmlDom, XmlNode xmlParent)
         {
             global::PluginInterface.TraceManager.Instance.WriteInfo("Groups", global::PluginInterface.TracingLevel.Intensive, Dravenex.ServiceMetadata.ServiceName, "Groups_Serialize");
-            // A single Groups element is appended under the parent, and each group writes itself
-            // inside it in list order. That is the same order LoadFromXml reads them back.
-            var xmlNode = xmlParent.AppendChild(xmlDom.CreateElement("Groups"));
+            // Each group writes itself under the parent in list order. That is the same order
+            // LoadFromXml reads them back.
+            var xmlNode = xmlParent;
             foreach (Group group in _list)
             {
                 group.SaveToXml(xmlDom, xmlNode);

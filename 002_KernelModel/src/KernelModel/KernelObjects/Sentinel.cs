@@ -541,7 +541,7 @@ namespace KernelModel.KernelObjects
         {
             TraceManager.Instance.WriteInfo(statusSource, TracingLevel.Maximum, Dravenex.ServiceMetadata.ServiceName, Resources.StartSentinelSaveToCfgLog, Name);
 
-            XmlElement ele = doc.CreateElement("sentinel");
+            XmlElement ele = doc.CreateElement("Sentinel");
             ele.SetAttribute("name", Name);
 
             XmlNode node = parent.AppendChild(ele);

@@ -272,12 +272,12 @@ namespace KernelModel.KernelObjects
         }
 
         /// <summary>
-        /// TraceLevel is appended to section as a sibling of DanMaperSettings, not inside it. The
-        /// nested TraceLevel element carries the value.
+        /// The settings and the TraceLevel element that carries the value are appended to section,
+        /// the DanMaperSettings root that LoadSettings reads.
         /// </summary>
         internal void SaveSettings(XmlDocument doc, XmlNode section)
         {
-            var newRoot = section.AppendChild(doc.CreateElement("DanMaperSettings"));
+            var newRoot = section;
 
             // CDATA keeps the path text verbatim.
             newRoot.AppendChild(doc.CreateElement("PcbMap")).AppendChild(doc.CreateCDataSection(MapPath));
@@ -303,7 +303,7 @@ namespace KernelModel.KernelObjects
                     doc.CreateElement("WaitAtStartup")).InnerText = WaitAtStartup.ToString(CultureInfo.InvariantCulture);
             }
 
-            var node = section.AppendChild(doc.CreateElement("TraceLevel"));
+            var node = section;
 
             var temp = doc.CreateElement("TraceLevel");
             temp.SetAttribute("Default", "True");

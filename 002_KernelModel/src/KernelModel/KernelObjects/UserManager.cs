@@ -129,6 +129,7 @@ namespace KernelModel.KernelObjects
         {
             XmlNode node = null;
             var xmlDocument = PrepareToWrite(SettingsFile, "users", ref node);
+            node = node.AppendChild(xmlDocument.CreateElement("users"));
             foreach (var user in UsersList)
             {
                 var xmlElement = xmlDocument.CreateElement("user");

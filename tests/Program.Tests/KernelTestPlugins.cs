@@ -1,0 +1,74 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using KernelModel.PluginInterface;
+using VarItem = PluginInterface.VarItem;
+
+namespace Program.Tests
+{
+	/// <summary>
+	/// Plug-ins the kernel creates by type name (Activator) in the kernel tests. What they are
+	/// handed is kept in static lists, since the kernel makes the instances.
+	/// </summary>
+	public abstract class KernelTestPluginBase : IPlugin
+	{
+		public static readonly List<string> Calls = new List<string>();
+
+		public IKernel Kernel { get; private set; }
+		public string Sentinel { get; private set; }
+		public abstract string Name { get; }
+		public string LastError => string.Empty;
+		public object Settings { get; set; }
+		public int PriorityLevel { get; set; }
+
+		public void Initialize(IKernel kernel, string sentinel)
+		{
+			Kernel = kernel;
+			Sentinel = sentinel;
+			lock (Calls) Calls.Add(Name + ".Initialize " + sentinel);
+		}
+
+		public FunctionResult Activation() => FunctionResult.Continue;
+	}
+
+	public class KernelTestInput : KernelTestPluginBase, IPluginInput
+	{
+		public override string Name => "testinput";
+		public Task StartInput(CancellationTokenSource cancellation) => Task.FromResult(0);
+		public void Stop() { }
+	}
+
+	public class KernelTestProcess : KernelTestPluginBase, IPluginProcess
+	{
+		public static readonly List<Dictionary<string, string>> Received = new List<Dictionary<string, string>>();
+
+		public override string Name => "testprocess";
+		public string TargetKey => "LABEL";
+		public void Attach(CancellationToken token) { }
+		public void Detach() { }
+		public FunctionResult Prepare() => FunctionResult.Continue;
+		public FunctionResult UnPrepare() => FunctionResult.Continue;
+		public void StopProcess() { }
+
+		public FunctionResult Process(Dictionary<string, VarItem> variables, string initialDocument)
+		{
+			lock (Received) Received.Add(variables.ToDictionary(v => v.Key, v => v.Value.Value));
+			return FunctionResult.Continue;
+		}
+	}
+
+	public class KernelTestReport : KernelTestPluginBase, IPluginReport
+	{
+		public static readonly List<string> Events = new List<string>();
+
+		public override string Name => "testreport";
+		public EventType EventFilter => EventType.All;
+
+		public FunctionResult Report(EventType type, string module, string message)
+		{
+			lock (Events) Events.Add(type + ": " + message);
+			return FunctionResult.Continue;
+		}
+	}
+}
