@@ -7,7 +7,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Windows.Threading;
 
 namespace PriviNix
 {
@@ -151,13 +150,7 @@ namespace PriviNix
                 }
                 catch (SocketException e)
                 {
-                    Dispatcher.CurrentDispatcher.Invoke(DispatcherPriority.Normal,
-                        new Action(
-                            delegate
-                                {
-                                    Connections.Remove(connection);
-                                }
-                            ));
+                    Connections.Remove(connection);
                     Error = e.SocketErrorCode;
                     Trace.WriteLine(e.Message);
                 }
