@@ -4,9 +4,9 @@ namespace WcfLauncher.RemoteManager {
     public partial class RemoteManagerClient {
         
         private void OnGetFenritorOutputSettingsCompleted(object state) {
-            if ((this.aak != null)) {
+            if ((this.GetFenritorOutputSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aak(this, new GetFenritorOutputSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetFenritorOutputSettingsCompleted(this, new GetFenritorOutputSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -15,18 +15,18 @@ namespace WcfLauncher.RemoteManager {
         }
         
         public void GetFenritorOutputSettingsAsync(string module, string id, object userState) {
-            if ((this.te == null)) {
-                this.te = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.aka);
+            if ((this.onBeginGetFenritorOutputSettingsDelegate == null)) {
+                this.onBeginGetFenritorOutputSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetFenritorOutputSettings);
             }
-            if ((this.tf == null)) {
-                this.tf = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.akb);
+            if ((this.onEndGetFenritorOutputSettingsDelegate == null)) {
+                this.onEndGetFenritorOutputSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetFenritorOutputSettings);
             }
-            if ((this.tg == null)) {
-                this.tg = new System.Threading.SendOrPostCallback(this.OnGetFenritorOutputSettingsCompleted);
+            if ((this.onGetFenritorOutputSettingsCompletedDelegate == null)) {
+                this.onGetFenritorOutputSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetFenritorOutputSettingsCompleted);
             }
-            base.InvokeAsync(this.te, new object[] {
+            base.InvokeAsync(this.onBeginGetFenritorOutputSettingsDelegate, new object[] {
                         module,
-                        id}, this.tf, this.tg, userState);
+                        id}, this.onEndGetFenritorOutputSettingsDelegate, this.onGetFenritorOutputSettingsCompletedDelegate, userState);
         }
         
         public FileReportSettings GetFenritorFileReportSettings(string module, string id) {
@@ -56,9 +56,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetFenritorFileReportSettingsCompleted(object state) {
-            if ((this.aal != null)) {
+            if ((this.GetFenritorFileReportSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aal(this, new GetFenritorFileReportSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetFenritorFileReportSettingsCompleted(this, new GetFenritorFileReportSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -67,18 +67,18 @@ namespace WcfLauncher.RemoteManager {
         }
         
         public void GetFenritorFileReportSettingsAsync(string module, string id, object userState) {
-            if ((this.th == null)) {
-                this.th = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetFenritorFileReportSettings);
+            if ((this.onBeginGetFenritorFileReportSettingsDelegate == null)) {
+                this.onBeginGetFenritorFileReportSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetFenritorFileReportSettings);
             }
-            if ((this.ti == null)) {
-                this.ti = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetFenritorFileReportSettings);
+            if ((this.onEndGetFenritorFileReportSettingsDelegate == null)) {
+                this.onEndGetFenritorFileReportSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetFenritorFileReportSettings);
             }
-            if ((this.tj == null)) {
-                this.tj = new System.Threading.SendOrPostCallback(this.OnGetFenritorFileReportSettingsCompleted);
+            if ((this.onGetFenritorFileReportSettingsCompletedDelegate == null)) {
+                this.onGetFenritorFileReportSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetFenritorFileReportSettingsCompleted);
             }
-            base.InvokeAsync(this.th, new object[] {
+            base.InvokeAsync(this.onBeginGetFenritorFileReportSettingsDelegate, new object[] {
                         module,
-                        id}, this.ti, this.tj, userState);
+                        id}, this.onEndGetFenritorFileReportSettingsDelegate, this.onGetFenritorFileReportSettingsCompletedDelegate, userState);
         }
         
         public void PutFenritorFileReportSettings(string module, string id, string logFormat, string fileName, int maxLogSize, bool optLicenseExp, bool optProcessed, bool optErrors, bool optDetails) {
@@ -114,9 +114,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnPutFenritorFileReportSettingsCompleted(object state) {
-            if ((this.aam != null)) {
+            if ((this.PutFenritorFileReportSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aam(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.PutFenritorFileReportSettingsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -125,16 +125,16 @@ namespace WcfLauncher.RemoteManager {
         }
         
         public void PutFenritorFileReportSettingsAsync(string module, string id, string logFormat, string fileName, int maxLogSize, bool optLicenseExp, bool optProcessed, bool optErrors, bool optDetails, object userState) {
-            if ((this.tk == null)) {
-                this.tk = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutFenritorFileReportSettings);
+            if ((this.onBeginPutFenritorFileReportSettingsDelegate == null)) {
+                this.onBeginPutFenritorFileReportSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutFenritorFileReportSettings);
             }
-            if ((this.tl == null)) {
-                this.tl = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutFenritorFileReportSettings);
+            if ((this.onEndPutFenritorFileReportSettingsDelegate == null)) {
+                this.onEndPutFenritorFileReportSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutFenritorFileReportSettings);
             }
-            if ((this.tm == null)) {
-                this.tm = new System.Threading.SendOrPostCallback(this.OnPutFenritorFileReportSettingsCompleted);
+            if ((this.onPutFenritorFileReportSettingsCompletedDelegate == null)) {
+                this.onPutFenritorFileReportSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnPutFenritorFileReportSettingsCompleted);
             }
-            base.InvokeAsync(this.tk, new object[] {
+            base.InvokeAsync(this.onBeginPutFenritorFileReportSettingsDelegate, new object[] {
                         module,
                         id,
                         logFormat,
@@ -143,7 +143,7 @@ namespace WcfLauncher.RemoteManager {
                         optLicenseExp,
                         optProcessed,
                         optErrors,
-                        optDetails}, this.tl, this.tm, userState);
+                        optDetails}, this.onEndPutFenritorFileReportSettingsDelegate, this.onPutFenritorFileReportSettingsCompletedDelegate, userState);
         }
         
         public SyvaTorSettings GetSyvaTorSettings(string module, string id) {
@@ -173,9 +173,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetSyvaTorSettingsCompleted(object state) {
-            if ((this.aan != null)) {
+            if ((this.GetSyvaTorSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aan(this, new GetSyvaTorSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetSyvaTorSettingsCompleted(this, new GetSyvaTorSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -184,18 +184,18 @@ namespace WcfLauncher.RemoteManager {
         }
         
         public void GetSyvaTorSettingsAsync(string module, string id, object userState) {
-            if ((this.tn == null)) {
-                this.tn = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetSyvaTorSettings);
+            if ((this.onBeginGetSyvaTorSettingsDelegate == null)) {
+                this.onBeginGetSyvaTorSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetSyvaTorSettings);
             }
-            if ((this.tp == null)) {
-                this.tp = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetSyvaTorSettings);
+            if ((this.onEndGetSyvaTorSettingsDelegate == null)) {
+                this.onEndGetSyvaTorSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetSyvaTorSettings);
             }
-            if ((this.tq == null)) {
-                this.tq = new System.Threading.SendOrPostCallback(this.OnGetSyvaTorSettingsCompleted);
+            if ((this.onGetSyvaTorSettingsCompletedDelegate == null)) {
+                this.onGetSyvaTorSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetSyvaTorSettingsCompleted);
             }
-            base.InvokeAsync(this.tn, new object[] {
+            base.InvokeAsync(this.onBeginGetSyvaTorSettingsDelegate, new object[] {
                         module,
-                        id}, this.tp, this.tq, userState);
+                        id}, this.onEndGetSyvaTorSettingsDelegate, this.onGetSyvaTorSettingsCompletedDelegate, userState);
         }
         
         public void PutSyvaTorSettings(string module, string id, string label, string printer, int quantity, int labelCopy, int pageCopy, int intercut, bool clearOnLoad, string lasUser, string lasPassword, string lasPatLab, int lasHistoryMask, bool loadLabelPrinter, bool loadPrinterSetup, string pathLab, string pathPicture, string pathGlobVar, string pathIniFiles, string pathDll, string printers, bool openMergeDatabase, string specificLabelsPath, bool isSpecificLabelPath, string printerTrays, bool refreshTableLookupBeforePrinting) {
@@ -248,9 +248,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnPutSyvaTorSettingsCompleted(object state) {
-            if ((this.aao != null)) {
+            if ((this.PutSyvaTorSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aao(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.PutSyvaTorSettingsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -259,16 +259,16 @@ namespace WcfLauncher.RemoteManager {
         }
         
         public void PutSyvaTorSettingsAsync(string module, string id, string label, string printer, int quantity, int labelCopy, int pageCopy, int intercut, bool clearOnLoad, string lasUser, string lasPassword, string lasPatLab, int lasHistoryMask, bool loadLabelPrinter, bool loadPrinterSetup, string pathLab, string pathPicture, string pathGlobVar, string pathIniFiles, string pathDll, string printers, bool openMergeDatabase, string specificLabelsPath, bool isSpecificLabelPath, string printerTrays, bool refreshTableLookupBeforePrinting, object userState) {
-            if ((this.tr == null)) {
-                this.tr = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutSyvaTorSettings);
+            if ((this.onBeginPutSyvaTorSettingsDelegate == null)) {
+                this.onBeginPutSyvaTorSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutSyvaTorSettings);
             }
-            if ((this.ts == null)) {
-                this.ts = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutSyvaTorSettings);
+            if ((this.onEndPutSyvaTorSettingsDelegate == null)) {
+                this.onEndPutSyvaTorSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutSyvaTorSettings);
             }
-            if ((this.tt == null)) {
-                this.tt = new System.Threading.SendOrPostCallback(this.OnPutSyvaTorSettingsCompleted);
+            if ((this.onPutSyvaTorSettingsCompletedDelegate == null)) {
+                this.onPutSyvaTorSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnPutSyvaTorSettingsCompleted);
             }
-            base.InvokeAsync(this.tr, new object[] {
+            base.InvokeAsync(this.onBeginPutSyvaTorSettingsDelegate, new object[] {
                         module,
                         id,
                         label,
@@ -294,7 +294,7 @@ namespace WcfLauncher.RemoteManager {
                         specificLabelsPath,
                         isSpecificLabelPath,
                         printerTrays,
-                        refreshTableLookupBeforePrinting}, this.ts, this.tt, userState);
+                        refreshTableLookupBeforePrinting}, this.onEndPutSyvaTorSettingsDelegate, this.onPutSyvaTorSettingsCompletedDelegate, userState);
         }
         
         public EmailReportSettings GetFenritorEmailReportSettings(string module, string id) {
@@ -324,9 +324,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetFenritorEmailReportSettingsCompleted(object state) {
-            if ((this.aap != null)) {
+            if ((this.GetFenritorEmailReportSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aap(this, new GetFenritorEmailReportSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetFenritorEmailReportSettingsCompleted(this, new GetFenritorEmailReportSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -335,18 +335,18 @@ namespace WcfLauncher.RemoteManager {
         }
         
         public void GetFenritorEmailReportSettingsAsync(string module, string id, object userState) {
-            if ((this.tu == null)) {
-                this.tu = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetFenritorEmailReportSettings);
+            if ((this.onBeginGetFenritorEmailReportSettingsDelegate == null)) {
+                this.onBeginGetFenritorEmailReportSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetFenritorEmailReportSettings);
             }
-            if ((this.tv == null)) {
-                this.tv = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetFenritorEmailReportSettings);
+            if ((this.onEndGetFenritorEmailReportSettingsDelegate == null)) {
+                this.onEndGetFenritorEmailReportSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetFenritorEmailReportSettings);
             }
-            if ((this.tw == null)) {
-                this.tw = new System.Threading.SendOrPostCallback(this.OnGetFenritorEmailReportSettingsCompleted);
+            if ((this.onGetFenritorEmailReportSettingsCompletedDelegate == null)) {
+                this.onGetFenritorEmailReportSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetFenritorEmailReportSettingsCompleted);
             }
-            base.InvokeAsync(this.tu, new object[] {
+            base.InvokeAsync(this.onBeginGetFenritorEmailReportSettingsDelegate, new object[] {
                         module,
-                        id}, this.tv, this.tw, userState);
+                        id}, this.onEndGetFenritorEmailReportSettingsDelegate, this.onGetFenritorEmailReportSettingsCompletedDelegate, userState);
         }
         
         public void PutFenritorEmailReportSettings(string module, string sentinel, EmailReportSettings settings) {

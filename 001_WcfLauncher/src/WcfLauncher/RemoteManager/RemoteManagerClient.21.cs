@@ -103,22 +103,22 @@ namespace WcfLauncher.RemoteManager {
         public void PutDatabaseSettingsAsync(string module, string id, string tasksPath, string taskName, object userState) {
             // The begin, end and completion delegates are created on first use and then reused by
             // every later call of this operation.
-            if ((this.la == null)) {
-                this.la = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutDatabaseSettings);
+            if ((this.onBeginPutDatabaseSettingsDelegate == null)) {
+                this.onBeginPutDatabaseSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutDatabaseSettings);
             }
-            if ((this.lb == null)) {
-                this.lb = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutDatabaseSettings);
+            if ((this.onEndPutDatabaseSettingsDelegate == null)) {
+                this.onEndPutDatabaseSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutDatabaseSettings);
             }
-            if ((this.lc == null)) {
-                this.lc = new System.Threading.SendOrPostCallback(this.OnPutDatabaseSettingsCompleted);
+            if ((this.onPutDatabaseSettingsCompletedDelegate == null)) {
+                this.onPutDatabaseSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnPutDatabaseSettingsCompleted);
             }
             // The array order here defines the indexes read in OnBeginPutDatabaseSettings.
             // userState comes back unchanged as e.UserState in the completed event.
-            this.InvokeAsync(this.la, new object[] {
+            this.InvokeAsync(this.onBeginPutDatabaseSettingsDelegate, new object[] {
                         module,
                         id,
                         tasksPath,
-                        taskName}, this.lb, this.lc, userState);
+                        taskName}, this.onEndPutDatabaseSettingsDelegate, this.onPutDatabaseSettingsCompletedDelegate, userState);
         }
 
         public string GetProgrammerSettings(string module, string id) {
@@ -170,18 +170,18 @@ namespace WcfLauncher.RemoteManager {
 
         /// <remarks/>
         public void GetProgrammerSettingsAsync(string module, string id, object userState) {
-            if ((this.ld == null)) {
-                this.ld = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetProgrammerSettings);
+            if ((this.onBeginGetProgrammerSettingsDelegate == null)) {
+                this.onBeginGetProgrammerSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetProgrammerSettings);
             }
-            if ((this.le == null)) {
-                this.le = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetProgrammerSettings);
+            if ((this.onEndGetProgrammerSettingsDelegate == null)) {
+                this.onEndGetProgrammerSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetProgrammerSettings);
             }
-            if ((this.lf == null)) {
-                this.lf = new System.Threading.SendOrPostCallback(this.OnGetProgrammerSettingsCompleted);
+            if ((this.onGetProgrammerSettingsCompletedDelegate == null)) {
+                this.onGetProgrammerSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetProgrammerSettingsCompleted);
             }
-            this.InvokeAsync(this.ld, new object[] {
+            this.InvokeAsync(this.onBeginGetProgrammerSettingsDelegate, new object[] {
                         module,
-                        id}, this.le, this.lf, userState);
+                        id}, this.onEndGetProgrammerSettingsDelegate, this.onGetProgrammerSettingsCompletedDelegate, userState);
         }
 
         public void PutProgrammerSettings(string module, string id, string sourcecode) {
@@ -229,19 +229,19 @@ namespace WcfLauncher.RemoteManager {
 
         /// <remarks/>
         public void PutProgrammerSettingsAsync(string module, string id, string sourcecode, object userState) {
-            if ((this.lg == null)) {
-                this.lg = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutProgrammerSettings);
+            if ((this.onBeginPutProgrammerSettingsDelegate == null)) {
+                this.onBeginPutProgrammerSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutProgrammerSettings);
             }
-            if ((this.lh == null)) {
-                this.lh = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutProgrammerSettings);
+            if ((this.onEndPutProgrammerSettingsDelegate == null)) {
+                this.onEndPutProgrammerSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutProgrammerSettings);
             }
-            if ((this.li == null)) {
-                this.li = new System.Threading.SendOrPostCallback(this.OnPutProgrammerSettingsCompleted);
+            if ((this.onPutProgrammerSettingsCompletedDelegate == null)) {
+                this.onPutProgrammerSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnPutProgrammerSettingsCompleted);
             }
-            this.InvokeAsync(this.lg, new object[] {
+            this.InvokeAsync(this.onBeginPutProgrammerSettingsDelegate, new object[] {
                         module,
                         id,
-                        sourcecode}, this.lh, this.li, userState);
+                        sourcecode}, this.onEndPutProgrammerSettingsDelegate, this.onPutProgrammerSettingsCompletedDelegate, userState);
         }
 
         /// <summary>
@@ -301,17 +301,17 @@ namespace WcfLauncher.RemoteManager {
         public void CompileAsync(string source, object userState) {
             // The same three delegates are kept for all CompileAsync calls. Each call passes its
             // own source through the argument array, not through these fields.
-            if ((this.lj == null)) {
-                this.lj = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginCompile);
+            if ((this.onBeginCompileDelegate == null)) {
+                this.onBeginCompileDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginCompile);
             }
-            if ((this.lk == null)) {
-                this.lk = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndCompile);
+            if ((this.onEndCompileDelegate == null)) {
+                this.onEndCompileDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndCompile);
             }
-            if ((this.ll == null)) {
-                this.ll = new System.Threading.SendOrPostCallback(this.OnCompileCompleted);
+            if ((this.onCompileCompletedDelegate == null)) {
+                this.onCompileCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnCompileCompleted);
             }
-            this.InvokeAsync(this.lj, new object[] {
-                        source}, this.lk, this.ll, userState);
+            this.InvokeAsync(this.onBeginCompileDelegate, new object[] {
+                        source}, this.onEndCompileDelegate, this.onCompileCompletedDelegate, userState);
         }
 
         /// <summary>
@@ -349,9 +349,9 @@ namespace WcfLauncher.RemoteManager {
         }
 
         private void OnGetAllTaskCompleted(object state) {
-            if ((this.xw != null)) {
+            if ((this.GetAllTaskCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.xw(this, new GetAllTaskCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetAllTaskCompleted(this, new GetAllTaskCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -362,17 +362,17 @@ namespace WcfLauncher.RemoteManager {
 
         /// <remarks/>
         public void GetAllTaskAsync(string tasksPath, object userState) {
-            if ((this.lm == null)) {
-                this.lm = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetAllTask);
+            if ((this.onBeginGetAllTaskDelegate == null)) {
+                this.onBeginGetAllTaskDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetAllTask);
             }
-            if ((this.ln == null)) {
-                this.ln = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetAllTask);
+            if ((this.onEndGetAllTaskDelegate == null)) {
+                this.onEndGetAllTaskDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetAllTask);
             }
-            if ((this.lo == null)) {
-                this.lo = new System.Threading.SendOrPostCallback(this.OnGetAllTaskCompleted);
+            if ((this.onGetAllTaskCompletedDelegate == null)) {
+                this.onGetAllTaskCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetAllTaskCompleted);
             }
-            this.InvokeAsync(this.lm, new object[] {
-                        tasksPath}, this.ln, this.lo, userState);
+            this.InvokeAsync(this.onBeginGetAllTaskDelegate, new object[] {
+                        tasksPath}, this.onEndGetAllTaskDelegate, this.onGetAllTaskCompletedDelegate, userState);
         }
 
         /// <summary>
@@ -411,9 +411,9 @@ namespace WcfLauncher.RemoteManager {
         }
 
         private void OnGetWebServerSettingsCompleted(object state) {
-            if ((this.xx != null)) {
+            if ((this.GetWebServerSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.xx(this, new GetWebServerSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetWebServerSettingsCompleted(this, new GetWebServerSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -424,18 +424,18 @@ namespace WcfLauncher.RemoteManager {
 
         /// <remarks/>
         public void GetWebServerSettingsAsync(string module, string id, object userState) {
-            if ((this.lp == null)) {
-                this.lp = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetWebServerSettings);
+            if ((this.onBeginGetWebServerSettingsDelegate == null)) {
+                this.onBeginGetWebServerSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetWebServerSettings);
             }
-            if ((this.lq == null)) {
-                this.lq = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetWebServerSettings);
+            if ((this.onEndGetWebServerSettingsDelegate == null)) {
+                this.onEndGetWebServerSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetWebServerSettings);
             }
-            if ((this.lr == null)) {
-                this.lr = new System.Threading.SendOrPostCallback(this.OnGetWebServerSettingsCompleted);
+            if ((this.onGetWebServerSettingsCompletedDelegate == null)) {
+                this.onGetWebServerSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetWebServerSettingsCompleted);
             }
-            this.InvokeAsync(this.lp, new object[] {
+            this.InvokeAsync(this.onBeginGetWebServerSettingsDelegate, new object[] {
                         module,
-                        id}, this.lq, this.lr, userState);
+                        id}, this.onEndGetWebServerSettingsDelegate, this.onGetWebServerSettingsCompletedDelegate, userState);
         }
 
         /// <summary>

@@ -206,7 +206,7 @@ namespace WcfLauncher.RemoteManager {
                         sentinelId}, this.onEndDeleteLogDelegate, this.onDeleteLogCompletedDelegate, userState);
         }
         
-        public WcfLauncher.FenritorWebServiceSettings GetWebServiceSettings(string module, string id) {
+        public WcfLauncher.RemoteManager.FenritorWebServiceSettings GetWebServiceSettings(string module, string id) {
             return base.Channel.GetWebServiceSettings(module, id);
         }
         
@@ -216,7 +216,7 @@ namespace WcfLauncher.RemoteManager {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public WcfLauncher.FenritorWebServiceSettings EndGetWebServiceSettings(System.IAsyncResult result) {
+        public WcfLauncher.RemoteManager.FenritorWebServiceSettings EndGetWebServiceSettings(System.IAsyncResult result) {
             return base.Channel.EndGetWebServiceSettings(result);
         }
         
@@ -235,7 +235,7 @@ namespace WcfLauncher.RemoteManager {
         /// GetWebServiceSettingsCompletedEventArgs.
         /// </summary>
         private object[] OnEndGetWebServiceSettings(System.IAsyncResult result) {
-            WcfLauncher.FenritorWebServiceSettings retVal = base.Channel.EndGetWebServiceSettings(result);
+            WcfLauncher.RemoteManager.FenritorWebServiceSettings retVal = base.Channel.EndGetWebServiceSettings(result);
             return new object[] {
                     retVal};
         }
@@ -382,7 +382,7 @@ namespace WcfLauncher.RemoteManager {
             base.InvokeAsync(this.onBeginUpdatePrinterSettingsDelegate, null, this.onEndUpdatePrinterSettingsDelegate, this.onUpdatePrinterSettingsCompletedDelegate, userState);
         }
         
-        public WcfLauncher.TracingInfo GetTracingInfo() {
+        public WcfLauncher.RemoteManager.TracingInfo GetTracingInfo() {
             return base.Channel.GetTracingInfo();
         }
         
@@ -392,7 +392,7 @@ namespace WcfLauncher.RemoteManager {
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public WcfLauncher.TracingInfo EndGetTracingInfo(System.IAsyncResult result) {
+        public WcfLauncher.RemoteManager.TracingInfo EndGetTracingInfo(System.IAsyncResult result) {
             return base.Channel.EndGetTracingInfo(result);
         }
         
@@ -407,7 +407,7 @@ namespace WcfLauncher.RemoteManager {
         /// Wraps the tracing info as element 0 of e.Results for GetTracingInfoCompletedEventArgs.
         /// </summary>
         private object[] OnEndGetTracingInfo(System.IAsyncResult result) {
-            WcfLauncher.TracingInfo retVal = base.Channel.EndGetTracingInfo(result);
+            WcfLauncher.RemoteManager.TracingInfo retVal = base.Channel.EndGetTracingInfo(result);
             return new object[] {
                     retVal};
         }
@@ -504,7 +504,7 @@ namespace WcfLauncher.RemoteManager {
         /// Blocking call. Faults from the service are thrown here rather than reported through an
         /// event.
         /// </summary>
-        public WcfLauncher.Plugins.ReVersePluginSettings GetReVerseSettings(string module, string id) {
+        public WcfLauncher.RemoteManager.ReVersePluginSettings GetReVerseSettings(string module, string id) {
             return base.Channel.GetReVerseSettings(module, id);
         }
         
@@ -518,7 +518,7 @@ namespace WcfLauncher.RemoteManager {
         /// rethrow the call's failure.
         /// </summary>
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        public WcfLauncher.Plugins.ReVersePluginSettings EndGetReVerseSettings(System.IAsyncResult result) {
+        public WcfLauncher.RemoteManager.ReVersePluginSettings EndGetReVerseSettings(System.IAsyncResult result) {
             return base.Channel.EndGetReVerseSettings(result);
         }
     }

@@ -1,14 +1,8 @@
 using System;
 using System.ServiceModel;
 using System.Windows;
-using System.Windows.Threading;
-using System.ServiceProcess;
 
-using liquidTechnologies;
-using sharpPDF;
-using Fenritor;
 using PluginInterface;
-using WcfLauncher.fenritorRestApi;
 
 namespace WcfLauncher.RemoteManager
 { 
@@ -24,7 +18,7 @@ namespace WcfLauncher.RemoteManager
 		}
 		
 		private object[] OnEndGetReVerseSettings(System.IAsyncResult result) {
-			PluginInterface.ReVerseSettings.ReVersePluginSettings settings = this.EndGetReVerseSettings(result);
+			ReVersePluginSettings settings = this.EndGetReVerseSettings(result);
 			// The single element becomes e.Results[0], which GetReVerseSettingsCompletedEventArgs
 			// receives as its results array. Adding outputs means keeping this index order in step
 			// with that class.
@@ -197,11 +191,11 @@ namespace WcfLauncher.RemoteManager
 		/// This runs once per SetLanguageAsync call, even when the same language is set repeatedly.
 		/// </summary>
 		private void OnSetLanguageCompleted(object state) {
-			if ((this.SetLanguageCompleted != null)) {
+			if ((this.yi != null)) {
 				WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs e = ((WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs)(state));
-				this.SetLanguageCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+				this.yi(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
 			}
 		}
 		
@@ -255,11 +249,11 @@ namespace WcfLauncher.RemoteManager
 		/// several events, told apart only by e.UserState.
 		/// </summary>
 		private void OnSetEmergencyModeCompleted(object state) {
-			if ((this.SetEmergencyModeCompleted != null)) {
+			if ((this.yj != null)) {
 				WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs e = ((WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs)(state));
-				this.SetEmergencyModeCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+				this.yj(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
 			}
 		}
 		
@@ -321,11 +315,11 @@ namespace WcfLauncher.RemoteManager
 		}
 		
 		private void OnGetFenritorWebServerRestApiSettingsCompleted(object state) {
-			if ((this.GetFenritorWebServerRestApiSettingsCompleted != null)) {
+			if ((this.yk != null)) {
 				WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs e = ((WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs)(state));
-				this.GetFenritorWebServerRestApiSettingsCompleted(this, new WcfLauncher.RemoteManager.GetFenritorWebServerRestApiSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+				this.yk(this, new WcfLauncher.RemoteManager.GetFenritorWebServerRestApiSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
 			}
 		}
 		
@@ -390,11 +384,11 @@ namespace WcfLauncher.RemoteManager
 		}
 		
 		private void OnSetFenritorWebServerRestApiConnectionCompleted(object state) {
-			if ((this.SetFenritorWebServerRestApiConnectionCompleted != null)) {
+			if ((this.yl != null)) {
 				WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs e = ((WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs)(state));
-				this.SetFenritorWebServerRestApiConnectionCompleted(this, new WcfLauncher.RemoteManager.SetFenritorWebServerRestApiConnectionCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+				this.yl(this, new WcfLauncher.RemoteManager.SetFenritorWebServerRestApiConnectionCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
 			}
 		}
 		

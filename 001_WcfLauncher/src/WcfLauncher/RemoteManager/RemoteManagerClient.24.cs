@@ -104,14 +104,14 @@ namespace WcfLauncher.RemoteManager
         /// </summary>
         private void OnGetSentinelListCompleted(object state)
         {
-            if ((this.GetSentinelListCompleted != null))
+            if ((this.yv != null))
             {
                 // InvokeAsync hands its completion as an InvokeAsyncCompletedEventArgs, so this
                 // cast matches the object it posts.
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // Error, Cancelled and UserState are forwarded unchanged. When Error is set or the
                 // call was cancelled, Results may not hold a list.
-                this.GetSentinelListCompleted(this, new GetSentinelListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.yv(this, new GetSentinelListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -126,14 +126,14 @@ namespace WcfLauncher.RemoteManager
 
         public void GetSentinelListAsync(object userState)
         {
-            if ((this.onGetSentinelListBeginOperationDelegate == null))
+            if ((this.onBeginGetSentinelListDelegate == null))
             {
-                this.onGetSentinelListBeginOperationDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetSentinelList);
+                this.onBeginGetSentinelListDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetSentinelList);
             }
 
-            if ((this.onGetSentinelListEndOperationDelegate == null))
+            if ((this.onEndGetSentinelListDelegate == null))
             {
-                this.onGetSentinelListEndOperationDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetSentinelList);
+                this.onEndGetSentinelListDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetSentinelList);
             }
 
             if ((this.onGetSentinelListCompletedDelegate == null))
@@ -143,7 +143,7 @@ namespace WcfLauncher.RemoteManager
 
             // The null argument array matches OnBeginGetSentinelList, which reads nothing from
             // inValues.
-            this.InvokeAsync(this.onGetSentinelListBeginOperationDelegate, null, this.onGetSentinelListEndOperationDelegate, this.onGetSentinelListCompletedDelegate, userState);
+            this.InvokeAsync(this.onBeginGetSentinelListDelegate, null, this.onEndGetSentinelListDelegate, this.onGetSentinelListCompletedDelegate, userState);
         }
         #endregion method: GetSentinelList
         #region method: GetGroupList
@@ -188,10 +188,10 @@ namespace WcfLauncher.RemoteManager
         private void OnGetGroupListCompleted(object state)
         {
             // With no subscriber the group list and any error are discarded.
-            if ((this.GetGroupListCompleted != null))
+            if ((this.yw != null))
             {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetGroupListCompleted(this, new GetGroupListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.yw(this, new GetGroupListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -206,14 +206,14 @@ namespace WcfLauncher.RemoteManager
 
         public void GetGroupListAsync(object userState)
         {
-            if ((this.onGetGroupListBeginOperationDelegate == null))
+            if ((this.onBeginGetGroupListDelegate == null))
             {
-                this.onGetGroupListBeginOperationDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetGroupList);
+                this.onBeginGetGroupListDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetGroupList);
             }
 
-            if ((this.onGetGroupListEndOperationDelegate == null))
+            if ((this.onEndGetGroupListDelegate == null))
             {
-                this.onGetGroupListEndOperationDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetGroupList);
+                this.onEndGetGroupListDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetGroupList);
             }
 
             if ((this.onGetGroupListCompletedDelegate == null))
@@ -222,7 +222,7 @@ namespace WcfLauncher.RemoteManager
             }
 
             // No arguments are sent, so inValues is null.
-            this.InvokeAsync(this.onGetGroupListBeginOperationDelegate, null, this.onGetGroupListEndOperationDelegate, this.onGetGroupListCompletedDelegate, userState);
+            this.InvokeAsync(this.onBeginGetGroupListDelegate, null, this.onEndGetGroupListDelegate, this.onGetGroupListCompletedDelegate, userState);
         }
         #endregion method: GetGroupList
         #region method: EnableSentinel
@@ -272,11 +272,11 @@ namespace WcfLauncher.RemoteManager
 
         private void OnEnableSentinelCompleted(object state)
         {
-            if ((this.EnableSentinelCompleted != null))
+            if ((this.yx != null))
             {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // There is no result to carry, so the base AsyncCompletedEventArgs is enough.
-                this.EnableSentinelCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.yx(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -354,10 +354,10 @@ namespace WcfLauncher.RemoteManager
 
         private void OnGetSentinelInfoCompleted(object state)
         {
-            if ((this.GetSentinelInfoCompleted != null))
+            if ((this.yy != null))
             {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.GetSentinelInfoCompleted(this, new GetSentinelInfoCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.yy(this, new GetSentinelInfoCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -368,14 +368,14 @@ namespace WcfLauncher.RemoteManager
 
         public void GetSentinelInfoAsync(string id, int language, object userState)
         {
-            if ((this.onGetSentinelInfoBeginOperationDelegate == null))
+            if ((this.onBeginGetSentinelInfoDelegate == null))
             {
-                this.onGetSentinelInfoBeginOperationDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetSentinelInfo);
+                this.onBeginGetSentinelInfoDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetSentinelInfo);
             }
 
-            if ((this.onGetSentinelInfoEndOperationDelegate == null))
+            if ((this.onEndGetSentinelInfoDelegate == null))
             {
-                this.onGetSentinelInfoEndOperationDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetSentinelInfo);
+                this.onEndGetSentinelInfoDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetSentinelInfo);
             }
 
             if ((this.onGetSentinelInfoCompletedDelegate == null))
@@ -385,9 +385,9 @@ namespace WcfLauncher.RemoteManager
 
             // The id at index 0 and the language at index 1 match the order read in
             // OnBeginGetSentinelInfo.
-            this.InvokeAsync(this.onGetSentinelInfoBeginOperationDelegate, new object[] {
+            this.InvokeAsync(this.onBeginGetSentinelInfoDelegate, new object[] {
                         id,
-                        language}, this.onGetSentinelInfoEndOperationDelegate, this.onGetSentinelInfoCompletedDelegate, userState);
+                        language}, this.onEndGetSentinelInfoDelegate, this.onGetSentinelInfoCompletedDelegate, userState);
         }
         #endregion method: GetSentinelInfo
         #region method: RefreshJobs
@@ -432,10 +432,10 @@ namespace WcfLauncher.RemoteManager
         private void OnRefreshJobsCompleted(object state)
         {
             // With no subscriber, a refresh failure is never seen by the caller.
-            if ((this.RefreshJobsCompleted != null))
+            if ((this.yz != null))
             {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.RefreshJobsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.yz(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -512,10 +512,10 @@ namespace WcfLauncher.RemoteManager
         private void OnDeleteJobCompleted(object state)
         {
             // With no subscriber, errors from the job delete are dropped.
-            if ((this.DeleteJobCompleted != null))
+            if ((this.za != null))
             {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.DeleteJobCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.za(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -589,10 +589,10 @@ namespace WcfLauncher.RemoteManager
         private void OnDeleteSentinelCompleted(object state)
         {
             // With no subscriber, a failed delete goes unreported for event-based callers.
-            if ((this.DeleteSentinelCompleted != null))
+            if ((this.zb != null))
             {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.DeleteSentinelCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.zb(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -680,14 +680,14 @@ namespace WcfLauncher.RemoteManager
 
         public void DuplicateSentinelAsync(string id, object userState)
         {
-            if ((this.onDuplicateSentinelBeginOperationDelegate == null))
+            if ((this.onBeginDuplicateSentinelDelegate == null))
             {
-                this.onDuplicateSentinelBeginOperationDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginDuplicateSentinel);
+                this.onBeginDuplicateSentinelDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginDuplicateSentinel);
             }
 
-            if ((this.onDuplicateSentinelEndOperationDelegate == null))
+            if ((this.onEndDuplicateSentinelDelegate == null))
             {
-                this.onDuplicateSentinelEndOperationDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndDuplicateSentinel);
+                this.onEndDuplicateSentinelDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndDuplicateSentinel);
             }
 
             if ((this.onDuplicateSentinelCompletedDelegate == null))
@@ -697,8 +697,8 @@ namespace WcfLauncher.RemoteManager
 
             // Only the source id is sent; the new identifier comes back through
             // DuplicateSentinelCompleted.
-            this.InvokeAsync(this.onDuplicateSentinelBeginOperationDelegate, new object[] {
-                        id}, this.onDuplicateSentinelEndOperationDelegate, this.onDuplicateSentinelCompletedDelegate, userState);
+            this.InvokeAsync(this.onBeginDuplicateSentinelDelegate, new object[] {
+                        id}, this.onEndDuplicateSentinelDelegate, this.onDuplicateSentinelCompletedDelegate, userState);
         }
         #endregion method: DuplicateSentinel
         #region method: NewSentinel
@@ -785,14 +785,14 @@ namespace WcfLauncher.RemoteManager
 
         public void NewSentinelAsync(string group, string name, string input, string process, string output, string report, string map, string comment, int stopIndex, bool stopOnError, int priorityLevel, string jobErrorsPath, object userState)
         {
-            if ((this.onNewSentinelBeginOperationDelegate == null))
+            if ((this.onBeginNewSentinelDelegate == null))
             {
-                this.onNewSentinelBeginOperationDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginNewSentinel);
+                this.onBeginNewSentinelDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginNewSentinel);
             }
 
-            if ((this.onNewSentinelEndOperationDelegate == null))
+            if ((this.onEndNewSentinelDelegate == null))
             {
-                this.onNewSentinelEndOperationDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndNewSentinel);
+                this.onEndNewSentinelDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndNewSentinel);
             }
 
             if ((this.onNewSentinelCompletedDelegate == null))
@@ -803,7 +803,7 @@ namespace WcfLauncher.RemoteManager
             // The element order here is the contract read by OnBeginNewSentinel. For example,
             // stopIndex must land at index 8 and jobErrorsPath at index 11. Reordering or
             // inserting a parameter means changing both places together.
-            this.InvokeAsync(this.onNewSentinelBeginOperationDelegate, new object[] {
+            this.InvokeAsync(this.onBeginNewSentinelDelegate, new object[] {
                         group,
                         name,
                         input,
@@ -815,7 +815,7 @@ namespace WcfLauncher.RemoteManager
                         stopIndex,
                         stopOnError,
                         priorityLevel,
-                        jobErrorsPath}, this.onNewSentinelEndOperationDelegate, this.onNewSentinelCompletedDelegate, userState);
+                        jobErrorsPath}, this.onEndNewSentinelDelegate, this.onNewSentinelCompletedDelegate, userState);
         }
         #endregion method: NewSentinel
         #region method: Edit

@@ -201,9 +201,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnStartSentinelCompleted(object state) {
-            if ((this.StartSentinelCompleted != null)) {
+            if ((this.zg != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.StartSentinelCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.zg(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -259,9 +259,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetSentinelStateCompleted(object state) {
-            if ((this.GetSentinelStateCompleted != null)) {
+            if ((this.zh != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetSentinelStateCompleted(this, new GetSentinelStateCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.zh(this, new GetSentinelStateCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -314,9 +314,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetActiveSentinelsCompleted(object state) {
-            if ((this.GetActiveSentinelsCompleted != null)) {
+            if ((this.zi != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetActiveSentinelsCompleted(this, new GetActiveSentinelsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.zi(this, new GetActiveSentinelsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -372,9 +372,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnStopSentinelCompleted(object state) {
-            if ((this.StopSentinelCompleted != null)) {
+            if ((this.zj != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.StopSentinelCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.zj(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -436,9 +436,9 @@ namespace WcfLauncher.RemoteManager {
         /// touch UI objects owned by that thread.
         /// </summary>
         private void OnGetInputPluginsCompleted(object state) {
-            if ((this.GetInputPluginsCompleted != null)) {
+            if ((this.zk != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetInputPluginsCompleted(this, new GetInputPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.zk(this, new GetInputPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -493,9 +493,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetProcessPluginsCompleted(object state) {
-            if ((this.GetProcessPluginsCompleted != null)) {
+            if ((this.zl != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetProcessPluginsCompleted(this, new GetProcessPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.zl(this, new GetProcessPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -546,9 +546,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetOutputPluginsCompleted(object state) {
-            if ((this.GetOutputPluginsCompleted != null)) {
+            if ((this.zm != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.GetOutputPluginsCompleted(this, new GetOutputPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.zm(this, new GetOutputPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         

@@ -3,14 +3,14 @@ namespace WcfLauncher.RemoteManager {
         private void OnGetReportPluginsCompleted(object state) {
             // If no handler is attached when the call completes, the result and any error are
             // dropped without notice. A failed call then leaves no trace at the caller.
-            if ((this.GetReportPluginsCompleted != null)) {
+            if ((this.zn != null)) {
                 // The state is the InvokeAsyncCompletedEventArgs that ClientBase builds from the
                 // end delegate's result array. That is why the cast holds for callbacks registered
                 // through InvokeAsync.
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results is the array returned by the end delegate, passed on unchanged. On
                 // error it may not hold a usable value, so subscribers should check Error first.
-                this.GetReportPluginsCompleted(this, new GetReportPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.zn(this, new GetReportPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -26,22 +26,22 @@ namespace WcfLauncher.RemoteManager {
             // The three delegates are built on first use and kept in fields, so later calls reuse
             // them instead of allocating new ones. Both overloads of this operation share them,
             // and concurrent calls share the same instances.
-            if ((this.onBeginGetReportPlugins == null)) {
-                this.onBeginGetReportPlugins = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetReportPlugins);
+            if ((this.onBeginGetReportPluginsDelegate == null)) {
+                this.onBeginGetReportPluginsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetReportPlugins);
             }
-            if ((this.onEndGetReportPlugins == null)) {
-                this.onEndGetReportPlugins = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetReportPlugins);
+            if ((this.onEndGetReportPluginsDelegate == null)) {
+                this.onEndGetReportPluginsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetReportPlugins);
             }
-            if ((this.onGetReportPluginsCompleted == null)) {
+            if ((this.onGetReportPluginsCompletedDelegate == null)) {
                 // The completion callback goes to InvokeAsync, which posts it through the
                 // synchronization context current when the call starts. From a UI thread,
                 // GetReportPluginsCompleted is therefore raised back on that thread.
-                this.onGetReportPluginsCompleted = new System.Threading.SendOrPostCallback(this.OnGetReportPluginsCompleted);
+                this.onGetReportPluginsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetReportPluginsCompleted);
             }
             // language is boxed into a one-element argument array that the begin delegate unpacks.
             // The count and order of elements must match what that delegate reads.
-            this.InvokeAsync(this.onBeginGetReportPlugins, new object[] {
-                        language}, this.onEndGetReportPlugins, this.onGetReportPluginsCompleted, userState);
+            this.InvokeAsync(this.onBeginGetReportPluginsDelegate, new object[] {
+                        language}, this.onEndGetReportPluginsDelegate, this.onGetReportPluginsCompletedDelegate, userState);
         }
         
         /// <remarks/>
@@ -86,10 +86,10 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetFixedDrivesListCompleted(object state) {
-            if ((this.GetFixedDrivesListCompleted != null)) {
+            if ((this.zo != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results holds the one-element array from OnEndGetFixedDrivesList.
-                this.GetFixedDrivesListCompleted(this, new GetFixedDrivesListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.zo(this, new GetFixedDrivesListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -100,19 +100,19 @@ namespace WcfLauncher.RemoteManager {
         
         /// <remarks/>
         public void GetFixedDrivesListAsync(object userState) {
-            if ((this.onBeginGetFixedDrivesList == null)) {
-                this.onBeginGetFixedDrivesList = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetFixedDrivesList);
+            if ((this.onBeginGetFixedDrivesListDelegate == null)) {
+                this.onBeginGetFixedDrivesListDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetFixedDrivesList);
             }
-            if ((this.onEndGetFixedDrivesList == null)) {
-                this.onEndGetFixedDrivesList = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetFixedDrivesList);
+            if ((this.onEndGetFixedDrivesListDelegate == null)) {
+                this.onEndGetFixedDrivesListDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetFixedDrivesList);
             }
-            if ((this.onGetFixedDrivesListCompleted == null)) {
-                this.onGetFixedDrivesListCompleted = new System.Threading.SendOrPostCallback(this.OnGetFixedDrivesListCompleted);
+            if ((this.onGetFixedDrivesListCompletedDelegate == null)) {
+                this.onGetFixedDrivesListCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetFixedDrivesListCompleted);
             }
             // The operation takes no arguments, so null is passed instead of an argument array.
             // This works only because OnBeginGetFixedDrivesList never reads inValues; adding a
             // parameter later means packing an array here as well.
-            this.InvokeAsync(this.onBeginGetFixedDrivesList, null, this.onEndGetFixedDrivesList, this.onGetFixedDrivesListCompleted, userState);
+            this.InvokeAsync(this.onBeginGetFixedDrivesListDelegate, null, this.onEndGetFixedDrivesListDelegate, this.onGetFixedDrivesListCompletedDelegate, userState);
         }
         
         /// <remarks/>
@@ -147,11 +147,11 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetDirectoryListCompleted(object state) {
-            if ((this.GetDirectoryListCompleted != null)) {
+            if ((this.zp != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results holds the one-element array from OnEndGetDirectoryList. With no
                 // subscriber, the listing and any error are discarded.
-                this.GetDirectoryListCompleted(this, new GetDirectoryListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.zp(this, new GetDirectoryListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -162,19 +162,19 @@ namespace WcfLauncher.RemoteManager {
         
         /// <remarks/>
         public void GetDirectoryListAsync(string path, object userState) {
-            if ((this.onBeginGetDirectoryList == null)) {
-                this.onBeginGetDirectoryList = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetDirectoryList);
+            if ((this.onBeginGetDirectoryListDelegate == null)) {
+                this.onBeginGetDirectoryListDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetDirectoryList);
             }
-            if ((this.onEndGetDirectoryList == null)) {
-                this.onEndGetDirectoryList = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetDirectoryList);
+            if ((this.onEndGetDirectoryListDelegate == null)) {
+                this.onEndGetDirectoryListDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetDirectoryList);
             }
-            if ((this.onGetDirectoryListCompleted == null)) {
-                this.onGetDirectoryListCompleted = new System.Threading.SendOrPostCallback(this.OnGetDirectoryListCompleted);
+            if ((this.onGetDirectoryListCompletedDelegate == null)) {
+                this.onGetDirectoryListCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetDirectoryListCompleted);
             }
             // This is a one-element array, and position 0 is what OnBeginGetDirectoryList reads
             // back as path.
-            this.InvokeAsync(this.onBeginGetDirectoryList, new object[] {
-                        path}, this.onEndGetDirectoryList, this.onGetDirectoryListCompleted, userState);
+            this.InvokeAsync(this.onBeginGetDirectoryListDelegate, new object[] {
+                        path}, this.onEndGetDirectoryListDelegate, this.onGetDirectoryListCompletedDelegate, userState);
         }
         
         /// <remarks/>
@@ -209,11 +209,11 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetFileListCompleted(object state) {
-            if ((this.GetFileListCompleted != null)) {
+            if ((this.zq != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results holds the one-element array from OnEndGetFileList. With no subscriber,
                 // the listing and any error are discarded.
-                this.GetFileListCompleted(this, new GetFileListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.zq(this, new GetFileListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -224,21 +224,21 @@ namespace WcfLauncher.RemoteManager {
         
         /// <remarks/>
         public void GetFileListAsync(string path, string searchPattern, object userState) {
-            if ((this.onBeginGetFileList == null)) {
-                this.onBeginGetFileList = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetFileList);
+            if ((this.onBeginGetFileListDelegate == null)) {
+                this.onBeginGetFileListDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetFileList);
             }
-            if ((this.onEndGetFileList == null)) {
-                this.onEndGetFileList = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetFileList);
+            if ((this.onEndGetFileListDelegate == null)) {
+                this.onEndGetFileListDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetFileList);
             }
-            if ((this.onGetFileListCompleted == null)) {
-                this.onGetFileListCompleted = new System.Threading.SendOrPostCallback(this.OnGetFileListCompleted);
+            if ((this.onGetFileListCompletedDelegate == null)) {
+                this.onGetFileListCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetFileListCompleted);
             }
             // The order here, path then searchPattern, must match the indexes OnBeginGetFileList
             // reads. Swapping either side would send the pattern as the path without any compile
             // error.
-            this.InvokeAsync(this.onBeginGetFileList, new object[] {
+            this.InvokeAsync(this.onBeginGetFileListDelegate, new object[] {
                         path,
-                        searchPattern}, this.onEndGetFileList, this.onGetFileListCompleted, userState);
+                        searchPattern}, this.onEndGetFileListDelegate, this.onGetFileListCompletedDelegate, userState);
         }
         
         /// <remarks/>
@@ -272,10 +272,10 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnIsValidMapFileCompleted(object state) {
-            if ((this.IsValidMapFileCompleted != null)) {
+            if ((this.zr != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results here holds the boxed bool produced by OnEndIsValidMapFile.
-                this.IsValidMapFileCompleted(this, new IsValidMapFileCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.zr(this, new IsValidMapFileCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -286,18 +286,18 @@ namespace WcfLauncher.RemoteManager {
         
         /// <remarks/>
         public void IsValidMapFileAsync(string name, object userState) {
-            if ((this.onBeginIsValidMapFile == null)) {
-                this.onBeginIsValidMapFile = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginIsValidMapFile);
+            if ((this.onBeginIsValidMapFileDelegate == null)) {
+                this.onBeginIsValidMapFileDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginIsValidMapFile);
             }
-            if ((this.onEndIsValidMapFile == null)) {
-                this.onEndIsValidMapFile = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndIsValidMapFile);
+            if ((this.onEndIsValidMapFileDelegate == null)) {
+                this.onEndIsValidMapFileDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndIsValidMapFile);
             }
-            if ((this.onIsValidMapFileCompleted == null)) {
-                this.onIsValidMapFileCompleted = new System.Threading.SendOrPostCallback(this.OnIsValidMapFileCompleted);
+            if ((this.onIsValidMapFileCompletedDelegate == null)) {
+                this.onIsValidMapFileCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnIsValidMapFileCompleted);
             }
             // The name is packed at index 0, where OnBeginIsValidMapFile reads it.
-            this.InvokeAsync(this.onBeginIsValidMapFile, new object[] {
-                        name}, this.onEndIsValidMapFile, this.onIsValidMapFileCompleted, userState);
+            this.InvokeAsync(this.onBeginIsValidMapFileDelegate, new object[] {
+                        name}, this.onEndIsValidMapFileDelegate, this.onIsValidMapFileCompletedDelegate, userState);
         }
         
         /// <remarks/>
@@ -345,18 +345,18 @@ namespace WcfLauncher.RemoteManager {
         
         /// <remarks/>
         public void IsValidFileAsync(string name, object userState) {
-            if ((this.onBeginIsValidFile == null)) {
-                this.onBeginIsValidFile = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginIsValidFile);
+            if ((this.onBeginIsValidFileDelegate == null)) {
+                this.onBeginIsValidFileDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginIsValidFile);
             }
-            if ((this.onEndIsValidFile == null)) {
-                this.onEndIsValidFile = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndIsValidFile);
+            if ((this.onEndIsValidFileDelegate == null)) {
+                this.onEndIsValidFileDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndIsValidFile);
             }
-            if ((this.onIsValidFileCompleted == null)) {
-                this.onIsValidFileCompleted = new System.Threading.SendOrPostCallback(this.OnIsValidFileCompleted);
+            if ((this.onIsValidFileCompletedDelegate == null)) {
+                this.onIsValidFileCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnIsValidFileCompleted);
             }
             // The name is packed at index 0, where OnBeginIsValidFile reads it.
-            this.InvokeAsync(this.onBeginIsValidFile, new object[] {
-                        name}, this.onEndIsValidFile, this.onIsValidFileCompleted, userState);
+            this.InvokeAsync(this.onBeginIsValidFileDelegate, new object[] {
+                        name}, this.onEndIsValidFileDelegate, this.onIsValidFileCompletedDelegate, userState);
         }
         
         /// <remarks/>
@@ -405,18 +405,18 @@ namespace WcfLauncher.RemoteManager {
         
         /// <remarks/>
         public void GetHostNameAsync(object userState) {
-            if ((this.onBeginGetHostName == null)) {
-                this.onBeginGetHostName = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetHostName);
+            if ((this.onBeginGetHostNameDelegate == null)) {
+                this.onBeginGetHostNameDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetHostName);
             }
-            if ((this.onEndGetHostName == null)) {
-                this.onEndGetHostName = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetHostName);
+            if ((this.onEndGetHostNameDelegate == null)) {
+                this.onEndGetHostNameDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetHostName);
             }
-            if ((this.onGetHostNameCompleted == null)) {
-                this.onGetHostNameCompleted = new System.Threading.SendOrPostCallback(this.OnGetHostNameCompleted);
+            if ((this.onGetHostNameCompletedDelegate == null)) {
+                this.onGetHostNameCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetHostNameCompleted);
             }
             // Null stands in for the argument array because OnBeginGetHostName ignores inValues.
             // Indexing into it there would throw a NullReferenceException on the async path only.
-            this.InvokeAsync(this.onBeginGetHostName, null, this.onEndGetHostName, this.onGetHostNameCompleted, userState);
+            this.InvokeAsync(this.onBeginGetHostNameDelegate, null, this.onEndGetHostNameDelegate, this.onGetHostNameCompletedDelegate, userState);
         }
         
         /// <remarks/>
@@ -464,18 +464,18 @@ namespace WcfLauncher.RemoteManager {
         
         /// <remarks/>
         public void MapFileFullPathAsync(string name, object userState) {
-            if ((this.onBeginMapFileFullPath == null)) {
-                this.onBeginMapFileFullPath = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginMapFileFullPath);
+            if ((this.onBeginMapFileFullPathDelegate == null)) {
+                this.onBeginMapFileFullPathDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginMapFileFullPath);
             }
-            if ((this.onEndMapFileFullPath == null)) {
-                this.onEndMapFileFullPath = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndMapFileFullPath);
+            if ((this.onEndMapFileFullPathDelegate == null)) {
+                this.onEndMapFileFullPathDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndMapFileFullPath);
             }
-            if ((this.onMapFileFullPathCompleted == null)) {
-                this.onMapFileFullPathCompleted = new System.Threading.SendOrPostCallback(this.OnMapFileFullPathCompleted);
+            if ((this.onMapFileFullPathCompletedDelegate == null)) {
+                this.onMapFileFullPathCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnMapFileFullPathCompleted);
             }
             // The name is packed at index 0, where OnBeginMapFileFullPath reads it.
-            this.InvokeAsync(this.onBeginMapFileFullPath, new object[] {
-                        name}, this.onEndMapFileFullPath, this.onMapFileFullPathCompleted, userState);
+            this.InvokeAsync(this.onBeginMapFileFullPathDelegate, new object[] {
+                        name}, this.onEndMapFileFullPathDelegate, this.onMapFileFullPathCompletedDelegate, userState);
         }
         
         /// <remarks/>
@@ -523,18 +523,18 @@ namespace WcfLauncher.RemoteManager {
         
         /// <remarks/>
         public void MapFileFolderAsync(object userState) {
-            if ((this.onBeginMapFileFolder == null)) {
-                this.onBeginMapFileFolder = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginMapFileFolder);
+            if ((this.onBeginMapFileFolderDelegate == null)) {
+                this.onBeginMapFileFolderDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginMapFileFolder);
             }
-            if ((this.onEndMapFileFolder == null)) {
-                this.onEndMapFileFolder = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndMapFileFolder);
+            if ((this.onEndMapFileFolderDelegate == null)) {
+                this.onEndMapFileFolderDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndMapFileFolder);
             }
-            if ((this.onMapFileFolderCompleted == null)) {
-                this.onMapFileFolderCompleted = new System.Threading.SendOrPostCallback(this.OnMapFileFolderCompleted);
+            if ((this.onMapFileFolderCompletedDelegate == null)) {
+                this.onMapFileFolderCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnMapFileFolderCompleted);
             }
             // As with the other parameterless operations, null goes in place of the argument
             // array. OnBeginMapFileFolder must keep ignoring inValues for this to hold.
-            this.InvokeAsync(this.onBeginMapFileFolder, null, this.onEndMapFileFolder, this.onMapFileFolderCompleted, userState);
+            this.InvokeAsync(this.onBeginMapFileFolderDelegate, null, this.onEndMapFileFolderDelegate, this.onMapFileFolderCompletedDelegate, userState);
         }
         
         /// <remarks/>
@@ -574,12 +574,12 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnSetDefaultMapPathCompleted(object state) {
-            if ((this.SetDefaultMapPathCompleted != null)) {
+            if ((this.zw != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // With no result array, the plain AsyncCompletedEventArgs carries only the error,
                 // the cancellation flag and the user state. Subscribers have no Result to read,
                 // and e.Results is not forwarded.
-                this.SetDefaultMapPathCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.zw(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -639,10 +639,10 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnMakeFolderCompleted(object state) {
-            if ((this.MakeFolderCompleted != null)) {
+            if ((this.zx != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results holds the one-element array from OnEndMakeFolder, passed on unchanged.
-                this.MakeFolderCompleted(this, new MakeFolderCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.zx(this, new MakeFolderCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -653,20 +653,20 @@ namespace WcfLauncher.RemoteManager {
         
         /// <remarks/>
         public void MakeFolderAsync(string path, string name, object userState) {
-            if ((this.onBeginMakeFolder == null)) {
-                this.onBeginMakeFolder = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginMakeFolder);
+            if ((this.onBeginMakeFolderDelegate == null)) {
+                this.onBeginMakeFolderDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginMakeFolder);
             }
-            if ((this.onEndMakeFolder == null)) {
-                this.onEndMakeFolder = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndMakeFolder);
+            if ((this.onEndMakeFolderDelegate == null)) {
+                this.onEndMakeFolderDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndMakeFolder);
             }
-            if ((this.onMakeFolderCompleted == null)) {
-                this.onMakeFolderCompleted = new System.Threading.SendOrPostCallback(this.OnMakeFolderCompleted);
+            if ((this.onMakeFolderCompletedDelegate == null)) {
+                this.onMakeFolderCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnMakeFolderCompleted);
             }
             // The order path then name must match the indexes OnBeginMakeFolder reads back. Both
             // are strings, so a mismatch would compile and run with the arguments exchanged.
-            this.InvokeAsync(this.onBeginMakeFolder, new object[] {
+            this.InvokeAsync(this.onBeginMakeFolderDelegate, new object[] {
                         path,
-                        name}, this.onEndMakeFolder, this.onMakeFolderCompleted, userState);
+                        name}, this.onEndMakeFolderDelegate, this.onMakeFolderCompletedDelegate, userState);
         }
         
         /// <remarks/>

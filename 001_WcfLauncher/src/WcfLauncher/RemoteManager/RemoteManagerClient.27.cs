@@ -14,22 +14,22 @@ namespace WcfLauncher.RemoteManager {
         /// reuse them and do not allocate new ones.
         /// </summary>
         public void RenameFolderAsync(string from, string to, object userState) {
-            if ((this.ru == null)) {
-                this.ru = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginRenameFolder);
+            if ((this.onBeginRenameFolderDelegate == null)) {
+                this.onBeginRenameFolderDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginRenameFolder);
             }
-            if ((this.rv == null)) {
-                this.rv = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndRenameFolder);
+            if ((this.onEndRenameFolderDelegate == null)) {
+                this.onEndRenameFolderDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndRenameFolder);
             }
-            if ((this.rw == null)) {
-                this.rw = new System.Threading.SendOrPostCallback(this.OnRenameFolderCompleted);
+            if ((this.onRenameFolderCompletedDelegate == null)) {
+                this.onRenameFolderCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnRenameFolderCompleted);
             }
             // InvokeAsync captures the current synchronization context when it is called and posts
             // the completed callback back to it, so handlers run on the UI thread when the call
             // starts on one. The argument array must keep the order that the begin handler unpacks
             // by index.
-            this.InvokeAsync(this.ru, new object[] {
+            this.InvokeAsync(this.onBeginRenameFolderDelegate, new object[] {
                         from,
-                        to}, this.rv, this.rw, userState);
+                        to}, this.onEndRenameFolderDelegate, this.onRenameFolderCompletedDelegate, userState);
         }
         
         /// <summary>
@@ -109,18 +109,18 @@ namespace WcfLauncher.RemoteManager {
         /// arguments.
         /// </summary>
         public void MakeFolderFromWebAsync(string path, string name, object userState) {
-            if ((this.rx == null)) {
-                this.rx = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginMakeFolderFromWeb);
+            if ((this.onBeginMakeFolderFromWebDelegate == null)) {
+                this.onBeginMakeFolderFromWebDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginMakeFolderFromWeb);
             }
-            if ((this.ry == null)) {
-                this.ry = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndMakeFolderFromWeb);
+            if ((this.onEndMakeFolderFromWebDelegate == null)) {
+                this.onEndMakeFolderFromWebDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndMakeFolderFromWeb);
             }
-            if ((this.rz == null)) {
-                this.rz = new System.Threading.SendOrPostCallback(this.OnMakeFolderFromWebCompleted);
+            if ((this.onMakeFolderFromWebCompletedDelegate == null)) {
+                this.onMakeFolderFromWebCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnMakeFolderFromWebCompleted);
             }
-            this.InvokeAsync(this.rx, new object[] {
+            this.InvokeAsync(this.onBeginMakeFolderFromWebDelegate, new object[] {
                         path,
-                        name}, this.ry, this.rz, userState);
+                        name}, this.onEndMakeFolderFromWebDelegate, this.onMakeFolderFromWebCompletedDelegate, userState);
         }
         
         public bool IsFolderValid(string path) {
@@ -169,17 +169,17 @@ namespace WcfLauncher.RemoteManager {
         /// Lazy creation as above. The array holds the path alone, matching OnBeginIsFolderValid.
         /// </summary>
         public void IsFolderValidAsync(string path, object userState) {
-            if ((this.sa == null)) {
-                this.sa = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginIsFolderValid);
+            if ((this.onBeginIsFolderValidDelegate == null)) {
+                this.onBeginIsFolderValidDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginIsFolderValid);
             }
-            if ((this.sb == null)) {
-                this.sb = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndIsFolderValid);
+            if ((this.onEndIsFolderValidDelegate == null)) {
+                this.onEndIsFolderValidDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndIsFolderValid);
             }
-            if ((this.sc == null)) {
-                this.sc = new System.Threading.SendOrPostCallback(this.OnIsFolderValidCompleted);
+            if ((this.onIsFolderValidCompletedDelegate == null)) {
+                this.onIsFolderValidCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnIsFolderValidCompleted);
             }
-            this.InvokeAsync(this.sa, new object[] {
-                        path}, this.sb, this.sc, userState);
+            this.InvokeAsync(this.onBeginIsFolderValidDelegate, new object[] {
+                        path}, this.onEndIsFolderValidDelegate, this.onIsFolderValidCompletedDelegate, userState);
         }
         
         /// <summary>
@@ -235,18 +235,18 @@ namespace WcfLauncher.RemoteManager {
         }
         
         public void IsFolderPresentAsync(string serverName, int serverPort, bool usePrivateKey, string userLogin, string userPassword, string privateKeyPath, string passphrase, string dirPath, object userState) {
-            if ((this.sd == null)) {
-                this.sd = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginIsFolderPresent);
+            if ((this.onBeginIsFolderPresentDelegate == null)) {
+                this.onBeginIsFolderPresentDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginIsFolderPresent);
             }
-            if ((this.se == null)) {
-                this.se = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndIsFolderPresent);
+            if ((this.onEndIsFolderPresentDelegate == null)) {
+                this.onEndIsFolderPresentDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndIsFolderPresent);
             }
-            if ((this.sf == null)) {
-                this.sf = new System.Threading.SendOrPostCallback(this.OnIsFolderPresentCompleted);
+            if ((this.onIsFolderPresentCompletedDelegate == null)) {
+                this.onIsFolderPresentCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnIsFolderPresentCompleted);
             }
             // Eight entries, index 0 to 7, in the order OnBeginIsFolderPresent reads them.
             // serverPort and usePrivateKey are boxed here and unboxed there.
-            this.InvokeAsync(this.sd, new object[] {
+            this.InvokeAsync(this.onBeginIsFolderPresentDelegate, new object[] {
                         serverName,
                         serverPort,
                         usePrivateKey,
@@ -254,7 +254,7 @@ namespace WcfLauncher.RemoteManager {
                         userPassword,
                         privateKeyPath,
                         passphrase,
-                        dirPath}, this.se, this.sf, userState);
+                        dirPath}, this.onEndIsFolderPresentDelegate, this.onIsFolderPresentCompletedDelegate, userState);
         }
         
         public bool IsUserValid(string serverName, int serverPort, bool usePrivateKey, string userLogin, string userPassword, string privateKeyPath, string passphrase) {
@@ -304,24 +304,24 @@ namespace WcfLauncher.RemoteManager {
         }
         
         public void IsUserValidAsync(string serverName, int serverPort, bool usePrivateKey, string userLogin, string userPassword, string privateKeyPath, string passphrase, object userState) {
-            if ((this.sg == null)) {
-                this.sg = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginIsUserValid);
+            if ((this.onBeginIsUserValidDelegate == null)) {
+                this.onBeginIsUserValidDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginIsUserValid);
             }
-            if ((this.sh == null)) {
-                this.sh = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndIsUserValid);
+            if ((this.onEndIsUserValidDelegate == null)) {
+                this.onEndIsUserValidDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndIsUserValid);
             }
-            if ((this.si == null)) {
-                this.si = new System.Threading.SendOrPostCallback(this.OnIsUserValidCompleted);
+            if ((this.onIsUserValidCompletedDelegate == null)) {
+                this.onIsUserValidCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnIsUserValidCompleted);
             }
             // Seven entries, in the same positions OnBeginIsUserValid reads.
-            this.InvokeAsync(this.sg, new object[] {
+            this.InvokeAsync(this.onBeginIsUserValidDelegate, new object[] {
                         serverName,
                         serverPort,
                         usePrivateKey,
                         userLogin,
                         userPassword,
                         privateKeyPath,
-                        passphrase}, this.sh, this.si, userState);
+                        passphrase}, this.onEndIsUserValidDelegate, this.onIsUserValidCompletedDelegate, userState);
         }
         
         /// <summary>
@@ -368,19 +368,19 @@ namespace WcfLauncher.RemoteManager {
         }
         
         public void IsServerRespondingAsync(string serverName, int serverPort, object userState) {
-            if ((this.sj == null)) {
-                this.sj = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginIsServerResponding);
+            if ((this.onBeginIsServerRespondingDelegate == null)) {
+                this.onBeginIsServerRespondingDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginIsServerResponding);
             }
-            if ((this.sk == null)) {
-                this.sk = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndIsServerResponding);
+            if ((this.onEndIsServerRespondingDelegate == null)) {
+                this.onEndIsServerRespondingDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndIsServerResponding);
             }
-            if ((this.sl == null)) {
-                this.sl = new System.Threading.SendOrPostCallback(this.OnIsServerRespondingCompleted);
+            if ((this.onIsServerRespondingCompletedDelegate == null)) {
+                this.onIsServerRespondingCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnIsServerRespondingCompleted);
             }
             // Two entries; the port is boxed here and unboxed in OnBeginIsServerResponding.
-            this.InvokeAsync(this.sj, new object[] {
+            this.InvokeAsync(this.onBeginIsServerRespondingDelegate, new object[] {
                         serverName,
-                        serverPort}, this.sk, this.sl, userState);
+                        serverPort}, this.onEndIsServerRespondingDelegate, this.onIsServerRespondingCompletedDelegate, userState);
         }
         
         /// <summary>
@@ -419,9 +419,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetFenritorInputSettingsCompleted(object state) {
-            if ((this.aae != null)) {
+            if ((this.GetFenritorInputSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aae(this, new GetFenritorInputSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetFenritorInputSettingsCompleted(this, new GetFenritorInputSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -430,18 +430,18 @@ namespace WcfLauncher.RemoteManager {
         }
         
         public void GetFenritorInputSettingsAsync(string module, string id, object userState) {
-            if ((this.sm == null)) {
-                this.sm = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetFenritorInputSettings);
+            if ((this.onBeginGetFenritorInputSettingsDelegate == null)) {
+                this.onBeginGetFenritorInputSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetFenritorInputSettings);
             }
-            if ((this.sn == null)) {
-                this.sn = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetFenritorInputSettings);
+            if ((this.onEndGetFenritorInputSettingsDelegate == null)) {
+                this.onEndGetFenritorInputSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetFenritorInputSettings);
             }
-            if ((this.so == null)) {
-                this.so = new System.Threading.SendOrPostCallback(this.OnGetFenritorInputSettingsCompleted);
+            if ((this.onGetFenritorInputSettingsCompletedDelegate == null)) {
+                this.onGetFenritorInputSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetFenritorInputSettingsCompleted);
             }
-            this.InvokeAsync(this.sm, new object[] {
+            this.InvokeAsync(this.onBeginGetFenritorInputSettingsDelegate, new object[] {
                         module,
-                        id}, this.sn, this.so, userState);
+                        id}, this.onEndGetFenritorInputSettingsDelegate, this.onGetFenritorInputSettingsCompletedDelegate, userState);
         }
         
         /// <summary>

@@ -36,13 +36,13 @@ namespace WcfLauncher.RemoteManager {
         private void OnPutFenritorInputSettingsCompleted(object state) {
             // If no handler is attached, the completion is dropped, including any error in
             // e.Error. A failed call made with no handler goes unnoticed.
-            if ((this.aaf != null)) {
+            if ((this.PutFenritorInputSettingsCompleted != null)) {
                 // InvokeAsync passes InvokeAsyncCompletedEventArgs as the state. Any other state
                 // type would make this cast throw.
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // Only the error, the cancel flag and the user state are forwarded. There is no
                 // result to pass on.
-                this.aaf(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.PutFenritorInputSettingsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -61,11 +61,11 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetFenritorSFTPSettingsCompleted(object state) {
-            if ((this.aag != null)) {
+            if ((this.GetFenritorSFTPSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results is passed even when e.Error is set. In that case it is null, because
                 // the end delegate threw before returning an array.
-                this.aag(this, new GetFenritorSFTPSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetFenritorSFTPSettingsCompleted(this, new GetFenritorSFTPSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -100,9 +100,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnPutFenritorSFTPSettingsCompleted(object state) {
-            if ((this.aah != null)) {
+            if ((this.PutFenritorSFTPSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aah(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.PutFenritorSFTPSettingsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -131,10 +131,10 @@ namespace WcfLauncher.RemoteManager {
         }
 
         private void OnTestSFTPConnectionCompleted(object state) {
-            if ((this.aai != null)) {
+            if ((this.TestSFTPConnectionCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // As with the settings read, e.Results is null when e.Error is set.
-                this.aai(this, new TestSFTPConnectionCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.TestSFTPConnectionCompleted(this, new TestSFTPConnectionCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -159,9 +159,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnPutFenritorOutputSettingsCompleted(object state) {
-            if ((this.aaj != null)) {
+            if ((this.PutFenritorOutputSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aaj(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.PutFenritorOutputSettingsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -195,18 +195,18 @@ namespace WcfLauncher.RemoteManager {
         public void PutFenritorInputSettingsAsync(string module, string id, string folder, string filter, int period, bool signed, string publicKey, int keyType, object userState) {
             // Each delegate is built on the first call and kept in a field. Later calls reuse it
             // and allocate only the argument array.
-            if ((this.sp == null)) {
-                this.sp = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutFenritorInputSettings);
+            if ((this.onBeginPutFenritorInputSettingsDelegate == null)) {
+                this.onBeginPutFenritorInputSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutFenritorInputSettings);
             }
-            if ((this.sq == null)) {
-                this.sq = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutFenritorInputSettings);
+            if ((this.onEndPutFenritorInputSettingsDelegate == null)) {
+                this.onEndPutFenritorInputSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutFenritorInputSettings);
             }
-            if ((this.sr == null)) {
-                this.sr = new System.Threading.SendOrPostCallback(this.OnPutFenritorInputSettingsCompleted);
+            if ((this.onPutFenritorInputSettingsCompletedDelegate == null)) {
+                this.onPutFenritorInputSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnPutFenritorInputSettingsCompleted);
             }
             // The order of this array defines the indexes read in OnBeginPutFenritorInputSettings.
             // period and keyType are boxed as int, and signed as bool.
-            base.InvokeAsync(this.sp, new object[] {
+            base.InvokeAsync(this.onBeginPutFenritorInputSettingsDelegate, new object[] {
                         module,
                         id,
                         folder,
@@ -214,7 +214,7 @@ namespace WcfLauncher.RemoteManager {
                         period,
                         signed,
                         publicKey,
-                        keyType}, this.sq, this.sr, userState);
+                        keyType}, this.onEndPutFenritorInputSettingsDelegate, this.onPutFenritorInputSettingsCompletedDelegate, userState);
         }
         
         /// <summary>
@@ -265,19 +265,19 @@ namespace WcfLauncher.RemoteManager {
         /// </summary>
         public void GetFenritorSFTPSettingsAsync(string module, string id, object userState) {
             // Lazily created and then reused, like the delegates of the other operations.
-            if ((this.ss == null)) {
-                this.ss = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetFenritorSFTPSettings);
+            if ((this.onBeginGetFenritorSFTPSettingsDelegate == null)) {
+                this.onBeginGetFenritorSFTPSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetFenritorSFTPSettings);
             }
-            if ((this.st == null)) {
-                this.st = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetFenritorSFTPSettings);
+            if ((this.onEndGetFenritorSFTPSettingsDelegate == null)) {
+                this.onEndGetFenritorSFTPSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetFenritorSFTPSettings);
             }
-            if ((this.su == null)) {
-                this.su = new System.Threading.SendOrPostCallback(this.OnGetFenritorSFTPSettingsCompleted);
+            if ((this.onGetFenritorSFTPSettingsCompletedDelegate == null)) {
+                this.onGetFenritorSFTPSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetFenritorSFTPSettingsCompleted);
             }
             // The two-element order must match the indexes read in OnBeginGetFenritorSFTPSettings.
-            base.InvokeAsync(this.ss, new object[] {
+            base.InvokeAsync(this.onBeginGetFenritorSFTPSettingsDelegate, new object[] {
                         module,
-                        id}, this.st, this.su, userState);
+                        id}, this.onEndGetFenritorSFTPSettingsDelegate, this.onGetFenritorSFTPSettingsCompletedDelegate, userState);
         }
         
         /// <summary>
@@ -339,18 +339,18 @@ namespace WcfLauncher.RemoteManager {
         /// </summary>
         public void PutFenritorSFTPSettingsAsync(string module, string id, string serverName, int port, string user, string password, bool usePrivateKey, string privateKeyPath, string passphrase, string folder, string filter, int period, bool signed, string publicKey, int keyType, object userState) {
             // Lazily created and then reused, like the delegates of the other operations.
-            if ((this.sv == null)) {
-                this.sv = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutFenritorSFTPSettings);
+            if ((this.onBeginPutFenritorSFTPSettingsDelegate == null)) {
+                this.onBeginPutFenritorSFTPSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutFenritorSFTPSettings);
             }
-            if ((this.sw == null)) {
-                this.sw = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutFenritorSFTPSettings);
+            if ((this.onEndPutFenritorSFTPSettingsDelegate == null)) {
+                this.onEndPutFenritorSFTPSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutFenritorSFTPSettings);
             }
-            if ((this.sx == null)) {
-                this.sx = new System.Threading.SendOrPostCallback(this.OnPutFenritorSFTPSettingsCompleted);
+            if ((this.onPutFenritorSFTPSettingsCompletedDelegate == null)) {
+                this.onPutFenritorSFTPSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnPutFenritorSFTPSettingsCompleted);
             }
             // The order of these fifteen elements must match the indexes read in
             // OnBeginPutFenritorSFTPSettings. Value types are boxed here and unboxed there.
-            base.InvokeAsync(this.sv, new object[] {
+            base.InvokeAsync(this.onBeginPutFenritorSFTPSettingsDelegate, new object[] {
                         module,
                         id,
                         serverName,
@@ -365,7 +365,7 @@ namespace WcfLauncher.RemoteManager {
                         period,
                         signed,
                         publicKey,
-                        keyType}, this.sw, this.sx, userState);
+                        keyType}, this.onEndPutFenritorSFTPSettingsDelegate, this.onPutFenritorSFTPSettingsCompletedDelegate, userState);
         }
         
         /// <summary>
@@ -421,24 +421,24 @@ namespace WcfLauncher.RemoteManager {
         /// </summary>
         public void TestSFTPConnectionAsync(string serverName, int serverPort, bool usePrivateKey, string userLogin, string userPassword, string privateKeyPath, string passphrase, object userState) {
             // Lazily created and then reused, like the delegates of the other operations.
-            if ((this.sy == null)) {
-                this.sy = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginTestSFTPConnection);
+            if ((this.onBeginTestSFTPConnectionDelegate == null)) {
+                this.onBeginTestSFTPConnectionDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginTestSFTPConnection);
             }
-            if ((this.sz == null)) {
-                this.sz = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndTestSFTPConnection);
+            if ((this.onEndTestSFTPConnectionDelegate == null)) {
+                this.onEndTestSFTPConnectionDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndTestSFTPConnection);
             }
-            if ((this.ta == null)) {
-                this.ta = new System.Threading.SendOrPostCallback(this.OnTestSFTPConnectionCompleted);
+            if ((this.onTestSFTPConnectionCompletedDelegate == null)) {
+                this.onTestSFTPConnectionCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnTestSFTPConnectionCompleted);
             }
             // The order must match OnBeginTestSFTPConnection, not PutFenritorSFTPSettingsAsync.
-            base.InvokeAsync(this.sy, new object[] {
+            base.InvokeAsync(this.onBeginTestSFTPConnectionDelegate, new object[] {
                         serverName,
                         serverPort,
                         usePrivateKey,
                         userLogin,
                         userPassword,
                         privateKeyPath,
-                        passphrase}, this.sz, this.ta, userState);
+                        passphrase}, this.onEndTestSFTPConnectionDelegate, this.onTestSFTPConnectionCompletedDelegate, userState);
         }
         
         /// <summary>
@@ -490,24 +490,24 @@ namespace WcfLauncher.RemoteManager {
         /// </summary>
         public void PutFenritorOutputSettingsAsync(string module, string id, string pathOnOk, string pathOnFail, int days, bool isOkChecked, bool isFailChecked, object userState) {
             // Lazily created and then reused, like the delegates of the other operations.
-            if ((this.tb == null)) {
-                this.tb = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutFenritorOutputSettings);
+            if ((this.onBeginPutFenritorOutputSettingsDelegate == null)) {
+                this.onBeginPutFenritorOutputSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutFenritorOutputSettings);
             }
-            if ((this.tc == null)) {
-                this.tc = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutFenritorOutputSettings);
+            if ((this.onEndPutFenritorOutputSettingsDelegate == null)) {
+                this.onEndPutFenritorOutputSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutFenritorOutputSettings);
             }
-            if ((this.td == null)) {
-                this.td = new System.Threading.SendOrPostCallback(this.OnPutFenritorOutputSettingsCompleted);
+            if ((this.onPutFenritorOutputSettingsCompletedDelegate == null)) {
+                this.onPutFenritorOutputSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnPutFenritorOutputSettingsCompleted);
             }
             // The order must match the indexes read in OnBeginPutFenritorOutputSettings.
-            base.InvokeAsync(this.tb, new object[] {
+            base.InvokeAsync(this.onBeginPutFenritorOutputSettingsDelegate, new object[] {
                         module,
                         id,
                         pathOnOk,
                         pathOnFail,
                         days,
                         isOkChecked,
-                        isFailChecked}, this.tc, this.td, userState);
+                        isFailChecked}, this.onEndPutFenritorOutputSettingsDelegate, this.onPutFenritorOutputSettingsCompletedDelegate, userState);
         }
         
         /// <summary>

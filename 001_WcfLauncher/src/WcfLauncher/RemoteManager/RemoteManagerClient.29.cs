@@ -38,12 +38,12 @@ namespace WcfLauncher.RemoteManager {
         private void OnPutFenritorEmailReportSettingsCompleted(object state) {
             // With no subscriber the outcome, including any error, is dropped without notice. The
             // event-based call never throws to its caller.
-            if ((this.aaq != null)) {
+            if ((this.PutFenritorEmailReportSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // Faults and cancellation arrive in Error and Cancelled here instead of being
                 // thrown. UserState is the object given to the Async overload, or null from the
                 // shorter overload.
-                this.aaq(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.PutFenritorEmailReportSettingsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -58,22 +58,22 @@ namespace WcfLauncher.RemoteManager {
         public void PutFenritorEmailReportSettingsAsync(string module, string sentinel, WcfLauncher.RemoteManager.EmailReportSettings settings, object userState) {
             // Each of the three delegates is created on the first call only and reused after that,
             // so repeated calls allocate no new delegates.
-            if ((this.tx == null)) {
-                this.tx = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutFenritorEmailReportSettings);
+            if ((this.onBeginPutFenritorEmailReportSettingsDelegate == null)) {
+                this.onBeginPutFenritorEmailReportSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutFenritorEmailReportSettings);
             }
-            if ((this.ty == null)) {
-                this.ty = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutFenritorEmailReportSettings);
+            if ((this.onEndPutFenritorEmailReportSettingsDelegate == null)) {
+                this.onEndPutFenritorEmailReportSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutFenritorEmailReportSettings);
             }
-            if ((this.tz == null)) {
-                this.tz = new System.Threading.SendOrPostCallback(this.OnPutFenritorEmailReportSettingsCompleted);
+            if ((this.onPutFenritorEmailReportSettingsCompletedDelegate == null)) {
+                this.onPutFenritorEmailReportSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnPutFenritorEmailReportSettingsCompleted);
             }
             // The base class calls the begin delegate with this array, the end delegate with the
             // IAsyncResult, and then posts the completion callback with the end delegate's
             // results.
-            base.InvokeAsync(this.tx, new object[] {
+            base.InvokeAsync(this.onBeginPutFenritorEmailReportSettingsDelegate, new object[] {
                         module,
                         sentinel,
-                        settings}, this.ty, this.tz, userState);
+                        settings}, this.onEndPutFenritorEmailReportSettingsDelegate, this.onPutFenritorEmailReportSettingsCompletedDelegate, userState);
         }
         
         /// <summary>
@@ -123,9 +123,9 @@ namespace WcfLauncher.RemoteManager {
         /// If the call faulted, e.Results carries no settings, and the error is in e.Error.
         /// </summary>
         private void OnGetPriviNixSettingsCompleted(object state) {
-            if ((this.aar != null)) {
+            if ((this.GetPriviNixSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aar(this, new GetPriviNixSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetPriviNixSettingsCompleted(this, new GetPriviNixSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -136,18 +136,18 @@ namespace WcfLauncher.RemoteManager {
         
         /// <remarks/>
         public void GetPriviNixSettingsAsync(string module, string id, object userState) {
-            if ((this.ua == null)) {
-                this.ua = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetPriviNixSettings);
+            if ((this.onBeginGetPriviNixSettingsDelegate == null)) {
+                this.onBeginGetPriviNixSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetPriviNixSettings);
             }
-            if ((this.ub == null)) {
-                this.ub = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetPriviNixSettings);
+            if ((this.onEndGetPriviNixSettingsDelegate == null)) {
+                this.onEndGetPriviNixSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetPriviNixSettings);
             }
-            if ((this.uc == null)) {
-                this.uc = new System.Threading.SendOrPostCallback(this.OnGetPriviNixSettingsCompleted);
+            if ((this.onGetPriviNixSettingsCompletedDelegate == null)) {
+                this.onGetPriviNixSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetPriviNixSettingsCompleted);
             }
-            base.InvokeAsync(this.ua, new object[] {
+            base.InvokeAsync(this.onBeginGetPriviNixSettingsDelegate, new object[] {
                         module,
-                        id}, this.ub, this.uc, userState);
+                        id}, this.onEndGetPriviNixSettingsDelegate, this.onGetPriviNixSettingsCompletedDelegate, userState);
         }
         
         /// <summary>
@@ -206,9 +206,9 @@ namespace WcfLauncher.RemoteManager {
         /// handler is attached.
         /// </summary>
         private void OnPutPriviNixSettingsCompleted(object state) {
-            if ((this.aas != null)) {
+            if ((this.PutPriviNixSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aas(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.PutPriviNixSettingsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -220,25 +220,25 @@ namespace WcfLauncher.RemoteManager {
         /// <remarks/>
         public void PutPriviNixSettingsAsync(string module, string id, int port, int maxUsers, string connectionString, string adapter, System.Collections.BitArray array, object userState) {
             // Delegates are cached on first use, as in the other Async methods.
-            if ((this.ud == null)) {
-                this.ud = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutPriviNixSettings);
+            if ((this.onBeginPutPriviNixSettingsDelegate == null)) {
+                this.onBeginPutPriviNixSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutPriviNixSettings);
             }
-            if ((this.ue == null)) {
-                this.ue = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutPriviNixSettings);
+            if ((this.onEndPutPriviNixSettingsDelegate == null)) {
+                this.onEndPutPriviNixSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutPriviNixSettings);
             }
-            if ((this.uf == null)) {
-                this.uf = new System.Threading.SendOrPostCallback(this.OnPutPriviNixSettingsCompleted);
+            if ((this.onPutPriviNixSettingsCompletedDelegate == null)) {
+                this.onPutPriviNixSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnPutPriviNixSettingsCompleted);
             }
             // The value-type arguments port and maxUsers are boxed into this array and unboxed
             // again in OnBeginPutPriviNixSettings.
-            base.InvokeAsync(this.ud, new object[] {
+            base.InvokeAsync(this.onBeginPutPriviNixSettingsDelegate, new object[] {
                         module,
                         id,
                         port,
                         maxUsers,
                         connectionString,
                         adapter,
-                        array}, this.ue, this.uf, userState);
+                        array}, this.onEndPutPriviNixSettingsDelegate, this.onPutPriviNixSettingsCompletedDelegate, userState);
         }
         
         /// <summary>
@@ -281,9 +281,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetFenritorModbusSettingsCompleted(object state) {
-            if ((this.aat != null)) {
+            if ((this.GetFenritorModbusSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aat(this, new GetFenritorModbusSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetFenritorModbusSettingsCompleted(this, new GetFenritorModbusSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -296,18 +296,18 @@ namespace WcfLauncher.RemoteManager {
         public void GetFenritorModbusSettingsAsync(string module, string id, object userState) {
             // Delegates are built once per client instance and shared by every later
             // GetFenritorModbusSettingsAsync call.
-            if ((this.ug == null)) {
-                this.ug = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetFenritorModbusSettings);
+            if ((this.onBeginGetFenritorModbusSettingsDelegate == null)) {
+                this.onBeginGetFenritorModbusSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetFenritorModbusSettings);
             }
-            if ((this.uh == null)) {
-                this.uh = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetFenritorModbusSettings);
+            if ((this.onEndGetFenritorModbusSettingsDelegate == null)) {
+                this.onEndGetFenritorModbusSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetFenritorModbusSettings);
             }
-            if ((this.ui == null)) {
-                this.ui = new System.Threading.SendOrPostCallback(this.OnGetFenritorModbusSettingsCompleted);
+            if ((this.onGetFenritorModbusSettingsCompletedDelegate == null)) {
+                this.onGetFenritorModbusSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetFenritorModbusSettingsCompleted);
             }
-            base.InvokeAsync(this.ug, new object[] {
+            base.InvokeAsync(this.onBeginGetFenritorModbusSettingsDelegate, new object[] {
                         module,
-                        id}, this.uh, this.ui, userState);
+                        id}, this.onEndGetFenritorModbusSettingsDelegate, this.onGetFenritorModbusSettingsCompletedDelegate, userState);
         }
         
         /// <summary>
@@ -357,9 +357,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnPutFenritorModbusSettingsCompleted(object state) {
-            if ((this.aau != null)) {
+            if ((this.PutFenritorModbusSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aau(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.PutFenritorModbusSettingsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -370,25 +370,25 @@ namespace WcfLauncher.RemoteManager {
         
         /// <remarks/>
         public void PutFenritorModbusSettingsAsync(string module, string id, string adapter, int port, int minLength, byte modbusErrorCode, bool synched, object userState) {
-            if ((this.uj == null)) {
-                this.uj = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutFenritorModbusSettings);
+            if ((this.onBeginPutFenritorModbusSettingsDelegate == null)) {
+                this.onBeginPutFenritorModbusSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginPutFenritorModbusSettings);
             }
-            if ((this.uk == null)) {
-                this.uk = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutFenritorModbusSettings);
+            if ((this.onEndPutFenritorModbusSettingsDelegate == null)) {
+                this.onEndPutFenritorModbusSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndPutFenritorModbusSettings);
             }
-            if ((this.ul == null)) {
-                this.ul = new System.Threading.SendOrPostCallback(this.OnPutFenritorModbusSettingsCompleted);
+            if ((this.onPutFenritorModbusSettingsCompletedDelegate == null)) {
+                this.onPutFenritorModbusSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnPutFenritorModbusSettingsCompleted);
             }
             // Boxing happens here. The byte and bool keep their own types, which the casts in
             // OnBeginPutFenritorModbusSettings depend on.
-            base.InvokeAsync(this.uj, new object[] {
+            base.InvokeAsync(this.onBeginPutFenritorModbusSettingsDelegate, new object[] {
                         module,
                         id,
                         adapter,
                         port,
                         minLength,
                         modbusErrorCode,
-                        synched}, this.uk, this.ul, userState);
+                        synched}, this.onEndPutFenritorModbusSettingsDelegate, this.onPutFenritorModbusSettingsCompletedDelegate, userState);
         }
         
         /// <summary>
@@ -432,9 +432,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetLasCategoriesCompleted(object state) {
-            if ((this.aav != null)) {
+            if ((this.GetLasCategoriesCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aav(this, new GetLasCategoriesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.GetLasCategoriesCompleted(this, new GetLasCategoriesCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -446,18 +446,18 @@ namespace WcfLauncher.RemoteManager {
         /// <remarks/>
         public void GetLasCategoriesAsync(string user, string password, object userState) {
             // Delegates are cached after the first GetLasCategoriesAsync call.
-            if ((this.um == null)) {
-                this.um = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetLasCategories);
+            if ((this.onBeginGetLasCategoriesDelegate == null)) {
+                this.onBeginGetLasCategoriesDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetLasCategories);
             }
-            if ((this.un == null)) {
-                this.un = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetLasCategories);
+            if ((this.onEndGetLasCategoriesDelegate == null)) {
+                this.onEndGetLasCategoriesDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetLasCategories);
             }
-            if ((this.uo == null)) {
-                this.uo = new System.Threading.SendOrPostCallback(this.OnGetLasCategoriesCompleted);
+            if ((this.onGetLasCategoriesCompletedDelegate == null)) {
+                this.onGetLasCategoriesCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetLasCategoriesCompleted);
             }
-            base.InvokeAsync(this.um, new object[] {
+            base.InvokeAsync(this.onBeginGetLasCategoriesDelegate, new object[] {
                         user,
-                        password}, this.un, this.uo, userState);
+                        password}, this.onEndGetLasCategoriesDelegate, this.onGetLasCategoriesCompletedDelegate, userState);
         }
         
         /// <summary>

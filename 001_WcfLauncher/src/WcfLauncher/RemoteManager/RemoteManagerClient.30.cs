@@ -474,10 +474,10 @@ namespace WcfLauncher.RemoteManager
 
 		private void OnGetPrinterModelsCompleted(object state)
 		{
-			if (this.GetPrinterModelsCompleted != null)
+			if (this.abc != null)
 			{
 				ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = (ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)state;
-				this.GetPrinterModelsCompleted(this, new GetPrinterModelsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+				this.abc(this, new GetPrinterModelsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
 			}
 		}
 
@@ -539,10 +539,10 @@ namespace WcfLauncher.RemoteManager
 
 		private void OnGetPortsCompleted(object state)
 		{
-			if (this.GetPortsCompleted != null)
+			if (this.abd != null)
 			{
 				ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = (ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)state;
-				this.GetPortsCompleted(this, new GetPortsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+				this.abd(this, new GetPortsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
 			}
 		}
 

@@ -483,6 +483,79 @@ namespace WcfLauncher.RemoteManager {
                 this.GetDataTableCompleted(this, new GetDataTableCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
+        
+        public void GetDataTableAsync(string connString, string table, bool sqlMode, string query) {
+            this.GetDataTableAsync(connString, table, sqlMode, query, null);
+        }
+        
+        public void GetDataTableAsync(string connString, string table, bool sqlMode, string query, object userState) {
+            if ((this.onBeginGetDataTableDelegate == null)) {
+                this.onBeginGetDataTableDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetDataTable);
+            }
+            if ((this.onEndGetDataTableDelegate == null)) {
+                this.onEndGetDataTableDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetDataTable);
+            }
+            if ((this.onGetDataTableCompletedDelegate == null)) {
+                this.onGetDataTableCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetDataTableCompleted);
+            }
+            this.InvokeAsync(this.onBeginGetDataTableDelegate, new object[] {
+                        connString,
+                        table,
+                        sqlMode,
+                        query}, this.onEndGetDataTableDelegate, this.onGetDataTableCompletedDelegate, userState);
+        }
+        
+        public FenritorDatabaseSettings GetDatabaseSettings(string module, string id) {
+            return base.Channel.GetDatabaseSettings(module, id);
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        public System.IAsyncResult BeginGetDatabaseSettings(string module, string id, System.AsyncCallback callback, object asyncState) {
+            return base.Channel.BeginGetDatabaseSettings(module, id, callback, asyncState);
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        public FenritorDatabaseSettings EndGetDatabaseSettings(System.IAsyncResult result) {
+            return base.Channel.EndGetDatabaseSettings(result);
+        }
+        
+        private System.IAsyncResult OnBeginGetDatabaseSettings(object[] inValues, System.AsyncCallback callback, object asyncState) {
+            string module = ((string)(inValues[0]));
+            string id = ((string)(inValues[1]));
+            return this.BeginGetDatabaseSettings(module, id, callback, asyncState);
+        }
+        
+        private object[] OnEndGetDatabaseSettings(System.IAsyncResult result) {
+            FenritorDatabaseSettings retVal = this.EndGetDatabaseSettings(result);
+            return new object[] {
+                    retVal};
+        }
+        
+        private void OnGetDatabaseSettingsCompleted(object state) {
+            if ((this.abw != null)) {
+                System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
+                this.abw(this, new GetDatabaseSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+            }
+        }
+        
+        public void GetDatabaseSettingsAsync(string module, string id) {
+            this.GetDatabaseSettingsAsync(module, id, null);
+        }
+        
+        public void GetDatabaseSettingsAsync(string module, string id, object userState) {
+            if ((this.onBeginGetDatabaseSettingsDelegate == null)) {
+                this.onBeginGetDatabaseSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate(this.OnBeginGetDatabaseSettings);
+            }
+            if ((this.onEndGetDatabaseSettingsDelegate == null)) {
+                this.onEndGetDatabaseSettingsDelegate = new System.ServiceModel.ClientBase<IRemoteManager>.EndOperationDelegate(this.OnEndGetDatabaseSettings);
+            }
+            if ((this.onGetDatabaseSettingsCompletedDelegate == null)) {
+                this.onGetDatabaseSettingsCompletedDelegate = new System.Threading.SendOrPostCallback(this.OnGetDatabaseSettingsCompleted);
+            }
+            this.InvokeAsync(this.onBeginGetDatabaseSettingsDelegate, new object[] {
+                        module,
+                        id}, this.onEndGetDatabaseSettingsDelegate, this.onGetDatabaseSettingsCompletedDelegate, userState);
+        }
     }
 }
 #pragma warning restore 1591

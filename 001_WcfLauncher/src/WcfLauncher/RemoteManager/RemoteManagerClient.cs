@@ -1,6 +1,4 @@
 namespace WcfLauncher.RemoteManager {
-    [System.Diagnostics.DebuggerStepThrough]
-    [System.CodeDom.Compiler.GeneratedCode("System.ServiceModel", "4.0.0.0")]
     public partial class RemoteManagerClient : System.ServiceModel.DuplexClientBase<IRemoteManager>, IRemoteManager {
         private System.ServiceModel.ClientBase<IRemoteManager>.BeginOperationDelegate onBeginSentinelListChangedDelegate;
 
@@ -658,11 +656,7 @@ namespace WcfLauncher.RemoteManager {
 
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SentinelListChangedCompleted;
 
-        public event System.EventHandler<GetProgrammerSettingsCompletedEventArgs> GetProgrammerSettingsCompleted;
-
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetProgrammerSettingsCompleted;
-
-        public event System.EventHandler<CompileCompletedEventArgs> CompileCompleted;
 
         public event System.EventHandler<GetAllTaskCompletedEventArgs> GetAllTaskCompleted;
 
@@ -671,10 +665,6 @@ namespace WcfLauncher.RemoteManager {
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetWebServeSettingsCompleted;
 
         public event System.EventHandler<GetLogsListCompletedEventArgs> GetLogsListCompleted;
-
-        public event System.EventHandler<DeleteLogCompletedEventArgs> DeleteLogCompleted;
-
-        public event System.EventHandler<GetWebServiceSettingsCompletedEventArgs> GetWebServiceSettingsCompleted;
 
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetWebServiceSettingsCompleted;
 
@@ -692,18 +682,6 @@ namespace WcfLauncher.RemoteManager {
 
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> StartRestApiReporterConnectionCompleted;
 
-        public event System.EventHandler<GetFenritorWebServerRestApiSettingsCompletedEventArgs> GetFenritorWebServerRestApiSettingsCompleted;
-
-        public event System.EventHandler<SetFenritorWebServerRestApiConnectionCompletedEventArgs> SetFenritorWebServerRestApiConnectionCompleted;
-
-        public event System.EventHandler<AddFenritorWebServerRestApiConnectionSettingsCompletedEventArgs> AddFenritorWebServerRestApiConnectionSettingsCompleted;
-
-        public event System.EventHandler<ModifyFenritorWebServerRestApiConnectionSettingsCompletedEventArgs> ModifyFenritorWebServerRestApiConnectionSettingsCompleted;
-
-        public event System.EventHandler<RemoveFenritorWebServerRestApiConnectionSettingsCompletedEventArgs> RemoveFenritorWebServerRestApiConnectionSettingsCompleted;
-
-        public event System.EventHandler<RemoveFenritorWebServerRestApiConnectionSettingsByOwnerCompletedEventArgs> RemoveFenritorWebServerRestApiConnectionSettingsByOwnerCompleted;
-
         public event System.EventHandler<PingCompletedEventArgs> PingCompleted;
 
         public event System.EventHandler<ConnectCompletedEventArgs> ConnectCompleted;
@@ -714,13 +692,7 @@ namespace WcfLauncher.RemoteManager {
 
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> StopConnectionCompleted;
 
-        public event System.EventHandler<GetSentinelListCompletedEventArgs> GetSentinelListCompleted;
-
-        public event System.EventHandler<GetGroupListCompletedEventArgs> GetGroupListCompleted;
-
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> UpdateGroupCompleted;
-
-        public event System.EventHandler<GetSentinelInfoCompletedEventArgs> GetSentinelInfoCompleted;
 
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetSentinelGroupCompleted;
 
@@ -728,85 +700,23 @@ namespace WcfLauncher.RemoteManager {
 
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> GetSentinelMetaInfoCompleted;
 
-        public event System.EventHandler<DuplicateSentinelCompletedEventArgs> DuplicateSentinelCompleted;
-
-        public event System.EventHandler<NewSentinelCompletedEventArgs> NewSentinelCompleted;
-
-        public event System.EventHandler<EditSentinelCompletedEventArgs> EditSentinelCompleted;
-
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> RemoveSentinelCompleted;
 
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> DuplicateSentinelOtherPathCompleted;
 
-        public event System.EventHandler<GetSentinelStateCompletedEventArgs> GetSentinelStateCompleted;
-
-        public event System.EventHandler<GetActiveSentinelsCompletedEventArgs> GetActiveSentinelsCompleted;
-
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> CreateCloneSentinelCompleted;
-
-        public event System.EventHandler<GetInputPluginsCompletedEventArgs> GetInputPluginsCompleted;
-
-        public event System.EventHandler<GetProcessPluginsCompletedEventArgs> GetProcessPluginsCompleted;
-
-        public event System.EventHandler<GetOutputPluginsCompletedEventArgs> GetOutputPluginsCompleted;
-
-        public event System.EventHandler<GetReportPluginsCompletedEventArgs> GetReportPluginsCompleted;
-
-        public event System.EventHandler<GetFixedDrivesListCompletedEventArgs> GetFixedDrivesListCompleted;
-
-        public event System.EventHandler<GetDirectoryListCompletedEventArgs> GetDirectoryListCompleted;
-
-        public event System.EventHandler<GetFileListCompletedEventArgs> GetFileListCompleted;
-
-        public event System.EventHandler<IsValidMapFileCompletedEventArgs> IsValidMapFileCompleted;
-
-        public event System.EventHandler<IsValidFileCompletedEventArgs> IsValidFileCompleted;
-
-        public event System.EventHandler<GetHostNameCompletedEventArgs> GetHostNameCompleted;
-
-        public event System.EventHandler<MapFileFullPathCompletedEventArgs> MapFileFullPathCompleted;
-
-        public event System.EventHandler<MapFileFolderCompletedEventArgs> MapFileFolderCompleted;
 
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> CopyToClipboardCompleted;
 
-        public event System.EventHandler<MakeFolderCompletedEventArgs> MakeFolderCompleted;
-
-        public event System.EventHandler<RenameFolderCompletedEventArgs> RenameFolderCompleted;
-
-        public event System.EventHandler<MakeFolderFromWebCompletedEventArgs> MakeFolderFromWebCompleted;
-
-        public event System.EventHandler<IsFolderValidCompletedEventArgs> IsFolderValidCompleted;
-
-        public event System.EventHandler<IsFolderPresentCompletedEventArgs> IsFolderPresentCompleted;
-
-        public event System.EventHandler<IsUserValidCompletedEventArgs> IsUserValidCompleted;
-
-        public event System.EventHandler<IsServerRespondingCompletedEventArgs> IsServerRespondingCompleted;
-
-        public event System.EventHandler<GetFenritorInputSettingsCompletedEventArgs> GetFenritorInputSettingsCompleted;
-
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetFenritorInputSettingsCompleted;
-
-        public event System.EventHandler<GetFenritorSFTPSettingsCompletedEventArgs> GetFenritorSFTPSettingsCompleted;
 
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetFenritorSFTPSettingsCompleted;
 
-        public event System.EventHandler<TestSFTPConnectionCompletedEventArgs> TestSFTPConnectionCompleted;
-
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetFenritorOutputSettingsCompleted;
-
-        public event System.EventHandler<GetFenritorOutputSettingsCompletedEventArgs> GetFenritorOutputSettingsCompleted;
-
-        public event System.EventHandler<GetFenritorFileReportSettingsCompletedEventArgs> GetFenritorFileReportSettingsCompleted;
 
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetFenritorFileReportSettingsCompleted;
 
-        public event System.EventHandler<GetSyvaTorSettingsCompletedEventArgs> GetSyvaTorSettingsCompleted;
-
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetSyvaTorSettingsCompleted;
-
-        public event System.EventHandler<GetFenritorEmailReportSettingsCompletedEventArgs> GetFenritorEmailReportSettingsCompleted;
 
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetFenritorEmailReportSettingsCompleted;
 
@@ -818,26 +728,6 @@ namespace WcfLauncher.RemoteManager {
 
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetFenritorModbusSettingsCompleted;
 
-        public event System.EventHandler<GetLasCategoriesCompletedEventArgs> GetLasCategoriesCompleted;
-
-        public event System.EventHandler<MakeTestEmailReportCompletedEventArgs> MakeTestEmailReportCompleted;
-
-        public event System.EventHandler<RemoveCsPrinterCompletedEventArgs> RemoveCsPrinterCompleted;
-
-        public event System.EventHandler<AddCsPrinterCompletedEventArgs> AddCsPrinterCompleted;
-
-        public event System.EventHandler<RenamePrinterCompletedEventArgs> RenamePrinterCompleted;
-
-        public event System.EventHandler<GetPrinterTraysCompletedEventArgs> GetPrinterTraysCompleted;
-
-        public event System.EventHandler<UpdatePrinterTrayAliasCompletedEventArgs> UpdatePrinterTrayAliasCompleted;
-
-        public event System.EventHandler<GetPrinterModelsCompletedEventArgs> GetPrinterModelsCompleted;
-
-        public event System.EventHandler<GetPortsCompletedEventArgs> GetPortsCompleted;
-
-        public event System.EventHandler<UpdateTcpIpPortsCompletedEventArgs> UpdateTcpIpPortsCompleted;
-
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetCertificateNameCompleted;
 
         public event System.EventHandler<GetCertificateNamesCompletedEventArgs> GetCertificateNamesCompleted;
@@ -847,8 +737,6 @@ namespace WcfLauncher.RemoteManager {
         public event System.EventHandler<UpdateLicenseInfoCompletedEventArgs> UpdateLicenseInfoCompleted;
 
         public event System.EventHandler<GetUsersCompletedEventArgs> GetUsersCompleted;
-
-        public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> RemoveUserCompleted;
 
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> UpdateUserCompleted;
 
@@ -864,14 +752,7 @@ namespace WcfLauncher.RemoteManager {
 
         public event System.EventHandler<IsAdminHasNotPasswordCompletedEventArgs> IsAdminHasNotPasswordCompleted;
 
-        public event System.EventHandler<GetDbWatchSettingsCompletedEventArgs> GetDbWatchSettingsCompleted;
-
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetDbWatchSettingsCompleted;
 
-        public event System.EventHandler<GetTablesCompletedEventArgs> GetTablesCompleted;
-
-        public event System.EventHandler<GetDataTableCompletedEventArgs> GetDataTableCompleted;
-
-        public event System.EventHandler<GetDatabaseSettingsCompletedEventArgs> GetDatabaseSettingsCompleted;
     }
 }

@@ -1,8 +1,6 @@
 namespace WcfLauncher.RemoteManager
 {
     /// <remarks/>
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public partial class RemoteManagerClient : System.ServiceModel.DuplexClientBase<IRemoteManager>, IRemoteManager
     {
         private System.IAsyncResult OnBeginModifyFenritorWebServerRestApiConnectionSettings(object[] inValues, System.AsyncCallback callback, object asyncState)
@@ -548,11 +546,11 @@ namespace WcfLauncher.RemoteManager
 
         private void OnRegisterLogListenerCompleted(object state)
         {
-            if ((RegisterLogListenerCompleted != null))
+            if ((yu != null))
             {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
 
-                RegisterLogListenerCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                yu(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
 
