@@ -15,7 +15,7 @@ namespace KernelModel.PluginInterface
 		ILicenseService LicenseService { get; }
 
 		FunctionResult OnNewData(string id, object data, string name, DataType type);
-		void OnLogEvent(string id, string module, string message, EventType type);
+		void OnLogEvent(string id, string module, string message, EventType type = EventType.Error);
 		void NewLogEvent(string message, string sentinel, EventType eventType);
 
 		bool JobListNeeded(string id);

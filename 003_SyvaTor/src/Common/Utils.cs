@@ -113,7 +113,7 @@ namespace Common
 			return array[(language < array.Length) ? language : 0].Trim();
 		}
 
-		public static string RemoveInvalidPathChars(string path)
+		public static string RemoveInvalidPathChars(this string path)
 		{
 			string pattern = new string(Path.GetInvalidPathChars());
 			Regex regex = new Regex(string.Format("[{0}]", Regex.Escape(pattern)));

@@ -4,11 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using PrintPlugin.Enums;
-using PrintPlugin.Interfaces.Services;
+using SyvaTor.Enums;
+using SyvaTor.Interfaces.Services;
 using SyvaTor.QuaneTra;
 
-namespace PrintPlugin
+namespace SyvaTor
 {
 	public partial class Plugin : IPrintPluginContract, KernelModel.PluginInterface.IPluginProcess, KernelModel.PluginInterface.IPlugin
 	{
@@ -105,7 +105,7 @@ namespace PrintPlugin
 		}
 	}
 
-	public class PrinterItem
+	public partial class PrinterItem
 	{
 		private string _name;
 
@@ -226,7 +226,7 @@ namespace PrintPlugin
 			// Name must be assigned before this line, because IsDirect reads it. Direct items get
 			// IntPtr.Zero, so callers must check PrinterMutex for zero before waiting on it. Other
 			// items share one named Win32 mutex per printer name and do not own it on creation.
-			PrinterMutex = ((!IsDirect) ? NativeMethods.CreateMutex(IntPtr.Zero, initialOwner: false, Name) : IntPtr.Zero);
+			PrinterMutex = ((!IsDirect) ? NativeMethods.CreateMutex(IntPtr.Zero, bInitialOwner: false, Name) : IntPtr.Zero);
 		}
 
 		/// <summary>
@@ -259,7 +259,7 @@ namespace PrintPlugin
 	}
 }
 
-namespace PrintPlugin.Services
+namespace SyvaTor.Services
 {
 	public class PrintEnginesHost : IPrintEnginesHost
 	{

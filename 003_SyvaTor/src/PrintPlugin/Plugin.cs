@@ -2,9 +2,11 @@ using Common;
 using KernelModel;
 using KernelModel.PluginInterface;
 using KernelModel.Utils;
-using MultiPlugins;
+using SyvaTor.QuaneTra;
+using PrintCore = SyvaTor.QuaneTra;
+using TrayAliasFilter = SyvaTor.AliasFilter;
 using PluginInterface;
-using PrintPlugin.Properties;
+using SyvaTor.Properties;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -15,7 +17,7 @@ using System.Linq;
 using System.Printing;
 using System.Threading;
 
-namespace PrintPlugin
+namespace SyvaTor
 {
     public partial class Plugin : IPrintPluginContract, IPluginProcess, IPlugin
     {

@@ -257,7 +257,7 @@ namespace SyvaTor
         public KernelModel.PluginInterface.FunctionResult Activation()
         {
             PluginInterface.TraceManager.Instance.WriteInfo(Sentinel, (PluginInterface.TracingLevel)1, Name, "Activation", new object[] { });
-            PluginInterface.TraceManager.Instance.WriteInfo(TraceSource, (PluginInterface.TracingLevel)3, Name, "PrintEngine handles '{0}' label closings on timer in Activation", new object[] { this.CloseLabelsOnTimer });
+            PluginInterface.TraceManager.Instance.WriteInfo(TraceSource, (PluginInterface.TracingLevel)3, Name, "PrintEngine handles '{0}' label closings on timer in Activation", new object[] { CloseLabelsOnTimer });
             // The engine is owned only at priority level 0.
             this.OwnPrintEngine = this.PriorityLevel == 0;
             return KernelModel.PluginInterface.FunctionResult.NoAction;
@@ -273,7 +273,7 @@ namespace SyvaTor
 
         public void Clear(string sent)
         {
-            SyvaTor.Common.Utils.ClearSentinelXml(SettingsFile, sent);
+            Common.Utils.ClearSentinelXml(SettingsFile, sent);
         }
 
         public int PriorityLevel

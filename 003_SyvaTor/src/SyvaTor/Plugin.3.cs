@@ -144,7 +144,7 @@ namespace SyvaTor
 
 				// The engine process started to read the version is killed by its reported pid
 				// once the version has been read.
-				Process.GetProcessById((int)script.GetType().InvokeMember("getpid", BindingFlags.GetProperty, null, script, null)).Kill();
+				System.Diagnostics.Process.GetProcessById((int)script.GetType().InvokeMember("getpid", BindingFlags.GetProperty, null, script, null)).Kill();
 
 				string[] citd = QuaneRelInternalVersion.Split(new[] { ',', '.' });
 				// The version is split on comma or dot, and major and minor are packed as
@@ -156,7 +156,7 @@ namespace SyvaTor
 				if (cid == Dravenex.InstallerInfo.LicenseVersion)
 					return true;
 
-				TraceManager.Instance.WriteError(Names[0], TracingLevel.ERROR, Names[0], "QuaneRel version not suppported {0},{1}", Dravenex.InstallerInfo.LicenseVersion, cid);
+				TraceManager.Instance.WriteError(Languages[0], TracingLevel.ERROR, Languages[0], "QuaneRel version not suppported {0},{1}", Dravenex.InstallerInfo.LicenseVersion, cid);
 				return false;
 			}
 			catch (Exception) { return false; }

@@ -90,8 +90,10 @@ namespace SyvaTor
 
             var doc = _engine.OpenLabel(label, portrait, copiesArg, labelDocStatus);
             // Runs after opening so the new document takes the requested orientation; an
-            // unparsable or out-of-range argument leaves it as opened.
-            ApplyFormatSettings(portraitArg);
+            // unparsable or out-of-range argument leaves it as opened. A label that did not open
+            // is left to the caller's opening error.
+            if (doc.IsValid)
+                ApplyFormatSettings(portraitArg);
 
             return doc;
         }

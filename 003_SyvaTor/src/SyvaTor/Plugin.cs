@@ -9,25 +9,21 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
-using SyvaTor.Common;
 using SyvaTor.Interfaces.Entities;
 using SyvaTor.Interfaces.Services;
 using SyvaTor.Services;
 using SyvaTor.QuaneTra;
-using SyvaTor.QuaneTra.Util;
-using Lorranex.Core.Controls.Localization;
 using SyvaTor.Properties;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Printing;
 using SyvaTor.Entities;
-using SyvaTor.QuaneTra.vTpp;
 
 
 
 namespace SyvaTor
 {
-  [Description("Plugin")]
+  [Description("pnp")]
   public partial class Plugin : IPrintPluginContract, IPluginProcess, IPlugin
   {
     
@@ -62,6 +58,8 @@ namespace SyvaTor
     private QuaneTra.PrintEngine _engine => currentEngineItem.Engine;
     internal static CustomTimer PollTimer;
     private static int ConcurrencyLevel;
+    private static int EnabledFlag;
+    private static int BufferSize;
     private int priorityLevel;
 
     // Plugin state monitoring stuffs
@@ -100,27 +98,27 @@ namespace SyvaTor
 
     #region PluginInterface dll properties
     public static PurposeFlag Purpose => PurposeFlag.Fenritor;
-    public static int Format => 0;
+    public static int Formats => 0;
 
     /// <summary>
     /// A new dictionary is built on every read, so callers may change the result without affecting
-    /// other callers. The same applies to Description and Version.
+    /// other callers. The same applies to Descriptions and Versions.
     /// </summary>
-    public static Dictionary<int, string> Names => new Dictionary<int, string>
+    public static Dictionary<int, string> Languages => new Dictionary<int, string>
     {
       {(int) Category.LabelPrinter, Strings.LabelPrinter},
       {(int) Category.History, Strings.History},
       {(int) Category.TestPrintOnly, Strings.TestPrintOnly},
     };
 
-    public static Dictionary<int, string> Description => new Dictionary<int, string>
+    public static Dictionary<int, string> Descriptions => new Dictionary<int, string>
     {
       {(int) Category.LabelPrinter, Strings.Print},
       {(int) Category.History, Strings.ncHistory},
       {(int) Category.TestPrintOnly, Strings.ncTestPrintOnly},
     };
 
-    public static Dictionary<int, string> Version
+    public static Dictionary<int, string> Versions
     {
       get
       {
@@ -147,6 +145,12 @@ namespace SyvaTor
         return coBattr.Copyright;
       }
     }
+
+    // The kernel's names: EnableLicence when it loads the plug-in, Init with its settings file, Quit
+    // when it ends the print engines.
+    public static bool EnableLicence() => Init();
+    public static void Init(string fileName) => InitOptions(fileName);
+    public static void Quit() => QuitAllPrintEngine();
     #endregion
 
     #region Printers Management

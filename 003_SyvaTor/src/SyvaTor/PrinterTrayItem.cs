@@ -8,7 +8,7 @@ using SyvaTor.QuaneTra;
 
 namespace SyvaTor;
 
-public class PrinterTrayItem
+public partial class PrinterTrayItem
 {
     private string m_PrinterName;
 

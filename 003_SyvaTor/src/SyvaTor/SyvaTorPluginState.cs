@@ -10,5 +10,7 @@ namespace SyvaTor
         Printing = 2,
         AfterPrinting = 3,
         FreePrintEngine = 4,
+        Detaching = 5,
+        Idle = NotActive,
     }
 }

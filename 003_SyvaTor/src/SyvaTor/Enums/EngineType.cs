@@ -7,5 +7,7 @@ namespace SyvaTor.Enums
     {
         Lppa = 0,
         QuaneTra = 1,
+        LPPA = Lppa,
+        Dll = QuaneTra,
     }
 }

@@ -60,6 +60,33 @@ namespace SyvaTor.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Label printer.
+        /// </summary>
+        public static string PluginName {
+            get {
+                return ResourceManager.GetString("PluginName", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The printer control variable needs the old and the new printer name, separated by a comma..
+        /// </summary>
+        public static string ArgumentCountMessage {
+            get {
+                return ResourceManager.GetString("ArgumentCountMessage", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Printer &apos;{0}&apos; not found..
+        /// </summary>
+        public static string PrinterNotFound {
+            get {
+                return ResourceManager.GetString("PrinterNotFound", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to The object &apos;{0}&apos; is not usable in the context of user formulas. Formula needs: {1}.
         /// </summary>
         public static string msg206 {

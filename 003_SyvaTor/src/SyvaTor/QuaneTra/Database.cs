@@ -97,7 +97,7 @@ namespace SyvaTor.QuaneTra {
 
             // ReleaseComObject lowers the runtime wrapper's reference count. Clearing the field
             // afterwards makes a second Dispose a no-op, and IsOpen then reports false.
-            Marshal.ReleaseComObject(this.mIDispatch);
+            DispatchUtility.Release(this.mIDispatch);
             this.mIDispatch = null;
         }
     }

@@ -59,6 +59,14 @@ namespace SyvaTor.QuaneTra
             CallingConvention = CallingConvention.StdCall)]
         private static extern int VariantClear(IntPtr variant);
 
+        /// <summary>
+        /// Releases a COM object's runtime wrapper; a managed dispatch object has none to release.
+        /// </summary>
+        public static int Release(object o)
+        {
+            return Marshal.IsComObject(o) ? Marshal.ReleaseComObject(o) : 0;
+        }
+
         // Helpers:
         public static void InvokeMember(this IDispatch source, int dispId, params object[] args)
         {
@@ -136,6 +144,27 @@ namespace SyvaTor.QuaneTra
         private static object Invoke(IDispatch target, InvokeFlags option, int dispId,
             params object[] args)
         {
+            // A managed dispatch object (the engine's stand-in where COM is not at hand) takes the
+            // arguments as they are: rgvarg carries a handle to the array, in the caller's order.
+            if (!Marshal.IsComObject(target))
+            {
+                GCHandle handle = GCHandle.Alloc(args ?? new object[0]);
+                try
+                {
+                    var managedParams = new System.Runtime.InteropServices.ComTypes.DISPPARAMS { rgvarg = GCHandle.ToIntPtr(handle), cArgs = (args ?? new object[0]).Length };
+                    var managedExcepInfo = new System.Runtime.InteropServices.ComTypes.EXCEPINFO();
+                    Guid managedGuid = Guid.Empty;
+                    object managedResult;
+                    uint managedArgError;
+                    CheckError(target.Invoke(dispId, ref managedGuid, 0x0800, (ushort)option, ref managedParams, out managedResult, ref managedExcepInfo, out managedArgError), ref managedExcepInfo, managedArgError);
+                    return managedResult;
+                }
+                finally
+                {
+                    handle.Free();
+                }
+            }
+
             List<IntPtr> memListToFree = new List<IntPtr>();
 
             List<IntPtr> variantsToClear = new List<IntPtr>();

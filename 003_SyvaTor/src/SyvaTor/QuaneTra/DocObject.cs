@@ -223,7 +223,7 @@ namespace SyvaTor.QuaneTra {
 
             // The wrapper's reference is released once, and the field is cleared so a second
             // Dispose does nothing and IsValid becomes false.
-            Marshal.ReleaseComObject(this.mIDispatch);
+            DispatchUtility.Release(this.mIDispatch);
             this.mIDispatch = null;
         }
     }

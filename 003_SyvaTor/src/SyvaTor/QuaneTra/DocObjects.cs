@@ -37,7 +37,7 @@ namespace SyvaTor.QuaneTra {
 
             // Releasing the collection's reference leaves any DocObject already taken from it
             // holding its own reference, which must be disposed on its own.
-            Marshal.ReleaseComObject(this.mIDispatch);
+            DispatchUtility.Release(this.mIDispatch);
             this.mIDispatch = null;
         }
 

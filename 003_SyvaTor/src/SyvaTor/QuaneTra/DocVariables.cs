@@ -106,7 +106,7 @@ namespace SyvaTor.QuaneTra
 
                 // Each item is released right after its values are copied, so the returned
                 // DocVariable array holds no reference to it.
-                Marshal.ReleaseComObject(localItem);
+                DispatchUtility.Release(localItem);
             }
 
             return variables;
@@ -123,7 +123,7 @@ namespace SyvaTor.QuaneTra
             var variables = DispatchUtility.GetProperty<DispatchUtility.IDispatch>(this._innerObject, FormVariablesDispId);
             var docVariables = this.ReadVariables(DataSourceType.Form, variables);
 
-            Marshal.ReleaseComObject(variables);
+            DispatchUtility.Release(variables);
             return docVariables;
         }
 
@@ -136,7 +136,7 @@ namespace SyvaTor.QuaneTra
             var variables = DispatchUtility.GetProperty<DispatchUtility.IDispatch>(this._innerObject, FreeVariablesDispId);
             var docVariables = this.ReadVariables(DataSourceType.Free, variables);
 
-            Marshal.ReleaseComObject(variables);
+            DispatchUtility.Release(variables);
             return docVariables;
         }
 
@@ -149,7 +149,7 @@ namespace SyvaTor.QuaneTra
             var variables = DispatchUtility.GetProperty<DispatchUtility.IDispatch>(this._innerObject, DatabaseVariablesDispId);
             var docVariables = this.ReadVariables(DataSourceType.Database, variables);
 
-            Marshal.ReleaseComObject(variables);
+            DispatchUtility.Release(variables);
             return docVariables;
         }
 
@@ -166,7 +166,7 @@ namespace SyvaTor.QuaneTra
             if (docVar is not null)
             {
                 DispatchUtility.SetProperty(docVar, "Value", value);
-                Marshal.ReleaseComObject(docVar);
+                DispatchUtility.Release(docVar);
             }
         }
 
@@ -177,7 +177,7 @@ namespace SyvaTor.QuaneTra
             // object only once.
             if (this._innerObject is not default(DispatchUtility.IDispatch))
             {
-                Marshal.ReleaseComObject(this._innerObject);
+                DispatchUtility.Release(this._innerObject);
             }
 
             this._innerObject = default;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using SyvaTor.Entities;
-using Plugin = SyvaTor.IOG.Plugin;
+using Plugin = SyvaTor.Plugin;
 
 namespace SyvaTor.QuaneTra
 {
@@ -611,7 +611,7 @@ namespace SyvaTor.QuaneTra
             {
                 // The COM reference is released and the field is cleared, so IsValid turns false
                 // and a second Dispose does nothing for the document.
-                Marshal.ReleaseComObject(m_IDocument);
+                DispatchUtility.Release(m_IDocument);
                 m_IDocument = null;
             }
 

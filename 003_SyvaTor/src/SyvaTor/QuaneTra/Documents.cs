@@ -113,7 +113,7 @@ namespace SyvaTor.QuaneTra
                 return;
 
             // Releases this wrapper's reference; nulling the field makes a second Dispose a no-op.
-            Marshal.ReleaseComObject(m_disp);
+            DispatchUtility.Release(m_disp);
             m_disp = null;
         }
     }

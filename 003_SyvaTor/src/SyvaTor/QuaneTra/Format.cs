@@ -323,7 +323,7 @@ namespace SyvaTor.QuaneTra
 		{
 			if (this.pecObject != null)
 			{
-				Marshal.ReleaseComObject(this.pecObject);
+				DispatchUtility.Release(this.pecObject);
 				this.pecObject = null;
 			}
 		}

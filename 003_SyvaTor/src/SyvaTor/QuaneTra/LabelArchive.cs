@@ -1,6 +1,6 @@
 namespace SyvaTor.QuaneTra
 {
-    using DispatchUtility;
+    using static DispatchUtility;
     using System;
 
     /// <summary>
@@ -66,7 +66,7 @@ namespace SyvaTor.QuaneTra
                 // Releases the runtime callable wrapper; other wrappers holding the same COM
                 // object are affected, and any later call on this instance fails because the
                 // handle is null.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_obj);
+                DispatchUtility.Release(m_obj);
                 m_obj = null;
             }
         }

@@ -81,6 +81,7 @@ namespace SyvaTor.QuaneTra
         Failed = 0,
         Success = 1,
         Canceled = 2,
+        Error = Failed,
     }
 
     /// <summary>
@@ -123,6 +124,10 @@ namespace SyvaTor.QuaneTra
         NinetyDegreesRight = 1,
         UpsideDown = 2,
         NinetyDegreesLeft = 3,
+        Rotate0 = NoRotation,
+        Rotate90 = NinetyDegreesRight,
+        Rotate180 = UpsideDown,
+        Rotate270 = NinetyDegreesLeft,
     }
 
     /// <summary>

@@ -55,7 +55,7 @@ namespace SyvaTor.QuaneTra
 						PrintEventSource cookie = this.eventMetaDataList[i];
 						this.connectionPoint.Unadvise(cookie.Cookie);
 					}
-					Marshal.ReleaseComObject(this.connectionPoint);
+					DispatchUtility.Release(this.connectionPoint);
 				}
 			}
 			catch (Exception)
@@ -106,7 +106,7 @@ namespace SyvaTor.QuaneTra
 							// the sink stops tracking handlers.
 							if (count <= 1 && this.connectionPoint != null)
 							{
-								Marshal.ReleaseComObject(this.connectionPoint);
+								DispatchUtility.Release(this.connectionPoint);
 								this.connectionPoint = null;
 								this.eventMetaDataList = null;
 								return;
@@ -158,7 +158,7 @@ namespace SyvaTor.QuaneTra
 							}
 							if (count <= 1 && this.connectionPoint != null)
 							{
-								Marshal.ReleaseComObject(this.connectionPoint);
+								DispatchUtility.Release(this.connectionPoint);
 								this.connectionPoint = null;
 								this.eventMetaDataList = null;
 								break;
@@ -219,7 +219,7 @@ namespace SyvaTor.QuaneTra
 						connectionPointCookie.Cookie = 0;
 					}
 				}
-				Marshal.ReleaseComObject(this.connectionPoint);
+				DispatchUtility.Release(this.connectionPoint);
 				this.connectionPoint = null;
 			}
 		}

@@ -101,7 +101,7 @@ namespace SyvaTor.QuaneTra
         {
             if (_ptr != null)
             {
-                Marshal.ReleaseComObject(_ptr);
+                DispatchUtility.Release(_ptr);
                 _ptr = null;
             }
         }

@@ -82,35 +82,35 @@ namespace SyvaTor.QuaneTra
             string[] retval = ConvertToStringArray(printers);
             // Release runs only if conversion succeeds; an exception in ConvertToStringArray
             // leaves the collection unreleased. The same holds for the other list methods.
-            Marshal.ReleaseComObject(printers);
+            DispatchUtility.Release(printers);
             return retval;
         }
         public string[] Families()
         {
             DispatchUtility.IDispatch families = DispatchUtility.InvokeMember<DispatchUtility.IDispatch>(_ptr, DISPID_FAMILIES);
             string[] retval = ConvertToStringArray(families);
-            Marshal.ReleaseComObject(families);
+            DispatchUtility.Release(families);
             return retval;
         }
         public string[] Models(string family)
         {
             DispatchUtility.IDispatch models = DispatchUtility.InvokeMember<DispatchUtility.IDispatch>(_ptr, DISPID_MODELS, family);
             string[] retval = ConvertToStringArray(models);
-            Marshal.ReleaseComObject(models);
+            DispatchUtility.Release(models);
             return retval;
         }
         public string[] Ports()
         {
             DispatchUtility.IDispatch ports = DispatchUtility.InvokeMember<DispatchUtility.IDispatch>(_ptr, DISPID_PORTS);
             string[] retval = ConvertToStringArray(ports);
-            Marshal.ReleaseComObject(ports);
+            DispatchUtility.Release(ports);
             return retval;
         }
         public string[] GetTcpIpPorts()
         {
             DispatchUtility.IDispatch ports = DispatchUtility.InvokeMember<DispatchUtility.IDispatch>(_ptr, DISPID_GETPORTS);
             string[] retval = ConvertToStringArray(ports);
-            Marshal.ReleaseComObject(ports);
+            DispatchUtility.Release(ports);
             return retval;
         }
         public string Add(string printerName, string portName, bool directAccess)
@@ -169,7 +169,7 @@ namespace SyvaTor.QuaneTra
         {
             if (_ptr != null)
             {
-                Marshal.ReleaseComObject(_ptr);
+                DispatchUtility.Release(_ptr);
                 _ptr = null;
             }
         }

@@ -68,7 +68,7 @@ namespace SyvaTor.QuaneTra
             // COM object a second time.
             if (this._innerObject is not default(DispatchUtility.IDispatch))
             {
-                Marshal.ReleaseComObject(this._innerObject);
+                DispatchUtility.Release(this._innerObject);
             }
 
             this._innerObject = default;

@@ -66,12 +66,12 @@ namespace SyvaTor.QuaneTra
         /// _disp id is read.
         /// </summary>
         public QuaneTraEngineManager(bool loadOptions, bool useLppa = false, bool isSDPAvailable = false)
+            : this(Handshake(useLppa), loadOptions, useLppa, isSDPAvailable)
         {
-            IsLppa = useLppa;
-            ClientId = string.Empty;
-            PrinterMutex = IntPtr.Zero;
-            IsMutexActive = false;
-            IsSDPAvailable = isSDPAvailable;
+        }
+
+        private static DispatchUtility.IDispatch Handshake(bool useLppa)
+        {
             var crypt = new SecureDecrypt();
             // The engine is never created directly; a separate secure object hands it out once
             // given a token re-encrypted from server to client password.
@@ -79,7 +79,20 @@ namespace SyvaTor.QuaneTra
             var encTC = DispatchUtility.InvokeMember<string>(secure, "_pfn1");
             var decTC = crypt.DecryptText(encTC, SecureDecrypt.DecryptPassword.ServerPassword);
             var enc = crypt.EncryptText(decTC, SecureDecrypt.DecryptPassword.ClientPassword);
-            _fenritorPrintEngine = DispatchUtility.InvokeMember<DispatchUtility.IDispatch>(secure, "_pfn2", enc);
+            return DispatchUtility.InvokeMember<DispatchUtility.IDispatch>(secure, "_pfn2", enc);
+        }
+
+        /// <summary>
+        /// Starts on the engine object the handshake handed out.
+        /// </summary>
+        protected QuaneTraEngineManager(DispatchUtility.IDispatch engine, bool loadOptions, bool useLppa, bool isSDPAvailable)
+        {
+            IsLppa = useLppa;
+            ClientId = string.Empty;
+            PrinterMutex = IntPtr.Zero;
+            IsMutexActive = false;
+            IsSDPAvailable = isSDPAvailable;
+            _fenritorPrintEngine = engine;
             Init(_fenritorPrintEngine);
 
             _pid = DispatchUtility.GetProperty<int>(_fenritorPrintEngine, _dispPID);
