@@ -1,0 +1,134 @@
+using System;
+using System.IO;
+using System.Linq;
+using KernelModel.KernelObjects;
+using KernelModel.PluginInterface;
+using WcfLauncher.RemoteManager;
+using Xunit;
+
+namespace Program.Tests
+{
+	/// <summary>
+	/// The service (WcfKernelService) through the RemoteManager library's duplex client, as the
+	/// Manager (005) and the launcher (001) build it.
+	/// </summary>
+	public class ServiceTests : IDisposable
+	{
+		private readonly ServiceFixture service = new ServiceFixture();
+
+		public void Dispose() { service.Dispose(); }
+
+		private static void RegisterPlugins(Application app)
+		{
+			ServiceFixture.RegisterPlugin(app, "fileinput", PurposeFlag.Input, "File input");
+			ServiceFixture.RegisterPlugin(app, "labelprint", PurposeFlag.Process, "Label print");
+			ServiceFixture.RegisterPlugin(app, "fileoutput", PurposeFlag.Output, "File output");
+			ServiceFixture.RegisterPlugin(app, "filereport", PurposeFlag.Report, "File report");
+		}
+
+		/// <summary>
+		/// The service started as the README says: a user and a folder made through it are there
+		/// after a restart; the launcher's endpoint reports no licence; the kernel's licence check
+		/// (demonstration mode) then ends the service, telling its clients.
+		/// </summary>
+		[Fact]
+		public void Service_UsersAndFolders_KeptAfterRestart_LicenceCheckEndsIt()
+		{
+			service.Start();
+			UserInfo admin;
+			var client = service.Connect(new ServiceCallback(), "admin", "", out admin);
+			Assert.NotEqual(0u, admin.Index);
+			Assert.Equal(4, admin.Level);
+			Assert.Empty(client.GetGroupList());
+			Assert.Empty(client.GetSentinelList());
+
+			client.AddUser("operator", "secret", 2);
+			UserInfo refused;
+			service.Connect(new ServiceCallback(), "operator", "wrong", out refused);
+			Assert.Equal(0u, refused.Index);
+			string folder = client.MakeFolder(service.DataPath, "Jobs");
+			Assert.Equal(Path.Combine(service.DataPath, "Jobs"), folder);
+
+			service.Restart();
+			var events = new ServiceCallback();
+			UserInfo user;
+			client = service.Connect(events, "operator", "secret", out user);
+			Assert.NotEqual(0u, user.Index);
+			Assert.Equal(2, user.Level);
+			Assert.Contains(folder, client.GetDirectoryList(service.DataPath));
+
+			UserInfo launcherUser;
+			var launcher = service.Connect(new ServiceCallback(), "WcfLauncher", "", out launcherUser, launcher: true);
+			Assert.True(launcher.GetInstalledProducts().Single().IsNoLicense);
+
+			Assert.NotNull(events.WaitFor("ServiceStopped", 20));
+			Assert.True(service.Process.WaitForExit(10000));
+			Assert.Equal(1, service.Process.ExitCode);
+		}
+
+		/// <summary>
+		/// A sentinel made with a map and plug-ins (registered behind the signature check), read
+		/// back, edited into another group, duplicated and deleted; every change reaches the
+		/// client and survives a restart.
+		/// </summary>
+		[Fact]
+		public void Sentinel_WithPlugins_CreatedEditedDuplicatedDeleted()
+		{
+			service.StartInProcess(RegisterPlugins);
+			var events = new ServiceCallback();
+			UserInfo admin;
+			var client = service.Connect(events, "admin", "", out admin);
+			Assert.Equal(new[] { "fileinput" }, client.GetInputPlugins(0).Select(p => p.Module));
+
+			Assert.Equal("Labels", client.NewSentinel("Line1", "Labels", "fileinput", "labelprint", "fileoutput", "filereport", "job.map", "", 0, false, 2, ""));
+			Assert.NotNull(events.WaitFor("SentinelListChanged"));
+			var info = client.GetSentinelInfo("Line1_Labels", 0);
+			Assert.Equal("fileinput", info.InputModule);
+			Assert.Equal("File input", info.Input);
+			Assert.Equal("labelprint", info.ProcessModules);
+			Assert.Equal("fileoutput", info.OutputModules);
+			Assert.Equal("filereport", info.ReportModules);
+			Assert.True(info.NeedMap);
+			Assert.Equal(SentinelStates.Stopped, (SentinelStates)client.GetSentinelState("Line1_Labels"));
+
+			Assert.Equal("Labels2", client.EditSentinel("Line1", "Labels", "Line2", "Labels2", "fileinput", "", "fileoutput", "", "", "", 0, false, 2, ""));
+			Assert.NotNull(events.WaitFor("SentinelListChanged"));
+			Assert.Equal(new[] { "Line2" }, client.GetGroupList());
+			info = client.GetSentinelInfo("Line2_Labels2", 0);
+			Assert.Equal("", info.ProcessModules);
+			Assert.False(info.NeedMap);
+
+			Assert.Equal("Labels2 (2)", client.DuplicateSentinel("Line2_Labels2"));
+			Assert.NotNull(events.WaitFor("SentinelListChanged"));
+			Assert.Equal("fileoutput", client.GetSentinelInfo("Line2_Labels2 (2)", 0).OutputModules);
+			client.DeleteSentinel("Line2_Labels2");
+			Assert.NotNull(events.WaitFor("SentinelListChanged"));
+
+			service.Restart();
+			client = service.Connect(new ServiceCallback(), "admin", "", out admin);
+			Assert.Equal(new[] { "Line2_Labels2 (2)" }, client.GetSentinelList().Select(s => s.Id));
+			info = client.GetSentinelInfo("Line2_Labels2 (2)", 0);
+			Assert.Equal("fileinput", info.InputModule);
+			Assert.Equal("fileoutput", info.OutputModules);
+		}
+
+		/// <summary>A complete, enabled sentinel is not started without a licence, and the caller is told so.</summary>
+		[Fact]
+		public void StartSentinel_RefusingLicence_StaysStoppedAndCallerIsTold()
+		{
+			service.StartInProcess(RegisterPlugins);
+			var events = new ServiceCallback();
+			UserInfo admin;
+			var client = service.Connect(events, "admin", "", out admin);
+			client.NewSentinel("Line1", "Labels", "fileinput", "", "fileoutput", "", "", "", 0, false, 2, "");
+			client.EnableSentinel("Line1_Labels", true);
+			Assert.Equal(true, events.WaitFor("SentinelEnable")[2]);
+
+			client.StartSentinel("Line1_Labels");
+			var notice = events.WaitFor("Notify");
+			Assert.Equal(NotificationType.WarningLicenseNone, notice[3]);
+			Assert.Equal(SentinelStates.Stopped, (SentinelStates)client.GetSentinelState("Line1_Labels"));
+			Assert.Equal("", client.GetActiveSentinels());
+		}
+	}
+}
