@@ -1,7 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Manager.Controls;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using Manager.ViewModel;
 
 namespace Manager

@@ -10,7 +10,7 @@ namespace Manager
     using Controls;
     using GalaSoft.MvvmLight.Ioc;
     using GalaSoft.MvvmLight.Threading;
-    using Microsoft.Practices.ServiceLocation;
+    using CommonServiceLocator;
     using Shell = ViewModel.MainViewModel;
 
     public partial class App
@@ -127,13 +127,13 @@ namespace Manager
                 var filename = ex.Filename;
                 var arguments = new MessageBoxExInfo
                 {
-                    Text = string.Format(Properties.Resources.CorruptedSettingsErrorText, Properties.Resources.ManagerText, filename),
-                    Title = Properties.Resources.CorruptedSettingsErrorTitleText,
+                    Text = string.Format(Manager.Properties.Resources.CorruptedSettingsErrorText, Manager.Properties.Resources.ManagerText, filename),
+                    Title = Manager.Properties.Resources.CorruptedSettingsErrorTitleText,
                     Icon = MessageBoxExIcons.Error,
                     Buttons = new List<MessageBoxExButton>
                     {
-                        new MessageBoxExButton("Y", Properties.Resources.YesText, true),
-                        new MessageBoxExButton("N", Properties.Resources.NoText, false),
+                        new MessageBoxExButton("Y", Manager.Properties.Resources.YesText, true),
+                        new MessageBoxExButton("N", Manager.Properties.Resources.NoText, false),
                     }
                 };
 

@@ -1,6 +1,7 @@
 using System.Windows.Controls;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Command;
+using Dravenex.Helpers;
 using Manager.Controls;
 using Manager.Properties;
 using Manager.ViewModel;

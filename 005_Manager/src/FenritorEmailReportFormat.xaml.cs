@@ -1,4 +1,3 @@
-using ES.Core.Os;
 using GalaSoft.MvvmLight.Command;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,6 +1,3 @@
-using ES.Core.Email;
-using ES.Core.Os;
-using ES.Core.Settings;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Manager.Controls;

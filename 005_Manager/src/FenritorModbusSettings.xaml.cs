@@ -1,4 +1,3 @@
-using ES.Core.Settings;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Manager.Controls;

@@ -1,5 +1,3 @@
-using ES.Core.FileSystem;
-using ES.Core.Settings.Output;
 using GalaSoft.MvvmLight.Command;
 using Manager.ViewModel;
 using System;

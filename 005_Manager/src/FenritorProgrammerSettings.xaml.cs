@@ -3,6 +3,7 @@ namespace Manager
     using System.Windows.Controls;
     using System.Windows.Interop;
     using GalaSoft.MvvmLight.Command;
+    using Dravenex.Helpers;
     using Manager.Controls;
     using Manager.Properties;
     using Manager.ViewModel;
@@ -65,7 +66,7 @@ namespace Manager
                     this.Close();
                 },
                 () => this.DataContext is FenritorProgrammerViewModel context &&
-                      !string.IsNullOrEmpty(context.SourceCode.Trim()) && context.AllowEdit && this.IsValid));
+                      !string.IsNullOrEmpty(context.SourceCode.Trim()) && context.AllowEdit && this.IsValid()));
 
         /// <summary>
         /// Raises the <see cref="E:System.Windows.Window.SourceInitialized" /> event.

@@ -83,7 +83,7 @@ namespace Manager
                     this.DialogResult = true;
                     this.Close();
                 },
-                () => this.DataContext is FenritorReportViewModel context && context.AllowEdit && this.IsValid));
+                () => this.DataContext is FenritorReportViewModel context && context.AllowEdit && this.IsValid()));
 
         private void OptionsList_OnPreviewKeyDown(object sender, KeyEventArgs e)
         {

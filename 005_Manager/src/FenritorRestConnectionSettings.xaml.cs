@@ -33,6 +33,6 @@ namespace Manager
                                                         this.DialogResult = true;
                                                         this.Close();
                                                     },
-                                                () => this.DataContext is FenritorWebServerConnectionViewModel context && context.IsEditAllowed && this.IsValid));
+                                                () => this.DataContext is FenritorWebServerConnectionViewModel context && context.IsEditAllowed && this.IsValid()));
     }
 }

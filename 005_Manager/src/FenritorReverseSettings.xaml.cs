@@ -52,6 +52,6 @@ namespace Manager
                     this.Close();
                 },
                 () => this.DataContext is FenritorReVerseViewModel context && context.AllowEdit && !string.IsNullOrEmpty(context.Folder) && !string.IsNullOrEmpty(context.FixPart) &&
-                      !string.IsNullOrEmpty(context.VarPart) && this.IsValid));
+                      !string.IsNullOrEmpty(context.VarPart) && this.IsValid()));
     }
 }

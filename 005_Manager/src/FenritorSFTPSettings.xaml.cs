@@ -5,10 +5,9 @@ using Manager.Controls;
 using Manager.ViewModel;
 using System;
 using System.Windows.Controls.Primitives;
-using ES.Core.Settings;
 using GalaSoft.MvvmLight.Command;
 using EventManager = System.Windows.EventManager;
-using SystemEvents = System.Windows.Forms.SystemEvents;
+using SystemEvents = Microsoft.Win32.SystemEvents;
 
 namespace Manager
 {

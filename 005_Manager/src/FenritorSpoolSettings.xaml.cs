@@ -64,7 +64,7 @@ namespace Manager
                     this.DialogResult = true;
                     this.Close();
                 },
-                () => this.IsValid && this.DataContext is FenritorSpoolViewModel context && context.AllowEdit &&
+                () => this.IsValid() && this.DataContext is FenritorSpoolViewModel context && context.AllowEdit &&
                       !string.IsNullOrEmpty(context.Printer)));
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace Manager
                         context.AddPrinter();
                     }
                 },
-                () => this.IsValid && this.DataContext is FenritorSpoolViewModel context &&
+                () => this.IsValid() && this.DataContext is FenritorSpoolViewModel context &&
                       context.AllowEdit && !string.IsNullOrEmpty(context.NewPrinter.Trim())));
     }
 }

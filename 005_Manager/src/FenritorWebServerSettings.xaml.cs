@@ -53,6 +53,6 @@ namespace Manager
                     this.DialogResult = true;
                     this.Close();
                 },
-                () => this.DataContext is FenritorWebServerViewModel context && context.AllowEdit && this.IsValid));
+                () => this.DataContext is FenritorWebServerViewModel context && context.AllowEdit && this.IsValid()));
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using Dravenex.Helpers;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;

@@ -52,7 +52,7 @@ namespace Manager
                     this.DialogResult = true;
                     this.Close();
                 },
-                () => this.DataContext is PriviNixViewModel context && context.AllowEdit && this.IsValid));
+                () => this.DataContext is PriviNixViewModel context && context.AllowEdit && this.IsValid()));
 
         private void UIElement_OnPreviewKeyDown(object sender, KeyEventArgs e)
         {

@@ -51,6 +51,6 @@ namespace Manager
                     this.DialogResult = true;
                     this.Close();
                 },
-                () => this.DataContext is PriviNixViewModel context && context.AllowEdit && this.IsValid));
+                () => this.DataContext is PriviNixViewModel context && context.AllowEdit && this.IsValid()));
     }
 }

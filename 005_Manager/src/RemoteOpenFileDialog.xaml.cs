@@ -1,5 +1,5 @@
 using GalaSoft.MvvmLight.Command;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using Manager.ViewModel;
 using System;
 using System.Collections.ObjectModel;

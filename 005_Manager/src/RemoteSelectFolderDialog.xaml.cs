@@ -8,7 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using Manager.ViewModel;
 
 namespace Manager

@@ -6,10 +6,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Dravenex.Helpers;
+using Manager.Controls;
 
 namespace Manager
 {
-    using Dravenex.Peripherals;
 
     /// <summary>
     /// The wpf extensions.
@@ -215,7 +215,7 @@ namespace Manager
         /// <param name="top">Top.</param>
         /// <param name="width">Width.</param>
         /// <param name="height">Height.</param>
-        public static void ShowHelp(Window window, string helpFile, int left, int top, int width, int height)
+        public static void ShowHelp(this Window window, string helpFile, int left, int top, int width, int height)
         {
             // Any exception while launching or placing the help window shows a warning instead of
             // propagating.

@@ -13,7 +13,7 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Threading;
 using Manager.Controls;
 using Manager.Properties;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using ADODB;
 using MSDASC;
 

@@ -1,7 +1,7 @@
 using GalaSoft.MvvmLight.Command;
 using Manager.Helpers;
 using Manager.Properties;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -298,7 +298,7 @@ namespace Manager.ViewModel
             {
                 // The first product is treated as the main one; an empty result list would fail on
                 // the next lines.
-                _installedProducts = e.Result;
+                _installedProducts = e.Result.ToList();
                 // we must process DEMO license here because the data deserialization eliminates the original string 
                 // which is needed to set the correct localized text
                 _installedProducts[0].ProductName = _installedProducts[0].ProductName.Replace("For DEMO use only",

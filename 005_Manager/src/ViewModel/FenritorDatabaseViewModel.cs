@@ -7,7 +7,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Manager.Helpers;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using DialogInfo = Manager.Helpers.DialogInfo;
 using IDataErrorInfo = System.ComponentModel.IDataErrorInfo;
 using Resources = Manager.Properties.Resources;

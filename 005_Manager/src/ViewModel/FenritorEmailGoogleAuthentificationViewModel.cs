@@ -19,7 +19,7 @@ using Google.Apis.Oauth2.v2;
 using Google.Apis.Oauth2.v2.Data;
 using Google.Apis.Services;
 using Google.Apis.Util.Store;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using Newtonsoft.Json;
 
 namespace Manager.ViewModel

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Manager.Properties;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using System.Windows;
 using System;
 

@@ -1,8 +1,7 @@
 using System.Windows;
 using GalaSoft.MvvmLight;
 using Manager.Controls;
-using Manager.RemoteManager;
-using Manager.AppContext;
+using WcfLauncher.RemoteManager;
 using Resources = Manager.Properties.Resources;
 using Manager.Utils;
 

@@ -5,9 +5,8 @@ using Manager.Controls;
 using Resources = Manager.Properties.Resources;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
-using Manager.Client;
 using System.ServiceModel;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using IDataErrorInfo = System.ComponentModel.IDataErrorInfo;
 
 namespace Manager.ViewModel

@@ -1,6 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Linq;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 

@@ -8,7 +8,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Manager.Helpers;
 using Manager.Properties;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 
 namespace Manager.ViewModel
 {
@@ -91,7 +91,7 @@ namespace Manager.ViewModel
 
             if (e.Error == null)
             {
-                if (e.Result.Count > 0)
+                if (e.Result.Length > 0)
                 {
                     // Header row with position -1 and no error object; the resource text uses '|'
                     // as its column separator, which is turned into tabs to line up with the rows

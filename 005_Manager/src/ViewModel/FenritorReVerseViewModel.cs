@@ -7,7 +7,7 @@ using GalaSoft.MvvmLight.Command;
 using Manager.Controls;
 using Manager.Helpers;
 using Manager.Properties;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 
 namespace Manager.ViewModel
 {

@@ -9,7 +9,7 @@ using GalaSoft.MvvmLight.Messaging;
 using Manager.Controls;
 using Manager.Helpers;
 using Manager.Properties;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using System.IO;
 using System.Windows.Forms;
 

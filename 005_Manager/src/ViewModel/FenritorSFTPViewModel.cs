@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.ComponentModel;
 using System.IO;
 using System.Windows;
@@ -10,7 +11,7 @@ using Manager.Controls;
 using Manager.Enums;
 using Manager.Helpers;
 using Manager.Properties;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using Manager.Utils;
 using Application = System.Windows.Application;
 using DialogResult = System.Windows.Forms.DialogResult;

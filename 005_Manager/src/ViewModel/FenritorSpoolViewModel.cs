@@ -5,7 +5,7 @@ using System.Management;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using Manager.Properties;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 
 namespace Manager.ViewModel
 {

@@ -1,7 +1,7 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Manager.Helpers;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using Manager.Utils;
 using Microsoft.Win32;
 using System;

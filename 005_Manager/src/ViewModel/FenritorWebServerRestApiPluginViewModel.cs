@@ -2,7 +2,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Manager.Controls;
 using Manager.Properties;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -14,7 +14,7 @@ namespace Manager.ViewModel
     /// <summary>
     /// This is the settings screen for one plugin instance. It loads the adapters, connections and
     /// busy ports from the service once, and sends each add, modify, remove and select to the
-    /// service right away. Local collections change only when the service returns Success.
+    /// service right away. Local collections change only when the service returns Ok.
     /// </summary>
     public class FenritorWebServerRestApiPluginViewModel : ViewModelBase
     {
@@ -204,7 +204,7 @@ namespace Manager.ViewModel
                 {
                     // The call is synchronous, so the dialog flow waits for the result code.
                     var resultCode = Owner.Client.AddFenritorWebServerRestApiConnectionSettings(_module, _identifier, connection.Model);
-                    if (resultCode == FenritorWebApiResultCode.Success)
+                    if (resultCode == FenritorWebApiResultCode.Ok)
                     {
                         _connections.Add(connection);
                         return;
@@ -259,7 +259,7 @@ namespace Manager.ViewModel
                     // The old port, not the edited one, identifies the connection on the service
                     // side.
                     var resultCode = Owner.Client.ModifyFenritorWebServerRestApiConnectionSettings(_module, _identifier, originalSettings.Port, SelectedConnection.Model);
-                    if (resultCode != FenritorWebApiResultCode.Success)
+                    if (resultCode != FenritorWebApiResultCode.Ok)
                     {
                         ShowError(resultCode);
                     }
@@ -337,7 +337,7 @@ namespace Manager.ViewModel
                 if (_originalSelectedIdentifier == SelectedConnectionIdentifier)
                 {
                     resultCode = Owner.Client.RemoveFenritorWebServerRestApiConnectionSettingsByOwner(_module, _identifier, SelectedConnectionIdentifier);
-                    if (resultCode == FenritorWebApiResultCode.Success)
+                    if (resultCode == FenritorWebApiResultCode.Ok)
                     {
                         _originalSelectedIdentifier = Guid.Empty;
                     }
@@ -347,7 +347,7 @@ namespace Manager.ViewModel
                     resultCode = Owner.Client.RemoveFenritorWebServerRestApiConnectionSettings(_module, _identifier, SelectedConnectionIdentifier);
                 }
 
-                if (resultCode == FenritorWebApiResultCode.Success)
+                if (resultCode == FenritorWebApiResultCode.Ok)
                 {
                     // The selection is cleared after removal so that the commands that need a
                     // selection become disabled.

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Media;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using Manager.Security;
 
 #endregion

@@ -2,7 +2,7 @@ namespace Manager.ViewModel
 {
     using System;
     using System.Runtime.InteropServices;
-    using Manager.RemoteManager;
+    using WcfLauncher.RemoteManager;
 
     internal enum BindingType
     {
@@ -60,7 +60,11 @@ namespace Manager.ViewModel
         Parsing,
         Waiting,
         Starting,
-        UnderConstruction
+        UnderConstruction,
+        /// <summary>
+        /// The state of a sentinel that is not running (SentinelItem.ToState gives Deactivated).
+        /// </summary>
+        NotStarted = Deactivated
     }
 
     /// <summary>

@@ -25,9 +25,9 @@ using GalaSoft.MvvmLight.Threading;
 using Manager.Controls;
 using Manager.Helpers;
 using Manager.Properties;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using Manager.Security;
-using SecureIt = Manager.Security.SecureIt;
+using SecureIt = PluginInterface.SecureIt;
 using Timer = System.Threading.Timer;
 
 namespace Manager.ViewModel
@@ -1561,8 +1561,8 @@ namespace Manager.ViewModel
         {
             if (e.Error == null)
             {
-                _allReportPlugins = new SelectablePlugin[e.Result.Count];
-                for (var i = 0; i < e.Result.Count; i++)
+                _allReportPlugins = new SelectablePlugin[e.Result.Length];
+                for (var i = 0; i < e.Result.Length; i++)
                     _allReportPlugins[i] = new SelectablePlugin(e.Result[i], i);
             }
         }
@@ -1571,8 +1571,8 @@ namespace Manager.ViewModel
         {
             if (e.Error == null)
             {
-                _allOutputPlugins = new SelectablePlugin[e.Result.Count];
-                for (var i = 0; i < e.Result.Count; i++)
+                _allOutputPlugins = new SelectablePlugin[e.Result.Length];
+                for (var i = 0; i < e.Result.Length; i++)
                     _allOutputPlugins[i] = new SelectablePlugin(e.Result[i], i);
             }
         }
@@ -1581,8 +1581,8 @@ namespace Manager.ViewModel
         {
             if (e.Error == null)
             {
-                _allProcessPlugins = new SelectablePlugin[e.Result.Count];
-                for (var i = 0; i < e.Result.Count; i++)
+                _allProcessPlugins = new SelectablePlugin[e.Result.Length];
+                for (var i = 0; i < e.Result.Length; i++)
                     _allProcessPlugins[i] = new SelectablePlugin(e.Result[i], i);
             }
         }
@@ -1689,7 +1689,7 @@ namespace Manager.ViewModel
             {
                 var filters = new List<FilterItem> {new FilterItem(-1, Resources.AllGroupsText)};
                 _menuGroups.Clear();
-                for (var i = 0; i < e.Result.Count; i++)
+                for (var i = 0; i < e.Result.Length; i++)
                 {
                     filters.Add(new FilterItem(i, e.Result[i]));
                     _menuGroups.Add(new MenuItem
@@ -1725,7 +1725,7 @@ namespace Manager.ViewModel
                             }
                 }
                 _sentinels.Clear();
-                for (var i = 0; i < e.Result.Count; i++)
+                for (var i = 0; i < e.Result.Length; i++)
                 {
                     var str = e.Result[i].Id.Split('_');
                     if (Filter < 0 || Filters[Filter + 1].Name == str[0])

@@ -1,4 +1,5 @@
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
+using PluginInterface;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;

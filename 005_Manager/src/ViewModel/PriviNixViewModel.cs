@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 using GalaSoft.MvvmLight;
 using Manager.Properties;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 
 namespace Manager.ViewModel
 {

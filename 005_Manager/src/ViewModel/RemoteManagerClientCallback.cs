@@ -1,4 +1,4 @@
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
@@ -165,16 +165,15 @@ namespace Manager.ViewModel
         }
 
         /// <summary>
-        /// The list is copied into an array to match the params signature of
-        /// NotificationEventHandler; a null list would throw here.
+        /// The arguments array is handed on as the params array of NotificationEventHandler.
         /// </summary>
-        void IRemoteManagerCallback.Notify(string titleID, string messageID, NotificationType notificationType, List<object> messageArgs)
+        void IRemoteManagerCallback.Notify(string titleID, string messageID, NotificationType notificationType, object[] messageArgs)
         {
             if (OnNotification != null)
-                OnNotification(titleID, messageID, notificationType, messageArgs.ToArray());
+                OnNotification(titleID, messageID, notificationType, messageArgs);
         }
 
-        IAsyncResult IRemoteManagerCallback.BeginNotify(string titleID, string messageID, NotificationType notificationType, List<object> messageArgs, AsyncCallback callback, object asyncState)
+        IAsyncResult IRemoteManagerCallback.BeginNotify(string titleID, string messageID, NotificationType notificationType, object[] messageArgs, AsyncCallback callback, object asyncState)
         {
             throw new NotImplementedException();
         }
@@ -187,17 +186,4 @@ namespace Manager.ViewModel
         #endregion
 
     }
-
-    public delegate void ServiceStoppedEventHandler();
-    public delegate void SentinelEnableEventHandler(string id, bool bEnable);
-    public delegate void JobListEventHandler(string id, string list);
-    public delegate void SentinelStateEventHandler(string id, DateTime time, int state, int processed, int errors);
-    public delegate void SentinelRefreshEventHandler(string id);
-    public delegate void SentinelListChangedEventHandler();
-    public delegate void SentinelLogChangedEventHandler(string logs);
-    /// <summary>
-    /// params lets local callers raise notifications with loose arguments, e.g. handler("T", "M",
-    /// type, 3, "x").
-    /// </summary>
-    public delegate void NotificationEventHandler(string titleID, string messageID, NotificationType notificationType, params object[] messageArgs);
 }

@@ -1,5 +1,5 @@
 using GalaSoft.MvvmLight;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using Manager.Properties;
 using System.Collections.Generic;
 using System.Windows.Media.Imaging;

@@ -1,6 +1,6 @@
 using System;
 using System.Xml;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 
 namespace Manager.ViewModel
 {

@@ -20,7 +20,8 @@ using GalaSoft.MvvmLight.Threading;
 using Manager.Controls;
 using Manager.Helpers;
 using Manager.Properties;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
+using PluginInterface;
 
 namespace Manager.ViewModel
 {
@@ -1810,7 +1811,7 @@ namespace Manager.ViewModel
                 {
                     var ports = (from p in AllPorts where p.StartsWith("->") && !p.StartsWith("->COM") && !p.StartsWith("->LPT") && !p.StartsWith("->USB") select p).ToList();
                     ports.Insert(0, port);
-                    Owner.Client.UpdateTcpIpPortsAsync(ports);
+                    Owner.Client.UpdateTcpIpPortsAsync(ports.ToArray());
                     Mouse.OverrideCursor = Cursors.Wait;
                 }
                 Port = port;

@@ -9,7 +9,7 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Manager.Helpers;
 using Manager.Properties;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using Manager.Utils;
 using FolderBrowserDialog = System.Windows.Forms.FolderBrowserDialog;
 

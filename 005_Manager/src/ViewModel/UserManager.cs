@@ -9,7 +9,7 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Manager.Controls;
 using Manager.Properties;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 using Application = System.Windows.Application;
 using MessageBox = System.Windows.MessageBox;
 

@@ -1,5 +1,5 @@
 using GalaSoft.MvvmLight;
-using Manager.RemoteManager;
+using WcfLauncher.RemoteManager;
 
 namespace Manager.ViewModel
 {
