@@ -11,13 +11,15 @@ namespace WcfKernelService
 	/// <summary>
 	/// The service's start: the licence backend, the event log, the kernel, its sentinels, and the
 	/// RemoteManager service on the two endpoints the clients use, until the service is stopped.
-	/// Usage: WcfKernelService.exe [-host name] [-port 4504] [-launcherPort 45677]
+	/// Usage: WcfKernelService.exe [-host name] [-port 4504] [-launcherPort 45677]; the Manager's
+	/// endpoint listens on the address of host (by default this machine's name), the launcher's on
+	/// 127.0.0.1.
 	/// </summary>
 	public static class Program
 	{
 		public static int Main(string[] args)
 		{
-			string host = "localhost";
+			string host = System.Net.Dns.GetHostName();
 			int port = KernelServiceHost.ManagerPort;
 			int launcherPort = KernelServiceHost.LauncherPort;
 			for (int i = 0; i + 1 < args.Length; i += 2)
@@ -38,8 +40,8 @@ namespace WcfKernelService
 
 			var service = new KernelServiceHost(app);
 			var stopped = new ManualResetEvent(false);
-			// Le contrôle de licence arrête tout avant de terminer le processus.
-			app.SentinelStopAllGroupsAndCloseHost += () => { service.Stop(); stopped.Set(); };
+			// Le contrôle de licence arrête tout, puis termine lui-même le processus (code 1).
+			app.SentinelStopAllGroupsAndCloseHost += service.Stop;
 
 			app.StartAllSentinels();
 			service.Open(host, port, launcherPort);
