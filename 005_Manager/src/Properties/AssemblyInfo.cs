@@ -1,6 +1,5 @@
 using System.Reflection;
 using System.Runtime.InteropServices;
-using System.Windows;
 using Dravenex;
 using Fenritor.MSBuild.Sdk.Attributes;
 
@@ -11,8 +10,8 @@ using Fenritor.MSBuild.Sdk.Attributes;
 [assembly: AssemblyProduct(Product.ServiceName)]
 [assembly: AssemblyCopyright(Product.Copyright)]
 [assembly: ComVisible(false)]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Program.Tests")]
 [assembly: AssemblyVersion(Product.AssemblyVersion)]
 [assembly: AssemblyFileVersion(Product.AssemblyFileVersion)]
 [assembly: AssemblyInformationalVersion(Product.ProductVersion)]
-[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
 [assembly: SpecialServiceInfo(Product.ServiceName, Product.MutexName, Product.SpecialClientName, Product.DefaultPrintEnginesCount)]
