@@ -69,7 +69,7 @@ namespace Program.Tests
 		/// <summary>
 		/// A sentinel made with a map and plug-ins (registered behind the signature check), read
 		/// back, edited into another group, duplicated and deleted; every change reaches the
-		/// client and survives a restart.
+		/// client (a client that went away is left out) and survives a restart.
 		/// </summary>
 		[Fact]
 		public void Sentinel_WithPlugins_CreatedEditedDuplicatedDeleted()
@@ -79,6 +79,8 @@ namespace Program.Tests
 			UserInfo admin;
 			var client = service.Connect(events, "admin", "", out admin);
 			Assert.Equal(new[] { "fileinput" }, client.GetInputPlugins(0).Select(p => p.Module));
+			UserInfo other;
+			ServiceFixture.Close(service.Connect(new ServiceCallback(), "admin", "", out other));
 
 			Assert.Equal("Labels", client.NewSentinel("Line1", "Labels", "fileinput", "labelprint", "fileoutput", "filereport", "job.map", "", 0, false, 2, ""));
 			Assert.NotNull(events.WaitFor("SentinelListChanged"));
@@ -129,6 +131,27 @@ namespace Program.Tests
 			Assert.Equal(NotificationType.WarningLicenseNone, notice[3]);
 			Assert.Equal(SentinelStates.Stopped, (SentinelStates)client.GetSentinelState("Line1_Labels"));
 			Assert.Equal("", client.GetActiveSentinels());
+		}
+
+		/// <summary>The jobs of a sentinel that the kernel sends reach the client listening to that sentinel only.</summary>
+		[Fact]
+		public void JobList_ReachesTheClientListeningToThatSentinel()
+		{
+			service.StartInProcess(null);
+			var listening = new ServiceCallback();
+			var other = new ServiceCallback();
+			UserInfo info, otherInfo;
+			var client = service.Connect(listening, "admin", "", out info);
+			service.Connect(other, "admin", "", out otherInfo).RegisterJobListener(otherInfo.Index, "Line1_Other");
+			client.RegisterJobListener(info.Index, "Line1_Labels");
+
+			var kernel = service.Host.Kernel;
+			Assert.True(kernel.JobListNeeded("Line1/Labels"));
+			kernel.SendJobList("Line1/Labels", "job1.txt\t10:00\t2\tWaiting");
+			var call = listening.WaitFor("JobList");
+			Assert.Equal("Line1_Labels", call[1]);
+			Assert.Equal("job1.txt\t10:00\t2\tWaiting", call[2]);
+			Assert.Null(other.WaitFor("JobList", 1));
 		}
 	}
 }
