@@ -148,6 +148,21 @@ $@"<?xml version=""1.0"" encoding=""utf-8""?>
 		}
 
 		/// <summary>
+		/// A list answer (a DataSet-like result with its inline schema) is read as one value per
+		/// row, which the test form shows as a list; the schema is no row.
+		/// </summary>
+		[Fact]
+		public void SoapAnswerWithSeveralValuesIsReadAsAList()
+		{
+			object result = Soap.ReadDocument(
+				"<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><GetListResponse><GetListResult>" +
+				"<xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\"><xs:element name=\"Item\" /></xs:schema>" +
+				"<Item>a</Item><Item>b</Item></GetListResult></GetListResponse></soap:Body></soap:Envelope>");
+
+			Assert.Equal(new object[] { "a", "b" }, Assert.IsType<object[]>(result));
+		}
+
+		/// <summary>
 		/// The login's "save password": the Manager keeps it in its settings encrypted by SecureIt
 		/// (MainViewModel.Connect) and reads it back at the next start; a damaged value gives an
 		/// empty password, not an error.
