@@ -1,298 +1,316 @@
 using System;
-using PluginInterface;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Data.OleDb;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Mail;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
+using KernelModel.KernelObjects;
+using Renci.SshNet;
 using WcfLauncher.RemoteManager;
+using IPrintPluginContract = PluginInterface.IPrintPluginContract;
 
 namespace WcfKernelService
 {
 	/// <summary>
-	/// The plug-ins' settings, the printers and the operations that reach outside the service
-	/// (issue 8): not served yet.
+	/// Les imprimantes, par le plug-in d'impression de la sentinelle (IPrintPluginContract), et les
+	/// opérations qui sortent du service : certificats, SFTP, compilateur C#, courriel de test, bases
+	/// de données (issue 8). Les réglages des plug-ins sont dans RemoteManager.Settings.cs.
 	/// </summary>
 	public partial class RemoteManager
 	{
-		public string AddCsPrinter(string printers, string model, string port)
+		#region Imprimantes
+		// Le plug-in d'impression de la dernière sentinelle dont le Manager a ouvert les réglages.
+		private IPrintPluginContract printPlugin;
+
+		private static bool IsPrintPlugin(InfoPlugin item)
 		{
-			throw new NotImplementedException();
+			try
+			{
+				Type type = Assembly.LoadFrom(item.FileName).GetType(item.TypeName);
+				return type != null && typeof(IPrintPluginContract).IsAssignableFrom(type);
+			}
+			catch (Exception)
+			{
+				return false;
+			}
 		}
 
-		public FenritorWebApiResultCode AddFenritorWebServerRestApiConnectionSettings(string module, string sentinelIdentifier, FenritorWebServerConnectionSettings connectionSettings)
+		/// <summary>
+		/// Celui de la sentinelle dont les réglages SyvaTor ont été lus ou écrits ; sinon celui de la
+		/// première sentinelle qui en a un ; sinon le plug-in d'impression chargé par le noyau.
+		/// </summary>
+		private IPrintPluginContract PrintPlugin()
 		{
-			throw new NotImplementedException();
+			IPrintPluginContract plugin = printPlugin;
+			if (plugin != null)
+				return plugin;
+			string module = null, sentinel = string.Empty;
+			lock (kernelLock)
+			{
+				foreach (var one in app.Groups.SelectMany(g => g))
+				{
+					Plugin print = one.FirstOrDefault(p => IsPrintPlugin(p.Item));
+					if (print != null)
+					{
+						module = print.Item.Module;
+						sentinel = WireId(one.Id);
+						break;
+					}
+				}
+				if (module == null)
+				{
+					InfoPlugin item = app.InfoPlugins.FirstOrDefault(IsPrintPlugin);
+					if (item == null)
+						throw new InvalidOperationException("No print plug-in is loaded");
+					module = item.Module;
+				}
+			}
+			return PluginOf(module, sentinel) as IPrintPluginContract;
 		}
 
-		public string AddSentinelPrinter(string name)
+		public global::PluginInterface.PrinterModel[] GetPrinterModels()
 		{
-			throw new NotImplementedException();
-		}
-
-		public void ChangePort(string oldFullName, string port)
-		{
-			throw new NotImplementedException();
-		}
-
-		public System.CodeDom.Compiler.CompilerError[] Compile(string source)
-		{
-			throw new NotImplementedException();
-		}
-
-		public string GetAllTask(string tasksPath)
-		{
-			throw new NotImplementedException();
-		}
-
-		public string[] GetCertificateNames()
-		{
-			throw new NotImplementedException();
-		}
-
-		public System.Data.DataTable GetDataTable(string connString, string table, bool sqlMode, string query)
-		{
-			throw new NotImplementedException();
-		}
-
-		public FenritorDatabaseSettings GetDatabaseSettings(string module, string id)
-		{
-			throw new NotImplementedException();
-		}
-
-		public DbWatchPluginSettings GetDbWatchSettings(string module, string id)
-		{
-			throw new NotImplementedException();
-		}
-
-		public EmailReportSettings GetFenritorEmailReportSettings(string module, string id)
-		{
-			throw new NotImplementedException();
-		}
-
-		public FileReportSettings GetFenritorFileReportSettings(string module, string id)
-		{
-			throw new NotImplementedException();
-		}
-
-		public InputSettings GetFenritorInputSettings(string module, string id)
-		{
-			throw new NotImplementedException();
-		}
-
-		public ModbusSettings GetFenritorModbusSettings(string module, string id)
-		{
-			throw new NotImplementedException();
-		}
-
-		public OutputPluginSettings GetFenritorOutputSettings(string module, string id)
-		{
-			throw new NotImplementedException();
-		}
-
-		public SFTPSettings GetFenritorSFTPSettings(string module, string id)
-		{
-			throw new NotImplementedException();
-		}
-
-		public FenritorSpoolSettings GetFenritorSpoolSettings(string module, string id)
-		{
-			throw new NotImplementedException();
-		}
-
-		public FenritorWebServerRestApiSettings GetFenritorWebServerRestApiSettings(string module, string sentinelIdentifier)
-		{
-			throw new NotImplementedException();
-		}
-
-		public PluginInterface.LasCategory[] GetLasCategories(string user, string password)
-		{
-			throw new NotImplementedException();
+			return PrintPlugin().GetPrinterModels().ToArray();
 		}
 
 		public string[] GetPorts()
 		{
-			throw new NotImplementedException();
-		}
-
-		public PrinterModel[] GetPrinterModels()
-		{
-			throw new NotImplementedException();
+			return PrintPlugin().GetPorts().ToArray();
 		}
 
 		public string[] GetPrinterTrays(string printerName)
 		{
-			throw new NotImplementedException();
+			return PrintPlugin().GetPrinterTrays(printerName).ToArray();
 		}
 
-		public SocketSettings GetPriviNixSettings(string module, string id)
+		public string AddCsPrinter(string printers, string model, string port)
 		{
-			throw new NotImplementedException();
-		}
-
-		public string GetProgrammerSettings(string module, string id)
-		{
-			throw new NotImplementedException();
-		}
-
-		public ReVersePluginSettings GetReVerseSettings(string module, string id)
-		{
-			throw new NotImplementedException();
-		}
-
-		public SyvaTorSettings GetSyvaTorSettings(string module, string id)
-		{
-			throw new NotImplementedException();
-		}
-
-		public string[] GetTables(string connString)
-		{
-			throw new NotImplementedException();
-		}
-
-		public FenritorWebServerSettings GetWebServerSettings(string module, string id)
-		{
-			throw new NotImplementedException();
-		}
-
-		public FenritorWebServiceSettings GetWebServiceSettings(string module, string id)
-		{
-			throw new NotImplementedException();
-		}
-
-		public bool IsFolderPresent(string serverName, int serverPort, bool usePrivateKey, string userLogin, string userPassword, string privateKeyPath, string passphrase, string dirPath)
-		{
-			throw new NotImplementedException();
-		}
-
-		public bool IsUserValid(string serverName, int serverPort, bool usePrivateKey, string userLogin, string userPassword, string privateKeyPath, string passphrase)
-		{
-			throw new NotImplementedException();
-		}
-
-		public string MakeTestEmailReport(string sentinel, EmailReportSettings settings, string str1, string str2, string str3, string str4)
-		{
-			throw new NotImplementedException();
-		}
-
-		public FenritorWebApiResultCode ModifyFenritorWebServerRestApiConnectionSettings(string module, string sentinelIdentifier, int previousPort, FenritorWebServerConnectionSettings connectionSettings)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void PutDatabaseSettings(string module, string id, string tasksPath, string taskName)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void PutDbWatchSettings(string module, string id, string connection, bool sqlMode, string table, string query, string alias, int detection, string unique, string status, string polyfield, string separator, string assignment, bool isOrder, string orderBy)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void PutFenritorEmailReportSettings(string module, string sentinel, EmailReportSettings settings)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void PutFenritorFileReportSettings(string module, string id, string logFormat, string fileName, int maxLogSize, bool optLicenseExp, bool optProcessed, bool optErrors, bool optDetails)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void PutFenritorInputSettings(string module, string id, string folder, string filter, int period, bool signed, string publicKey, int keyType)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void PutFenritorModbusSettings(string module, string id, string adapter, int port, int minLength, byte modbusErrorCode, bool synched)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void PutFenritorOutputSettings(string module, string id, string pathOnOk, string pathOnFail, int days, bool isOkChecked, bool isFailChecked)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void PutFenritorSFTPSettings(string module, string id, string serverName, int port, string user, string password, bool usePrivateKey, string privateKeyPath, string passphrase, string folder, string filter, int period, bool signed, string publicKey, int keyType)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void PutFenritorSpoolSettings(string module, string id, string printer)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void PutPriviNixSettings(string module, string id, int port, int maxUsers, string connectionString, string adapter, System.Collections.BitArray array)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void PutProgrammerSettings(string module, string id, string sourcecode)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void PutReVerseSettings(string module, string id, string folder, string fixpart, string varpart)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void PutSyvaTorSettings(string module, string id, string label, string printer, int quantity, int labelCopy, int pageCopy, int intercut, bool clearOnLoad, string lasUser, string lasPassword, string lasPatLab, int lasHistoryMask, bool loadLabelPrinter, bool loadPrinterSetup, string pathLab, string pathPicture, string pathGlobVar, string pathIniFiles, string pathDll, string printers, bool openMergeDatabase, string specificLabelsPath, bool isSpecificLabelPath, string printerTrays, bool refreshTableLookupBeforePrinting)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void PutWebServerSettings(string module, string id, string address, int port)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void PutWebServiceSettings(string module, string id, string name, string xml)
-		{
-			throw new NotImplementedException();
+			return PrintPlugin().AddPrinter(printers, model, port);
 		}
 
 		public string RemoveCsPrinter(string printers, string printer)
 		{
-			throw new NotImplementedException();
-		}
-
-		public FenritorWebApiResultCode RemoveFenritorWebServerRestApiConnectionSettings(string module, string sentinelIdentifier, System.Guid connectionIdentifier)
-		{
-			throw new NotImplementedException();
-		}
-
-		public FenritorWebApiResultCode RemoveFenritorWebServerRestApiConnectionSettingsByOwner(string module, string sentinelIdentifier, System.Guid connectionIdentifier)
-		{
-			throw new NotImplementedException();
+			return PrintPlugin().RemovePrinter(printers, printer);
 		}
 
 		public string RenamePrinter(string printers, string oldName, string newName)
 		{
-			throw new NotImplementedException();
+			return PrintPlugin().RenamePrinter(printers, oldName, newName);
 		}
 
-		public FenritorWebApiResultCode SetFenritorWebServerRestApiConnection(string module, string sentinelIdentifier, System.Guid connectionIdentifier)
+		public void ChangePort(string oldFullName, string port)
 		{
-			throw new NotImplementedException();
-		}
-
-		public bool TestSFTPConnection(string serverName, int serverPort, bool usePrivateKey, string userLogin, string userPassword, string privateKeyPath, string passphrase)
-		{
-			throw new NotImplementedException();
-		}
-
-		public void UpdatePrinterSettings()
-		{
-			throw new NotImplementedException();
-		}
-
-		public string UpdatePrinterTrayAlias(string printer, string trayName, string newAlias)
-		{
-			throw new NotImplementedException();
+			PrintPlugin().ChangePort(oldFullName, port);
 		}
 
 		public string[] UpdateTcpIpPorts(string[] ports)
 		{
-			throw new NotImplementedException();
+			return PrintPlugin().UpdateTcpIpPorts(ports).ToArray();
 		}
+
+		/// <summary>Le Manager envoie le nom de l'imprimante, son port et ses bacs ("id\x1ealias" par ligne).</summary>
+		public string UpdatePrinterTrayAlias(string printer, string trayName, string newAlias)
+		{
+			return PrintPlugin().UpdatePrinterTrayAlias(printer, trayName, newAlias);
+		}
+
+		public void UpdatePrinterSettings()
+		{
+			PrintPlugin().UpdatePrinterSettings();
+		}
+
+		/// <summary>Les catégories de l'archive d'étiquettes (le Manager envoie l'utilisateur et le mot de passe LAS).</summary>
+		public global::PluginInterface.LasCategory[] GetLasCategories(string user, string password)
+		{
+			return PrintPlugin().GetCategories(user, password);
+		}
+		#endregion
+
+		#region Certificats
+		/// <summary>Les certificats personnels (My) de la machine et de l'utilisateur du service.</summary>
+		public string[] GetCertificateNames()
+		{
+			var names = new List<string>();
+			foreach (StoreLocation location in new[] { StoreLocation.LocalMachine, StoreLocation.CurrentUser })
+			{
+				var store = new X509Store(StoreName.My, location);
+				try
+				{
+					store.Open(OpenFlags.ReadOnly | OpenFlags.OpenExistingOnly);
+					names.AddRange(store.Certificates.Cast<X509Certificate2>().Select(c => c.GetNameInfo(X509NameType.SimpleName, false)));
+				}
+				catch (Exception)
+				{
+					// Un magasin qui n'existe pas n'a pas de certificat.
+				}
+				finally
+				{
+					store.Close();
+				}
+			}
+			return names.Distinct().ToArray();
+		}
+		#endregion
+
+		#region SFTP
+		private static SftpClient Sftp(string serverName, int serverPort, bool usePrivateKey, string userLogin, string userPassword, string privateKeyPath, string passphrase)
+		{
+			AuthenticationMethod method = usePrivateKey
+				? (AuthenticationMethod)new PrivateKeyAuthenticationMethod(userLogin, string.IsNullOrEmpty(passphrase) ? new PrivateKeyFile(privateKeyPath) : new PrivateKeyFile(privateKeyPath, passphrase))
+				: new PasswordAuthenticationMethod(userLogin, userPassword ?? string.Empty);
+			var client = new SftpClient(new ConnectionInfo(serverName, serverPort, userLogin, method) { Timeout = TimeSpan.FromSeconds(15) });
+			client.Connect();
+			return client;
+		}
+
+		/// <summary>Le serveur répond et accepte l'utilisateur.</summary>
+		public bool TestSFTPConnection(string serverName, int serverPort, bool usePrivateKey, string userLogin, string userPassword, string privateKeyPath, string passphrase)
+		{
+			try
+			{
+				using (var client = Sftp(serverName, serverPort, usePrivateKey, userLogin, userPassword, privateKeyPath, passphrase))
+					return client.IsConnected;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+
+		public bool IsUserValid(string serverName, int serverPort, bool usePrivateKey, string userLogin, string userPassword, string privateKeyPath, string passphrase)
+		{
+			return TestSFTPConnection(serverName, serverPort, usePrivateKey, userLogin, userPassword, privateKeyPath, passphrase);
+		}
+
+		public bool IsFolderPresent(string serverName, int serverPort, bool usePrivateKey, string userLogin, string userPassword, string privateKeyPath, string passphrase, string dirPath)
+		{
+			try
+			{
+				using (var client = Sftp(serverName, serverPort, usePrivateKey, userLogin, userPassword, privateKeyPath, passphrase))
+					return client.Exists(dirPath) && client.Get(dirPath).IsDirectory;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+		#endregion
+
+		#region Programmeur
+		/// <summary>
+		/// Compile le source des réglages Programmer avec le compilateur C# du framework (CodeDom ;
+		/// sous Mono, mcs) contre les assemblies du noyau. Seules les erreurs sont rendues, leur ligne
+		/// comptée depuis 0 comme le Manager les lit (il affiche Line + 1 et place le curseur par elle).
+		/// </summary>
+		public CompilerError[] Compile(string source)
+		{
+			using (CodeDomProvider provider = new Microsoft.CSharp.CSharpCodeProvider(new Dictionary<string, string> { { "CompilerVersion", "v4.0" } }))
+			{
+				var parameters = new CompilerParameters { GenerateInMemory = true, GenerateExecutable = false, TreatWarningsAsErrors = false };
+				parameters.ReferencedAssemblies.AddRange(new[] { "System.dll", "System.Core.dll", "System.Data.dll", "System.Xml.dll", typeof(Application).Assembly.Location });
+				CompilerResults results = provider.CompileAssemblyFromSource(parameters, source ?? string.Empty);
+				return results.Errors.Cast<CompilerError>().Where(e => !e.IsWarning)
+					.Select(e => new CompilerError(string.Empty, e.Line - 1, e.Column, e.ErrorNumber, e.ErrorText)).ToArray();
+			}
+		}
+		#endregion
+
+		#region Courriel de test
+		/// <summary>
+		/// Envoie un message de test aux adresses des événements activés, par le serveur des réglages.
+		/// Rend l'un des textes du Manager : connectionFailed (serveur injoignable), noRecipients,
+		/// mailingFailed (suivi de la raison), success.
+		/// </summary>
+		public string MakeTestEmailReport(string sentinel, EmailReportSettings settings, string connectionFailed, string noRecipients, string mailingFailed, string success)
+		{
+			var recipients = new[] { settings.OnErrors, settings.OnWarning, settings.OnStartStop, settings.OnLicenseExpire }
+				.Where(e => e != null && e.IsEnabled && !string.IsNullOrEmpty(e.Email))
+				.SelectMany(e => e.Email.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
+				.Select(e => e.Trim()).Where(e => e.Length > 0).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+			if (recipients.Count == 0)
+				return noRecipients;
+			try
+			{
+				using (var client = new TcpClient())
+					if (!client.ConnectAsync(settings.Server, settings.Port).Wait(TimeSpan.FromSeconds(10)))
+						return connectionFailed;
+			}
+			catch (Exception)
+			{
+				return connectionFailed;
+			}
+			try
+			{
+				using (var smtp = new SmtpClient(settings.Server, settings.Port) { EnableSsl = settings.UseSecureConnection, Timeout = 30000 })
+				using (var message = new MailMessage { From = new MailAddress(settings.FromEmail), Subject = Dravenex.Product.ServiceName + " - " + sentinel, Body = success })
+				{
+					if (settings.UseServerAuthentification && settings.ServerCredentinal != null)
+						smtp.Credentials = new NetworkCredential(settings.ServerCredentinal.Login, settings.ServerCredentinal.Password);
+					else if (settings.UseGoogleAuthentification && settings.GoogleCredentinal != null)
+						smtp.Credentials = new NetworkCredential(settings.GoogleCredentinal.Email, settings.GoogleCredentinal.Token);
+					foreach (var one in recipients)
+						message.To.Add(one);
+					smtp.Send(message);
+				}
+				return success;
+			}
+			catch (Exception ex)
+			{
+				return mailingFailed + Environment.NewLine + ex.Message;
+			}
+		}
+		#endregion
+
+		#region Bases de données
+		/// <summary>La chaîne de connexion nomme son fournisseur OLE DB ("Provider=...") ; sans lui, SQL Server.</summary>
+		private static DbConnection OpenDatabase(string connString)
+		{
+			DbConnection connection = connString.IndexOf("Provider=", StringComparison.OrdinalIgnoreCase) >= 0
+				? (DbConnection)new OleDbConnection(connString)
+				: new SqlConnection(connString);
+			connection.Open();
+			return connection;
+		}
+
+		public string[] GetTables(string connString)
+		{
+			using (DbConnection connection = OpenDatabase(connString))
+				return connection.GetSchema("Tables").Rows.Cast<DataRow>()
+					.Where(r => { string type = Convert.ToString(r["TABLE_TYPE"]); return type == "TABLE" || type == "BASE TABLE"; })
+					.Select(r => Convert.ToString(r["TABLE_NAME"])).OrderBy(n => n, StringComparer.OrdinalIgnoreCase).ToArray();
+		}
+
+		/// <summary>La requête de l'utilisateur (sqlMode) telle quelle, sinon toute la table (son nom entre crochets).</summary>
+		public DataTable GetDataTable(string connString, string table, bool sqlMode, string query)
+		{
+			using (DbConnection connection = OpenDatabase(connString))
+			using (DbCommand command = connection.CreateCommand())
+			{
+				command.CommandText = sqlMode ? query : "SELECT * FROM [" + (table ?? string.Empty).Replace("]", "]]") + "]";
+				var result = new DataTable(string.IsNullOrEmpty(table) ? "Query" : table);
+				using (DbDataReader reader = command.ExecuteReader())
+					result.Load(reader);
+				return result;
+			}
+		}
+
+		/// <summary>Les tâches d'un fichier de tâches (XML lu par System.Data) : ses tables, une par ligne.</summary>
+		public string GetAllTask(string tasksPath)
+		{
+			using (var tasks = new DataSet())
+			{
+				tasks.ReadXml(tasksPath);
+				return string.Join("\n", tasks.Tables.Cast<DataTable>().Select(t => t.TableName));
+			}
+		}
+		#endregion
 	}
 }

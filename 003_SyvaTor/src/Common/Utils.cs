@@ -26,7 +26,7 @@ namespace Common
 
 			xmlDocument.Load(filename);
 
-			xmlNodeList = xmlDocument.SelectNodes(string.Format("//DocumentsToPrint/File[@name={0}]", ToXPathLiteral(name)));
+			xmlNodeList = xmlDocument.SelectNodes(string.Format("/*/File[@name={0}]", ToXPathLiteral(name)));
 		
 			if (xmlNodeList != null)
 			{
@@ -55,7 +55,7 @@ namespace Common
 			if (File.Exists(filename))
 			{
 				xmlDocument.Load(filename);
-				XmlNode xmlNode = xmlDocument.SelectSingleNode(string.Format("//DocumentsToPrint/File[@name={0}]", ToXPathLiteral(name)));
+				XmlNode xmlNode = xmlDocument.SelectSingleNode(string.Format("/*/File[@name={0}]", ToXPathLiteral(name)));
 				node = xmlNode;
 				if (node != null)
 				{

@@ -27,7 +27,7 @@ namespace SyvaTor
                 doc.Load(SettingsFile);
                 // The option name f is placed inside single quotes in the XPath, so a name
                 // containing an apostrophe breaks the expression and SelectSingleNode throws.
-                XmlNode node = doc.SelectSingleNode(string.Format(CultureInfo.InvariantCulture, "/QuaneTra/Option[@Name='{0}']", (object)f));
+                XmlNode node = doc.SelectSingleNode(string.Format(CultureInfo.InvariantCulture, "/QuaneTra/File[@name='{0}']", (object)f));
                 if (node != null)
                 {
                     XmlElement omsConfig;
