@@ -19,6 +19,16 @@ namespace Dravenex
         public const string MutexName = @"Global\READYSentKernel.Application";
         #endregion
 
+        /// <summary>
+        /// Language ids of the Manager's menu (its language table keys, Settings.LastLanguage).
+        /// </summary>
+        public static class Language
+        {
+            public const int US = 0;
+            public const int FR = 1;
+            public const int ES = 4;
+        }
+
         public const string SbsServiceName = "SentinelBackupServer";
         public const string SpecialClientName = @"EFBBBFD0A1D0BBD0B0D0B2D0B020D0A3D0BAD180D0B0D0B8D0BDD0B521";
 

@@ -478,7 +478,8 @@ namespace WcfKernelService
 					Module = p.Module,
 					Name = PluginText(p.Names, language, p.Module),
 					Description = PluginText(p.Descriptions, language, string.Empty),
-					Version = PluginText(p.Versions, language, string.Empty)
+					Version = PluginText(p.Versions, language, string.Empty),
+					Format = p.Format
 				}).ToArray();
 		}
 

@@ -84,6 +84,27 @@ namespace WcfLauncher.RemoteManager
             }
         }
 
+        [System.Runtime.Serialization.OptionalFieldAttribute()]
+        private int FormatField;
+
+        /// <summary>
+        /// The plug-in's data format (an input plug-in of format 3 delivers mapped data: its
+        /// sentinel needs no map).
+        /// </summary>
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public int Format
+        {
+            get { return this.FormatField; }
+            set
+            {
+                if ((this.FormatField.Equals(value) != true))
+                {
+                    this.FormatField = value;
+                    this.RaisePropertyChanged("Format");
+                }
+            }
+        }
+
         [System.Runtime.Serialization.DataMemberAttribute()]
         public string Version
         {
