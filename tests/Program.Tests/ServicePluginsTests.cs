@@ -228,6 +228,66 @@ namespace Program.Tests
 			Assert.Contains("y", error.ErrorText);
 		}
 
+		/// <summary>A mail server on loopback that accepts one message and records its SMTP lines.</summary>
+		private static System.Threading.Tasks.Task<string> OneMessageSmtpServer(out int port)
+		{
+			var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+			listener.Start();
+			port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+			return System.Threading.Tasks.Task.Run(() =>
+			{
+				var lines = new System.Text.StringBuilder();
+				// The service first only tries the connection: the message comes on a later one.
+				for (bool quit = false; !quit; )
+					using (var client = listener.AcceptTcpClient())
+					using (var reader = new StreamReader(client.GetStream()))
+					using (var writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" })
+					{
+						try { writer.WriteLine("220 test"); } catch (IOException) { continue; }
+						string line;
+						bool data = false;
+						while (!quit && (line = reader.ReadLine()) != null)
+						{
+							lines.AppendLine(line);
+							if (data)
+							{
+								if (line == ".") { data = false; writer.WriteLine("250 queued"); }
+								continue;
+							}
+							string verb = line.Split(' ')[0].ToUpperInvariant();
+							writer.WriteLine(verb == "DATA" ? "354 go" : verb == "QUIT" ? "221 bye" : "250 ok");
+							data = verb == "DATA";
+							quit = verb == "QUIT";
+						}
+					}
+				listener.Stop();
+				return lines.ToString();
+			});
+		}
+
+		[Fact]
+		public void MakeTestEmailReport_SendsToTheEnabledEventsAddresses()
+		{
+			service.StartInProcess(null);
+			UserInfo admin;
+			var client = service.Connect(new ServiceCallback(), "admin", "", out admin);
+			int port;
+			var server = OneMessageSmtpServer(out port);
+			var settings = new EmailReportSettings
+			{
+				Server = "127.0.0.1", Port = port, FromEmail = "service@example.com",
+				OnErrors = new EmailEventSettings { IsEnabled = true, Email = "ops@example.com" },
+				OnWarning = new EmailEventSettings { IsEnabled = false, Email = "nobody@example.com" }
+			};
+
+			Assert.Equal("sent", client.MakeTestEmailReport(Sentinel, settings, "unreachable", "no recipients", "failed", "sent"));
+			string smtp = server.Result;
+			Assert.Contains("RCPT TO:<ops@example.com>", smtp);
+			Assert.DoesNotContain("nobody@example.com", smtp);
+			settings.OnErrors.IsEnabled = false;
+			Assert.Equal("no recipients", client.MakeTestEmailReport(Sentinel, settings, "unreachable", "no recipients", "failed", "sent"));
+		}
+
 		[Fact]
 		public void GetCertificateNames_ListsTheStoresCertificates()
 		{
