@@ -91,6 +91,16 @@ namespace Program.Tests
 			return sentinel;
 		}
 
+		/// <summary>The server starts listening on its own task: the client retries until it does.</summary>
+		private static void Connect(TcpClient client, int port)
+		{
+			Assert.True(SpinWait.SpinUntil(() =>
+			{
+				try { client.Connect(IPAddress.Loopback, port); return true; }
+				catch (SocketException) { Thread.Sleep(50); return false; }
+			}, 10000));
+		}
+
 		private static void Send(NetworkStream stream, int command, string info, string data)
 		{
 			var message = new Message();
@@ -133,7 +143,7 @@ namespace Program.Tests
 			var sentinel = NewSentinel(new BitArray(3, true), out int port);
 			using (var client = new TcpClient())
 			{
-				client.Connect(IPAddress.Loopback, port);
+				Connect(client, port);
 				var stream = client.GetStream();
 				stream.ReadTimeout = 10000;
 
@@ -173,7 +183,7 @@ namespace Program.Tests
 			var sentinel = NewSentinel(new BitArray(new[] { false, true, false }), out int port);
 			using (var client = new TcpClient())
 			{
-				client.Connect(IPAddress.Loopback, port);
+				Connect(client, port);
 				var stream = client.GetStream();
 				stream.ReadTimeout = 10000;
 				Send(stream, 0, "op", "pw");
