@@ -58,7 +58,6 @@ namespace SyvaTor
     internal static class ProductInfoAddon
     {
         public const short AddonSDP = 32;
-        public const short AddonPrintToPdf = 64;
     }
 
     /// <summary>
