@@ -79,8 +79,10 @@ namespace Mapper.ViewModel
 				new WizardOption(Resources.PolyzoneText, OptionKind.Polyzone),
 				new WizardOption(Resources.SubStructureText, OptionKind.SubStructure)
 			};
+			// Miner et non le paramètre miner : une lambda du constructeur qui prend un paramètre met les
+			// commandes ci-dessous dans une fermeture que RelayCommand ne tient que faiblement (le GC la ramasse)
 			Transformations = Enumerable.Range(1, Core.transforms.Length - 1)
-				.Select(i => new TransformationItem(Core.transforms[i].Localize(miner.CountryCode), (Transformation)i)).ToList();
+				.Select(i => new TransformationItem(Core.transforms[i].Localize(Miner.CountryCode), (Transformation)i)).ToList();
 			Trans = new ObservableCollection<TransformationItem>();
 			Trans1 = new ObservableCollection<TransformationItem>();
 			XPathResults = new[] { Resources.NodeContentText, Resources.NodeNameText, Resources.NodeIndexText };
