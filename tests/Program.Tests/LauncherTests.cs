@@ -76,13 +76,13 @@ namespace Program.Tests
                 Assert.Equal(product.KeyMode, licence.KeyMode);
 
                 // Dispose sends Disconnect, then closes the channel once it is answered (a duplex
-                // Close blocks under Mono: it runs aside). The service can't yet tell which session
-                // Disconnect(0) is (notes/service.md), so the client's side is what is checked.
+                // Close blocks under Mono: it runs aside); the service drops the client's session.
                 var client = remote.RemoteManagerClient;
                 Task.Run(() => remote.Dispose());
                 for (int i = 0; i < 100 && client.State == CommunicationState.Opened; i++)
                     Thread.Sleep(100);
                 Assert.Equal(CommunicationState.Closing, client.State);
+                Assert.Equal(0, sessions.Count);
             }
         }
 

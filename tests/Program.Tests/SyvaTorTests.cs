@@ -197,6 +197,23 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void PrintersSetThroughThePlugin_LoadBackInAFreshPlugin()
+		{
+			var plugin = NewPlugin();
+			object[] settings = { "Box", "Shipping", 1, 1, 1, 0, false, "", "", "", 0, Plugin.LoadLabelPrinter, Plugin.LoadPrinterSetup,
+				Plugin.PathLabel, Plugin.PathPicture, Plugin.PathGlobalVar, Plugin.PathIniFiles, Plugin.PathDll,
+				"ZT410,USB001\u001eShipping\u001e1\u001e90\u001e1", plugin.OpenMergeDatabase, "", false, "ZT410,USB001\u001eUpper\u001eTop", false };
+			plugin.Settings = settings;
+			plugin.Settings = settings;
+
+			Plugin.Printers.Clear();
+			NewPlugin();
+			var printer = Assert.Single(Plugin.Printers);
+			Assert.Equal(new[] { "ZT410,USB001", "Shipping", "90", "Upper", "Top" },
+				new[] { printer.Name, printer.Alias, printer.Rotation.ToString(), Assert.Single(printer.Trays).Name, printer.Trays[0].Alias });
+		}
+
+		[Fact]
 		public void AddRenameRemovePrinter_ChangeTheEnginePrinters()
 		{
 			IPrintPluginContract plugin = NewPlugin();

@@ -30,6 +30,7 @@ namespace WcfKernelService
 			public uint Index;
 			public string LogListener;
 			public IRemoteManagerCallback Callback;
+			public string Id;
 		}
 
 		private readonly Application app;
@@ -83,9 +84,8 @@ namespace WcfKernelService
 
 		private Session CurrentSession()
 		{
-			var callback = CurrentCallback();
 			lock (sessions)
-				return sessions.FirstOrDefault(s => s.Callback == callback);
+				return sessions.FirstOrDefault(s => s.Id == OperationContext.Current.SessionId);
 		}
 
 		internal void NotifyServiceStopped()
@@ -102,12 +102,12 @@ namespace WcfKernelService
 			User found;
 			lock (kernelLock)
 				found = app.SentinelUserManager.GetUser(user, pwd ?? string.Empty);
-			var session = new Session { Callback = CurrentCallback() };
+			var session = new Session { Callback = CurrentCallback(), Id = OperationContext.Current.SessionId };
 			lock (sessions)
 			{
 				if (found != null)
 					session.Index = ++lastIndex;
-				sessions.RemoveAll(s => s.Callback == session.Callback);
+				sessions.RemoveAll(s => s.Id == session.Id);
 				sessions.Add(session);
 			}
 			return new UserInfo { Index = session.Index, Level = found != null ? found.Level : 0, Language = app.Settings.Language };
@@ -115,9 +115,8 @@ namespace WcfKernelService
 
 		public void Disconnect(uint id)
 		{
-			var callback = CurrentCallback();
 			lock (sessions)
-				sessions.RemoveAll(s => s.Callback == callback || (id != 0 && s.Index == id));
+				sessions.RemoveAll(s => s.Id == OperationContext.Current.SessionId || (id != 0 && s.Index == id));
 			app.JobsRecipient.Remove(id);
 		}
 

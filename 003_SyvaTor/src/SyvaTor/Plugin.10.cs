@@ -166,10 +166,10 @@ namespace SyvaTor
 
             // An existing printer list is emptied and rebuilt from Printers on every save, so
             // printers or trays removed from the collection do not remain in the document.
-            XmlNode prnNode = doc.SelectSingleNode("globals/QuaneTraPrinters");
+            XmlNode prnNode = doc.SelectSingleNode("/QuaneTra/PrinterList");
             if (prnNode != null)
             {
-                // RemoveAll also strips any attributes of the QuaneTraPrinters element, not
+                // RemoveAll also strips any attributes of the PrinterList element, not
                 // only its child printers.
                 prnNode.RemoveAll();
             }
@@ -178,28 +178,28 @@ namespace SyvaTor
                 rootNode = doc.DocumentElement;
 
                 if (rootNode != null)
-                    prnNode = rootNode.AppendChild(doc.CreateElement("QuaneTraPrinters"));
+                    prnNode = rootNode.AppendChild(doc.CreateElement("PrinterList"));
             }
 
             if (prnNode != null)
             {
-                // Each printer becomes a QuaneTraPrinter element with name, alias, enabled as 0
-                // or 1, and rotation, holding a Trays element with one Tray per tray; an empty
-                // Printers collection leaves an empty QuaneTraPrinters element.
+                // Each printer becomes a Printer element with Name, Alias, Enabled as 0 or 1,
+                // and CopyOfLabel (the rotation), holding a Trays element with one Tray per tray;
+                // an empty Printers collection leaves an empty PrinterList element.
                 foreach (PrinterItem p in Printers)
                 {
-                    printerNode = doc.CreateElement("QuaneTraPrinter");
-                    printerNode.SetAttribute("name", p.Name);
-                    printerNode.SetAttribute("alias", p.Alias);
-                    printerNode.SetAttribute("enabled", Convert.ToInt32(p.Enabled).ToString(CultureInfo.InvariantCulture));
-                    printerNode.SetAttribute("rotation", p.Rotation.ToString(CultureInfo.InvariantCulture));
+                    printerNode = doc.CreateElement("Printer");
+                    printerNode.SetAttribute("Name", p.Name);
+                    printerNode.SetAttribute("Alias", p.Alias);
+                    printerNode.SetAttribute("Enabled", Convert.ToInt32(p.Enabled).ToString(CultureInfo.InvariantCulture));
+                    printerNode.SetAttribute("CopyOfLabel", p.Rotation.ToString(CultureInfo.InvariantCulture));
                     traysNode = doc.CreateElement("Trays");
 
                     foreach (PrinterTrayItem item in p.Trays)
                     {
                         XmlElement xtraysNode = doc.CreateElement("Tray");
-                        xtraysNode.SetAttribute("name", item.Name);
-                        xtraysNode.SetAttribute("alias", item.Alias);
+                        xtraysNode.SetAttribute("Name", item.Name);
+                        xtraysNode.SetAttribute("Alias", item.Alias);
                         traysNode.AppendChild(xtraysNode);
                     }
 
