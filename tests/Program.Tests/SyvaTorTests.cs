@@ -214,6 +214,22 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void OptionsSetThroughThePlugin_LoadBackInAFreshPlugin()
+		{
+			File.WriteAllText(Path.Combine(_data, "SyvaTor.xml"), "<QuaneTra><MaxQuantity>0</MaxQuantity></QuaneTra>");
+			var plugin = NewPlugin();
+			Plugin.MaxQuantity = 25;
+			plugin.Settings = new object[] { "Box", "", 1, 1, 1, 0, false, "ops", "s3cret", @"C:\Archive", 6, Plugin.LoadLabelPrinter, Plugin.LoadPrinterSetup,
+				Plugin.PathLabel, Plugin.PathPicture, Plugin.PathGlobalVar, Plugin.PathIniFiles, Plugin.PathDll, null, false, "", false, "", false };
+
+			Plugin.LasUser = Plugin.LasPassword = Plugin.LasPathLab = null;
+			Plugin.MaxQuantity = int.MaxValue;
+			var fresh = NewPlugin();
+			Assert.Equal(new object[] { "ops", "s3cret", @"C:\Archive", 6, 25 },
+				new object[] { Plugin.LasUser, Plugin.LasPassword, Plugin.LasPathLab, fresh.LasHistoryMask, Plugin.MaxQuantity });
+		}
+
+		[Fact]
 		public void AddRenameRemovePrinter_ChangeTheEnginePrinters()
 		{
 			IPrintPluginContract plugin = NewPlugin();

@@ -17,10 +17,9 @@ namespace SyvaTor
         /// <param name="doc">Document that is supposed to be updated.</param>
         private void SaveOptionsToXml(XmlDocument doc)
         {
-            // Every lookup is an absolute path from a root element named "globals"; if the root
-            // has another name this finds nothing and a new QuaneTraMgr is appended under that
-            // root, while the later lookups still miss and append fresh children each time.
-            XmlNode mgrNode = doc.SelectSingleNode("globals/QuaneTraMgr");
+            // The options go where LoadSettings reads them: the account under
+            // /QuaneTra/UserAccount, the other options directly under /QuaneTra.
+            XmlNode mgrNode = doc.SelectSingleNode("/QuaneTra/UserAccount");
 
             if (mgrNode == null)
             {
@@ -28,7 +27,7 @@ namespace SyvaTor
                 // stays null and nothing is written.
                 XmlElement rootNode = doc.DocumentElement;
                 if (rootNode != null)
-                    mgrNode = rootNode.AppendChild(doc.CreateElement("QuaneTraMgr"));
+                    mgrNode = rootNode.AppendChild(doc.CreateElement("UserAccount"));
             }
 
             if (mgrNode != null)
@@ -36,25 +35,25 @@ namespace SyvaTor
                 // The user, password, label archive path, history mask and the two load flags are
                 // created when absent; all other settings below are only updated when the node
                 // already exists and are skipped otherwise.
-                XmlNode userNode = doc.SelectSingleNode("globals/QuaneTraMgr/LasUser");
+                XmlNode userNode = doc.SelectSingleNode("/QuaneTra/UserAccount/User");
                 if (userNode == null)
-                    userNode = mgrNode.AppendChild(doc.CreateElement("LasUser"));
+                    userNode = mgrNode.AppendChild(doc.CreateElement("User"));
                 userNode.InnerText = LasUser;
 
-                XmlNode passwordNode = doc.SelectSingleNode("globals/QuaneTraMgr/LasPassword");
+                XmlNode passwordNode = doc.SelectSingleNode("/QuaneTra/UserAccount/Password");
                 if (passwordNode == null)
-                    passwordNode = mgrNode.AppendChild(doc.CreateElement("LasPassword"));
+                    passwordNode = mgrNode.AppendChild(doc.CreateElement("Password"));
                 // The password is stored through StringHelper.ToBeCode with the user name as the
                 // second argument, so changing LasUser changes what gets written for the same
                 // password.
                 passwordNode.InnerText = StringHelper.ToBeCode(LasPassword, LasUser);
 
-                XmlNode pathLabelNode = doc.SelectSingleNode("globals/QuaneTraMgr/LasPathLab");
+                XmlNode pathLabelNode = doc.SelectSingleNode("/QuaneTra/UserAccount/LasPathLab");
                 if (pathLabelNode == null)
                     pathLabelNode = mgrNode.AppendChild(doc.CreateElement("LasPathLab"));
                 pathLabelNode.InnerText = LasPathLab;
 
-                XmlNode historyMaskNode = doc.SelectSingleNode("globals/QuaneTraMgr/LasHistoryMask");
+                XmlNode historyMaskNode = doc.SelectSingleNode("/QuaneTra/UserAccount/LasHistoryMask");
                 if (historyMaskNode == null)
                     historyMaskNode = mgrNode.AppendChild(doc.CreateElement("LasHistoryMask"));
                 // Numbers are written with the invariant culture so the text does not depend on
@@ -81,74 +80,74 @@ namespace SyvaTor
                 if (iniFilesPath != null)
                     iniFilesPath.InnerText = PathIniFiles;
 
-                XmlNode loadLabelPrinterNode = doc.SelectSingleNode("globals/QuaneTraMgr/LasLoadLabelPrinter");
+                XmlNode loadLabelPrinterNode = doc.SelectSingleNode("/QuaneTra/UserAccount/LoadLabelPrinter");
                 if (loadLabelPrinterNode == null)
-                    loadLabelPrinterNode = mgrNode.AppendChild(doc.CreateElement("LasLoadLabelPrinter"));
+                    loadLabelPrinterNode = mgrNode.AppendChild(doc.CreateElement("LoadLabelPrinter"));
                 // Flags are stored as 0 or 1; for example true is written as "1".
                 loadLabelPrinterNode.InnerText = Convert.ToInt32(LoadLabelPrinter).ToString(CultureInfo.InvariantCulture);
 
-                XmlNode loadPrinterSetupNode = doc.SelectSingleNode("globals/QuaneTraMgr/LasLoadPrinterSetup");
+                XmlNode loadPrinterSetupNode = doc.SelectSingleNode("/QuaneTra/UserAccount/LoadPrinterSetup");
                 if (loadPrinterSetupNode == null)
-                    loadPrinterSetupNode = mgrNode.AppendChild(doc.CreateElement("LasLoadPrinterSetup"));
+                    loadPrinterSetupNode = mgrNode.AppendChild(doc.CreateElement("LoadPrinterSetup"));
                 loadPrinterSetupNode.InnerText = Convert.ToInt32(LoadPrinterSetup).ToString(CultureInfo.InvariantCulture);
 
-                XmlNode useLppaNode = doc.SelectSingleNode("globals/QuaneTraMgr/LasUseLppa");
+                XmlNode useLppaNode = doc.SelectSingleNode("/QuaneTra/UseServerLogServices");
                 // The stored value is the inverse of UseLppa: true is written as "0" and false as
                 // "1", so code reading this node must invert it back.
                 if (useLppaNode != null)
                     useLppaNode.InnerText = Convert.ToInt32(!UseLppa).ToString(CultureInfo.InvariantCulture);
 
-                XmlNode maxQuantityNode = doc.SelectSingleNode("globals/QuaneTraMgr/LasMaxQuantity");
+                XmlNode maxQuantityNode = doc.SelectSingleNode("/QuaneTra/MaxQuantity");
                 if (maxQuantityNode != null)
                     maxQuantityNode.InnerText = MaxQuantity.ToString(CultureInfo.InvariantCulture);
 
-                XmlNode restartEngineNode = doc.SelectSingleNode("globals/QuaneTraMgr/LasRestartEngine");
+                XmlNode restartEngineNode = doc.SelectSingleNode("/QuaneTra/RestartPrintEngine");
                 if (restartEngineNode != null)
                     restartEngineNode.InnerText = Convert.ToInt32(RestartPrintEngine).ToString(CultureInfo.InvariantCulture);
 
-                XmlNode jobBufferingNode = doc.SelectSingleNode("globals/QuaneTraMgr/QuaneTraJobBuffering");
+                XmlNode jobBufferingNode = doc.SelectSingleNode("/QuaneTra/JobBuffering");
                 if (jobBufferingNode != null)
                     jobBufferingNode.InnerText = JobBuffering.ToString(CultureInfo.InvariantCulture);
 
-                XmlNode maxEnginesNode = doc.SelectSingleNode("globals/QuaneTraMgr/QuaneTraMaxEngines");
+                XmlNode maxEnginesNode = doc.SelectSingleNode("/QuaneTra/MaxEngines");
                 if (maxEnginesNode != null)
                     maxEnginesNode.InnerText = MaxEngines.ToString(CultureInfo.InvariantCulture);
 
-                XmlNode triggerFormNode = doc.SelectSingleNode("globals/QuaneTraMgr/QuaneTraTriggerForm");
+                XmlNode triggerFormNode = doc.SelectSingleNode("/QuaneTra/TriggerForm");
                 if (triggerFormNode != null)
                     triggerFormNode.InnerText = Convert.ToInt32(TriggerForm).ToString(CultureInfo.InvariantCulture);
 
-                XmlNode rebootIntervalNode = doc.SelectSingleNode("globals/QuaneTraMgr/QuaneTraEngineRebootInterval");
+                XmlNode rebootIntervalNode = doc.SelectSingleNode("/QuaneTra/EngineRebootInterval");
                 if (rebootIntervalNode != null)
                     rebootIntervalNode.InnerText = EngineRebootInterval.ToString(CultureInfo.InvariantCulture);
 
-                XmlNode labelInfoVerNode = doc.SelectSingleNode("globals/QuaneTraMgr/QuaneTraLabelInfoVer");
+                XmlNode labelInfoVerNode = doc.SelectSingleNode("/QuaneTra/LabelInfoVer");
                 if (labelInfoVerNode != null)
                     labelInfoVerNode.InnerText = Convert.ToInt32(LabelInfoVer).ToString(CultureInfo.InvariantCulture);
 
-                XmlNode labelInfoOnTimerNode = doc.SelectSingleNode("globals/QuaneTraMgr/QuaneTraCloseLabelsOnTimer");
+                XmlNode labelInfoOnTimerNode = doc.SelectSingleNode("/QuaneTra/CloseLabelsOnTimer");
                 if (labelInfoOnTimerNode != null)
                     labelInfoOnTimerNode.InnerText = CloseLabelsOnTimer.ToString(CultureInfo.InvariantCulture);
 
-                XmlNode useCsEventsNode = doc.SelectSingleNode("globals/QuaneTraMgr/QuaneTraUseCsEvents");
+                XmlNode useCsEventsNode = doc.SelectSingleNode("/QuaneTra/UseCsEvents");
                 if (useCsEventsNode != null)
                     useCsEventsNode.InnerText = Convert.ToInt32(UseCsEvents).ToString(CultureInfo.InvariantCulture);
 
-                XmlNode retryNode = doc.SelectSingleNode("globals/QuaneTraMgr/QuaneTraRetryPrint");
+                XmlNode retryNode = doc.SelectSingleNode("/QuaneTra/RetryPrint");
                 if (retryNode != null)
                     retryNode.InnerText = RetryPrint.ToString(CultureInfo.InvariantCulture);
 
-                XmlNode monitorTimeoutNode = doc.SelectSingleNode("globals/QuaneTraMgr/QuaneTraMonitorTimeout");
+                XmlNode monitorTimeoutNode = doc.SelectSingleNode("/QuaneTra/OperationTimeout");
                 // The two timeouts come from SyvaTorMonitor, not from this plugin's own
                 // properties.
                 if (monitorTimeoutNode != null)
                     monitorTimeoutNode.InnerText = SyvaTorMonitor.OperationTimeout.ToString(CultureInfo.InvariantCulture);
 
-                XmlNode printingTimeoutNode = doc.SelectSingleNode("globals/QuaneTraMgr/QuaneTraPrintingTimeout");
+                XmlNode printingTimeoutNode = doc.SelectSingleNode("/QuaneTra/PrintingTimeout");
                 if (printingTimeoutNode != null)
                     printingTimeoutNode.InnerText = SyvaTorMonitor.PrintingTimeout.ToString(CultureInfo.InvariantCulture);
 
-                XmlNode hideNode = doc.SelectSingleNode("globals/QuaneTraMgr/QuaneTraDoNotShowSentinelSpoolPrinters");
+                XmlNode hideNode = doc.SelectSingleNode("/QuaneTra/HideSentinelSpoolPrinters");
                 if (hideNode != null)
                     hideNode.InnerText = Convert.ToInt32(HideSentinelSpoolPrinters).ToString(CultureInfo.InvariantCulture);
             }
