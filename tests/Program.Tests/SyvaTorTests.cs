@@ -47,7 +47,7 @@ namespace Program.Tests
 			_machine.WindowsPrinters.Add("Office,LPT1:");
 			_machine.Drivers["Zebra"] = new[] { "ZT410", "ZT230" };
 			_machine.Ports.AddRange(new[] { "USB001", "USB002", "LPT1:" });
-			_machine.TcpIpPorts.Add("IP_10.0.0.5");
+			_machine.TcpIpPorts.Add("IP_127.0.0.5");
 			_machine.Trays["ZT410"] = new[] { "Upper", "Lower" };
 
 			Plugin.MaxQuantity = int.MaxValue;
@@ -254,9 +254,9 @@ namespace Program.Tests
 			IPrintPluginContract plugin = NewPlugin();
 
 			var models = plugin.GetPrinterModels();
-			Assert.Equal(new[] { "Zebra/ZT410", "Zebra/ZT230", "/USB001", "/USB002", "/LPT1:", "/IP_10.0.0.5" },
+			Assert.Equal(new[] { "Zebra/ZT410", "Zebra/ZT230", "/USB001", "/USB002", "/LPT1:", "/IP_127.0.0.5" },
 				models.Select(m => m.Family + "/" + (m.Model ?? m.Port)));
-			Assert.Equal(new[] { "IP_10.0.0.5", "USB001", "USB002", "LPT1:" }, plugin.GetPorts());
+			Assert.Equal(new[] { "IP_127.0.0.5", "USB001", "USB002", "LPT1:" }, plugin.GetPorts());
 			Assert.Equal(new[] { "Upper", "Lower" }, plugin.GetPrinterTrays("ZT410,USB001"));
 		}
 
@@ -265,11 +265,11 @@ namespace Program.Tests
 		{
 			IPrintPluginContract plugin = NewPlugin();
 
-			plugin.ChangePort("ZT410,USB001", @"\\10.0.0.9");
-			Assert.Equal(new[] { @"ZT410,\\10.0.0.9" }, _machine.InternalPrinters);
+			plugin.ChangePort("ZT410,USB001", @"\\127.0.0.9");
+			Assert.Equal(new[] { @"ZT410,\\127.0.0.9" }, _machine.InternalPrinters);
 
-			Assert.Equal(new[] { "IP_10.0.0.7", "IP_10.0.0.8" }, plugin.UpdateTcpIpPorts(new[] { "IP_10.0.0.7", "IP_10.0.0.8" }));
-			Assert.Equal(new[] { "IP_10.0.0.7", "IP_10.0.0.8" }, _machine.TcpIpPorts);
+			Assert.Equal(new[] { "IP_127.0.0.7", "IP_127.0.0.8" }, plugin.UpdateTcpIpPorts(new[] { "IP_127.0.0.7", "IP_127.0.0.8" }));
+			Assert.Equal(new[] { "IP_127.0.0.7", "IP_127.0.0.8" }, _machine.TcpIpPorts);
 		}
 	}
 }
