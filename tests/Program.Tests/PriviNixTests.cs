@@ -73,7 +73,8 @@ namespace Program.Tests
 			var sentinel = app.Groups.Add("Line 1").Add("Labels");
 			sentinel.Add(Register(typeof(KernelTestInput), "testinput"), PurposeFlag.Input);
 			sentinel.Add(Register(typeof(KernelTestProcess), "testprocess"), PurposeFlag.Process);
-			sentinel.Add(Register(typeof(PriviNix.Plugin), "TcpIpServerReportPlugin"), PurposeFlag.Report);
+			// LoadPlugins names a module after its file name, lower-cased
+			sentinel.Add(Register(typeof(PriviNix.Plugin), "tcpipserverreportplugin"), PurposeFlag.Report);
 			sentinel.Map = "job.map";
 			sentinel.Enable = true;
 

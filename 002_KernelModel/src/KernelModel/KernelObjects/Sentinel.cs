@@ -748,7 +748,7 @@ namespace KernelModel.KernelObjects
 
                     Plugin plugin;
 
-                    if ((plugin = plugins.FirstOrDefault(p => p.Role == PurposeFlag.Report && p.Item.Module == "TcpIpReportPlugin")) != null)
+                    if ((plugin = plugins.FirstOrDefault(p => p.Role == PurposeFlag.Report && string.Equals(p.Item.Module, "TcpIpReportPlugin", StringComparison.OrdinalIgnoreCase))) != null)
                     {
                         IPluginTcpIp tcpIp = plugin.PluginObject.Cast<IPluginTcpIp>();
 
@@ -918,7 +918,7 @@ namespace KernelModel.KernelObjects
                 {
                     Plugin output;
 
-                    if ((output = plugins.FirstOrDefault(p => p.Role == PurposeFlag.Report && p.Item.Module == "TcpIpServerReportPlugin")) != null)
+                    if ((output = plugins.FirstOrDefault(p => p.Role == PurposeFlag.Report && string.Equals(p.Item.Module, "TcpIpServerReportPlugin", StringComparison.OrdinalIgnoreCase))) != null)
                     {
                         output.PluginObject.Cast<IPluginInput>().StartInput(kernelCancellation);
                     }
