@@ -733,7 +733,7 @@ namespace KernelModel.KernelObjects
                 // Its type must expose a public static Init that takes one string path.
                 foreach (var item in InfoPlugins)
                 {
-                    if (item.Module == "Sentinel")
+                    if (string.Compare(item.Module, "Sentinel", StringComparison.OrdinalIgnoreCase) == 0)
                     {
                         Assembly.LoadFrom(item.FileName).GetType(item.TypeName).InvokeMember("Init", BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Static, null, null,
                                                                                         new object[] { Path.Combine(Settings.DataPath, @"Licences\GroupID.cs") });
@@ -969,7 +969,7 @@ namespace KernelModel.KernelObjects
         {
             foreach (var infoPlugin in InfoPlugins)
             {
-                if (infoPlugin.Module != "PrintEngine") continue;
+                if (string.Compare(infoPlugin.Module, "PrintEngine", StringComparison.OrdinalIgnoreCase) != 0) continue;
 
                 try
                 {
