@@ -26,7 +26,7 @@ namespace Manager.ViewModel
     public delegate void JobListEventHandler(string id, string jobList);
 
     /// <summary>
-    /// Takes params object[] whereas the Notify callback carries a List&lt;object&gt;.
+    /// Takes params object[]; the Notify callback's object[] is handed on as it is.
     /// </summary>
     public delegate void NotificationEventHandler(string titleID, string messageID, NotificationType notificationType, params object[] args);
 
