@@ -71,4 +71,11 @@ namespace Program.Tests
 			return FunctionResult.Continue;
 		}
 	}
+
+	/// <summary>A print plug-in's statics as the kernel calls them at the service's stop.</summary>
+	public class KernelTestQuitPlugin
+	{
+		public static int Quits;
+		public static void Quit() { Quits++; }
+	}
 }

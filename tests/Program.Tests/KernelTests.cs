@@ -184,5 +184,17 @@ namespace Program.Tests
 			Assert.Equal(2, anna.Level);
 			Assert.Null(users.GetUser("anna", "wrong"));
 		}
+
+		[Fact]
+		public void QuitAllPrintEngines_CallsQuitOfThePrintEngineModuleAsLoadPluginsNamesIt()
+		{
+			var app = NewKernel();
+			Register(app, typeof(KernelTestQuitPlugin), "printengine");	// LoadPlugins: the file name, lower-cased
+			KernelTestQuitPlugin.Quits = 0;
+
+			app.QuitAllPrintEngines();
+
+			Assert.Equal(1, KernelTestQuitPlugin.Quits);
+		}
 	}
 }
