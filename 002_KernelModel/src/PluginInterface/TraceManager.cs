@@ -74,6 +74,9 @@ namespace PluginInterface
 
 		public static TraceManager Instance => instance;
 
+		/// <summary>The kernel this manager traces for (null before Init).</summary>
+		public IKernel Kernel => kernel;
+
 		public static void Init(IKernel kernel)
 		{
 			instance = new TraceManager(kernel);

@@ -32,11 +32,12 @@ namespace PriviNix
         #region Informacje dla jądra (InfoPlugins.LoadPlugins)
 
         /// <summary>
-        /// Plugin nie ma własnej licencji: decydują podpis i filtr modułów jądra
+        /// Plugin jest dostępny, gdy licencja jądra, które go ładuje, nie jest pusta
         /// </summary>
         public static bool EnableLicence()
         {
-            return true;
+            ILicenseService licence = TraceManager.Instance.Kernel?.LicenseService;
+            return licence != null && !licence.IsNoLicense;
         }
 
         public static string Copyright => Dravenex.Product.Copyright;
