@@ -1,7 +1,15 @@
+using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using FenritorLicenseManager;
+using KernelModel.KernelObjects;
+using Microsoft.Win32;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Application = KernelModel.KernelObjects.Application;
 using KernelModel.PluginInterface;
 using VarItem = PluginInterface.VarItem;
 
@@ -77,5 +85,31 @@ namespace Program.Tests
 	{
 		public static int Quits;
 		public static void Quit() { Quits++; }
+	}
+
+	/// <summary>
+	/// The kernel as its host creates it, over a data folder (Settings reads DataPath from the
+	/// registry: Mono's, under MONO_REGISTRY_PATH), behind the refusing licence: its timer would end
+	/// the process 10 s later (demonstration mode) and is stopped; plug-ins are registered into
+	/// InfoPlugins' list behind the signature check.
+	/// </summary>
+	public static class KernelTestHost
+	{
+		public static Application NewKernel(string dataPath, string source)
+		{
+			using (var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Brimerel\LPMSettings"))
+				key.SetValue("DataPath", dataPath);
+			Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(typeof(Application).Assembly.Location), "PlugIns"));
+			var app = new Application(new NspLicenseService(false, 0, 0), new EventLog("Application", ".", source));
+			((Timer)typeof(Application).GetField("timerLicense", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Dispose();
+			return app;
+		}
+
+		public static InfoPlugin Register(Application app, Type type, string module)
+		{
+			var item = new InfoPlugin { FileName = type.Assembly.Location, AssemblyName = type.Assembly.FullName, TypeName = type.FullName, Module = module };
+			((List<InfoPlugin>)typeof(InfoPlugins).GetField("plugins", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.InfoPlugins)).Add(item);
+			return item;
+		}
 	}
 }

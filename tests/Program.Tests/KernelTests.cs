@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -8,11 +7,9 @@ using System.Threading;
 using System.Xml;
 using DorvaRia;
 using DorvaRia.Interfaces;
-using FenritorLicenseManager;
 using KernelModel.KernelEvents;
 using KernelModel.KernelObjects;
 using KernelModel.PluginInterface;
-using Microsoft.Win32;
 using Xunit;
 
 namespace Program.Tests
@@ -39,24 +36,9 @@ namespace Program.Tests
 
 		public void Dispose() { try { Directory.Delete(_data, true); } catch { } }
 
-		private Application NewKernel()
-		{
-			using (var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Brimerel\LPMSettings"))
-				key.SetValue("DataPath", _data);
-			Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(typeof(Application).Assembly.Location), "PlugIns"));
+		private Application NewKernel() => KernelTestHost.NewKernel(_data, "KernelTests");
 
-			var app = new Application(new NspLicenseService(false, 0, 0), new EventLog("Application", ".", "KernelTests"));
-			// The licence check ends the process 10 s later (demonstration mode): stop its timer.
-			((Timer)typeof(Application).GetField("timerLicense", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Dispose();
-			return app;
-		}
-
-		private static InfoPlugin Register(Application app, Type type, string module)
-		{
-			var item = new InfoPlugin { FileName = type.Assembly.Location, AssemblyName = type.Assembly.FullName, TypeName = type.FullName, Module = module };
-			((List<InfoPlugin>)typeof(InfoPlugins).GetField("plugins", Private).GetValue(app.InfoPlugins)).Add(item);
-			return item;
-		}
+		private static InfoPlugin Register(Application app, Type type, string module) => KernelTestHost.Register(app, type, module);
 
 		private static Sentinel AddSentinel(Application app, string group, string name)
 		{

@@ -9,10 +9,8 @@ using System.Reflection;
 using System.Threading;
 using DorvaRia;
 using DorvaRia.Interfaces;
-using FenritorLicenseManager;
 using KernelModel.KernelObjects;
 using KernelModel.PluginInterface;
-using Microsoft.Win32;
 using PluginInterface;
 using Xunit;
 
@@ -46,11 +44,7 @@ namespace Program.Tests
 		/// </summary>
 		private Sentinel NewSentinel(BitArray reportFlags, out int port)
 		{
-			using (var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Brimerel\LPMSettings"))
-				key.SetValue("DataPath", _data);
-			Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(typeof(Application).Assembly.Location), "PlugIns"));
-			var app = new Application(new NspLicenseService(false, 0, 0), new EventLog("Application", ".", "PriviNixTests"));
-			((Timer)typeof(Application).GetField("timerLicense", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Dispose();
+			var app = KernelTestHost.NewKernel(_data, "PriviNixTests");
 			app.SentinelUserManager.AddUser("op", "pw", 1);
 
 			var design = new Miner(new NoCallback());
@@ -62,13 +56,7 @@ namespace Program.Tests
 			Directory.CreateDirectory(app.Settings.MapPath);
 			Assert.True(design.SaveAs(Path.Combine(app.Settings.MapPath, "job.map")));
 
-			var plugins = (List<InfoPlugin>)typeof(InfoPlugins).GetField("plugins", Private).GetValue(app.InfoPlugins);
-			InfoPlugin Register(Type type, string module)
-			{
-				var item = new InfoPlugin { FileName = type.Assembly.Location, AssemblyName = type.Assembly.FullName, TypeName = type.FullName, Module = module };
-				plugins.Add(item);
-				return item;
-			}
+			InfoPlugin Register(Type type, string module) => KernelTestHost.Register(app, type, module);
 
 			var sentinel = app.Groups.Add("Line 1").Add("Labels");
 			sentinel.Add(Register(typeof(KernelTestInput), "testinput"), PurposeFlag.Input);

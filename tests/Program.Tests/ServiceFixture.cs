@@ -11,7 +11,6 @@ using System.Security;
 using System.ServiceModel;
 using System.Threading;
 using System.Xml;
-using FenritorLicenseManager;
 using KernelModel.KernelObjects;
 using KernelModel.PluginInterface;
 using Microsoft.Win32;
@@ -114,8 +113,6 @@ namespace Program.Tests
 		{
 			PickPorts(port, launcherPort);
 			inProcessRegister = register;
-			using (var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Brimerel\LPMSettings"))
-				key.SetValue("DataPath", DataPath);
 			// Init's first step (LimitedInit, a licence step kept in force) rewrites Sentinel.xml:
 			// the kernel starts without it and reads it once the plug-ins are registered.
 			string file = Path.Combine(DataPath, "Sentinel.xml");
@@ -126,8 +123,7 @@ namespace Program.Tests
 				saved.Load(file);
 				File.Delete(file);
 			}
-			var app = new Application(new NspLicenseService(false, 0, 0), new EventLog("Application", ".", "ServiceTests"));
-			((Timer)typeof(Application).GetField("timerLicense", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Dispose();
+			var app = KernelTestHost.NewKernel(DataPath, "ServiceTests");
 			if (register != null)
 				register(app);
 			if (saved != null)

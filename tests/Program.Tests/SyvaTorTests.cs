@@ -8,10 +8,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using DorvaRia;
 using DorvaRia.Interfaces;
-using FenritorLicenseManager;
 using KernelModel.KernelObjects;
 using KernelModel.PluginInterface;
-using Microsoft.Win32;
 using PluginInterface;
 using QuaneTraEngine;
 using SyvaTor;
@@ -111,22 +109,9 @@ namespace Program.Tests
 
 		private class NoCallback : IMinerCallback { public void OnDataReady(ref bool cancel) { } }
 
-		private KernelModel.KernelObjects.Application NewKernel()
-		{
-			using (var key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Brimerel\LPMSettings"))
-				key.SetValue("DataPath", _data);
-			Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(typeof(KernelModel.KernelObjects.Application).Assembly.Location), "PlugIns"));
-			var app = new KernelModel.KernelObjects.Application(new NspLicenseService(false, 0, 0), new EventLog("Application", ".", "SyvaTorTests"));
-			((Timer)typeof(KernelModel.KernelObjects.Application).GetField("timerLicense", Static).GetValue(null)).Dispose();
-			return app;
-		}
+		private KernelModel.KernelObjects.Application NewKernel() => KernelTestHost.NewKernel(_data, "SyvaTorTests");
 
-		private static InfoPlugin Register(KernelModel.KernelObjects.Application app, Type type, string module)
-		{
-			var item = new InfoPlugin { FileName = type.Assembly.Location, AssemblyName = type.Assembly.FullName, TypeName = type.FullName, Module = module };
-			((List<InfoPlugin>)typeof(InfoPlugins).GetField("plugins", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.InfoPlugins)).Add(item);
-			return item;
-		}
+		private static InfoPlugin Register(KernelModel.KernelObjects.Application app, Type type, string module) => KernelTestHost.Register(app, type, module);
 
 		/// <summary>
 		/// A started sentinel "Line 1/Labels" printing with the plug-in: a dynamic map (each "#" ends
