@@ -153,5 +153,64 @@ namespace Program.Tests
 			Assert.Equal("job1.txt\t10:00\t2\tWaiting", call[2]);
 			Assert.Null(other.WaitFor("JobList", 1));
 		}
+	
+
+		/// <summary>
+		/// The Manager's auto-start (SkipLogin) connects as the service's own client name without a
+		/// password and gets an administrator's session; with a password that name is an unknown user.
+		/// </summary>
+		[Fact]
+		public void Connect_ServiceClientName_IsAdministrator_OnlyWithoutPassword()
+		{
+			service.StartInProcess(null);
+			UserInfo info;
+			service.Connect(new ServiceCallback(), Dravenex.Product.SpecialClientName, "", out info);
+			Assert.NotEqual(0u, info.Index);
+			Assert.Equal(4, info.Level);
+			service.Connect(new ServiceCallback(), Dravenex.Product.SpecialClientName, "secret", out info);
+			Assert.Equal(0u, info.Index);
+		}
+
+		/// <summary>A line written to a sentinel's log reaches the client listening to that sentinel's log only.</summary>
+		[Fact]
+		public void LogLine_ReachesTheClientListeningToThatSentinelsLog()
+		{
+			service.StartInProcess(RegisterPlugins);
+			var listening = new ServiceCallback();
+			var other = new ServiceCallback();
+			UserInfo info, otherInfo;
+			var client = service.Connect(listening, "admin", "", out info);
+			client.NewSentinel("Line1", "A", "fileinput", "", "fileoutput", "", "", "", 0, false, 2, "");
+			client.NewSentinel("Line1", "B", "fileinput", "", "fileoutput", "", "", "", 0, false, 2, "");
+			client.RegisterLogListener(info.Index, "Line1_A");
+			service.Connect(other, "admin", "", out otherInfo).RegisterLogListener(otherInfo.Index, "Line1_B");
+
+			service.Host.Kernel.OnLogEvent("Line1/A", "", "paper out", EventType.System);
+			var call = listening.WaitFor("SentinelLogChanged");
+			Assert.Equal("Line1_A", call[1]);
+			Assert.EndsWith("\tLine1/A\tSystem\tpaper out", (string)call[2]);
+			Assert.Null(other.WaitFor("SentinelLogChanged", 1));
+		}
+
+		/// <summary>DeleteJob takes the path the Manager sends (field 3 of its job line): that file goes, and its line.</summary>
+		[Fact]
+		public void DeleteJob_RemovesTheFileAndTheLineOfThatPath()
+		{
+			service.StartInProcess(null);
+			var events = new ServiceCallback();
+			UserInfo info;
+			var client = service.Connect(events, "admin", "", out info);
+			client.RegisterJobListener(info.Index, "Line1_Labels");
+			string first = Path.Combine(service.DataPath, "a.txt"), second = Path.Combine(service.DataPath, "b.txt");
+			File.WriteAllText(first, "");
+			File.WriteAllText(second, "");
+			service.Host.Kernel.SendJobList("Line1/Labels", "a.txt\t10:00\t1\t" + first + "\nb.txt\t10:01\t2\t" + second);
+			Assert.NotNull(events.WaitFor("JobList"));
+
+			client.DeleteJob("Line1_Labels", first);
+			Assert.Equal("b.txt\t10:01\t2\t" + second, events.WaitFor("JobList")[2]);
+			Assert.False(File.Exists(first));
+			Assert.True(File.Exists(second));
+		}
 	}
 }

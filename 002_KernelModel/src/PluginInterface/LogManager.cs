@@ -13,6 +13,9 @@ namespace PluginInterface
 	{
 		private static readonly object syncRoot = new object();
 
+		/// <summary>Raised for each line written, with the sentinel's id (the service sends it to its log listeners).</summary>
+		public static event Action<string, string> LineWritten;
+
 		public static void NewLogEvent(string message, string sentinel, EventType type, int size, string logFile)
 		{
 			if (string.IsNullOrEmpty(logFile))
@@ -33,6 +36,7 @@ namespace PluginInterface
 				}
 				File.AppendAllText(logFile, line + Environment.NewLine);
 			}
+			LineWritten?.Invoke(sentinel, line);
 		}
 	}
 }

@@ -49,6 +49,7 @@ namespace WcfKernelService
 			app.SentinelListChanged += () => Broadcast(c => c.SentinelListChanged());
 			app.NewJobList += OnNewJobList;
 			app.SendNotification += e => Broadcast(c => c.Notify(e.TitleID, e.MessageID, (NotificationType)(int)e.NotificationType, e.MessageParams));
+			LogManager.LineWritten += (id, line) => Broadcast(c => c.SentinelLogChanged(WireId(id), line), s => s.LogListener == id);
 		}
 
 		/// <summary>
@@ -95,13 +96,16 @@ namespace WcfKernelService
 
 		/// <summary>
 		/// Index 0 tells the client that the user or the password is wrong; the client's callback is
-		/// kept either way (the launcher connects under its own name for the notifications).
+		/// kept either way (the launcher connects under its own name for the notifications). The
+		/// service's own client name (the Manager's auto-start) without a password is the administrator.
 		/// </summary>
 		public UserInfo Connect(string user, string pwd)
 		{
 			User found;
 			lock (kernelLock)
-				found = app.SentinelUserManager.GetUser(user, pwd ?? string.Empty);
+				found = user == Dravenex.ServiceMetadata.ClientName && string.IsNullOrEmpty(pwd)
+					? new User { Name = user, Level = 4 }
+					: app.SentinelUserManager.GetUser(user, pwd ?? string.Empty);
 			var session = new Session { Callback = CurrentCallback(), Id = OperationContext.Current.SessionId };
 			lock (sessions)
 			{
@@ -635,7 +639,7 @@ namespace WcfKernelService
 			return GetLogsList(sentinelId);
 		}
 
-		/// <summary>A job list (one job a line: path, time, size, state) goes to the clients listening to that sentinel.</summary>
+		/// <summary>A job list (one job a line: name, date, size, path) goes to the clients listening to that sentinel.</summary>
 		private void OnNewJobList(JobListEventArgs e)
 		{
 			lock (jobLists)
@@ -682,7 +686,7 @@ namespace WcfKernelService
 			{
 				string list;
 				if (jobLists.TryGetValue(kernelId, out list))
-					jobLists[kernelId] = string.Join("\n", list.Split('\n').Where(j => j.Split('\t')[0] != path));
+					jobLists[kernelId] = string.Join("\n", list.Split('\n').Where(j => j.Split('\t').ElementAtOrDefault(3) != path));
 			}
 			RefreshJobs(id);
 		}

@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Dravenex;
 using MSBuild.Sdk.Attributes;
@@ -16,3 +17,5 @@ using MSBuild.Sdk.Attributes;
 [assembly: Version(Product.AssemblyVersion)]
 [assembly: LicenseInfo(21, "21.0.1", Product.ProductVersion)]
 [assembly: ServiceConfig(Product.ServiceName, Product.MutexName, Product.SpecialClientName, Product.DefaultPrintEnginesCount)]
+// The service reads ServiceMetadata.ClientName (its own client, the Manager's auto-start).
+[assembly: InternalsVisibleTo("WcfKernelService")]
