@@ -26,6 +26,7 @@ namespace Program.Tests
 	///   in its own process (its own MONO_REGISTRY_PATH and event log). With the refusing licence
 	///   stand-in the kernel's licence check ends that process about 10 s after it starts (demo
 	///   mode): start it right before the calls, Restart() when a test needs more time.
+	///   StartAsService(): the same with mono-service, as the Windows service (its pid in LockFile).
 	///   Its first step (LimitedInit, kept in force) rewrites Sentinel.xml so that it can't be
 	///   read again: once sentinels are saved, the process does not start again.
 	/// - StartInProcess(register): the same host over a kernel made in this process, behind the
@@ -84,8 +85,36 @@ namespace Program.Tests
 		{
 			PickPorts(port, launcherPort);
 			inProcessRegister = null;
-			var info = new ProcessStartInfo("mono", string.Format("\"{0}\" -host 127.0.0.1 -port {1} -launcherPort {2}",
-				typeof(KernelServiceHost).Assembly.Location, Port, LauncherPort))
+			Process = Process.Start(StartInfo("mono", string.Format("\"{0}\" -host 127.0.0.1 -port {1} -launcherPort {2}",
+				typeof(KernelServiceHost).Assembly.Location, Port, LauncherPort)));
+			var listening = new ManualResetEventSlim();
+			Process.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) listening.Set(); };
+			Process.ErrorDataReceived += (s, e) => { };
+			Process.BeginOutputReadLine();
+			Process.BeginErrorReadLine();
+			if (!listening.Wait(TimeSpan.FromSeconds(30)))
+				throw new InvalidOperationException("The service did not start");
+		}
+
+		/// <summary>mono-service's lock file (StartAsService): the service's pid, removed by mono-service once the service has stopped.</summary>
+		public string LockFile => Path.Combine(Root, "service.lock");
+
+		/// <summary>Starts the service as the README says with mono-service (in the background); returns once it listens.</summary>
+		public void StartAsService()
+		{
+			PickPorts(0, 0);
+			Process.Start(StartInfo("mono-service", string.Format("-l:{0} -d:{1} WcfKernelService.exe -host 127.0.0.1 -port {2} -launcherPort {3}",
+				LockFile, Path.GetDirectoryName(typeof(KernelServiceHost).Assembly.Location), Port, LauncherPort))).WaitForExit();
+			for (int i = 0; ; i++)
+			{
+				try { using (new TcpClient("127.0.0.1", Port)) return; }
+				catch (SocketException) when (i < 150) { Thread.Sleep(200); }
+			}
+		}
+
+		private ProcessStartInfo StartInfo(string file, string arguments)
+		{
+			var info = new ProcessStartInfo(file, arguments)
 			{
 				UseShellExecute = false,
 				RedirectStandardInput = true,
@@ -95,14 +124,7 @@ namespace Program.Tests
 			info.EnvironmentVariables["MONO_REGISTRY_PATH"] = RegistryPath;
 			info.EnvironmentVariables["MONO_EVENTLOG_TYPE"] = "local:" + Path.Combine(Root, "eventlog");
 			info.EnvironmentVariables["MONO_IOMAP"] = "all";
-			Process = Process.Start(info);
-			var listening = new ManualResetEventSlim();
-			Process.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.Contains("listening")) listening.Set(); };
-			Process.ErrorDataReceived += (s, e) => { };
-			Process.BeginOutputReadLine();
-			Process.BeginErrorReadLine();
-			if (!listening.Wait(TimeSpan.FromSeconds(30)))
-				throw new InvalidOperationException("The service did not start");
+			return info;
 		}
 
 		/// <summary>

@@ -67,6 +67,28 @@ namespace Program.Tests
 		}
 
 		/// <summary>
+		/// The service started by mono-service as the README says listens on both endpoints and
+		/// answers; SIGTERM to the process in the lock file stops it through OnStop, telling its
+		/// clients (mono-service then removes its lock file, which the licence stop's exit leaves).
+		/// </summary>
+		[Fact]
+		public void Service_UnderMonoService_AnswersAndStopsOnSigterm()
+		{
+			service.StartAsService();
+			var events = new ServiceCallback();
+			UserInfo admin, launcherUser;
+			var client = service.Connect(events, "admin", "", out admin);
+			Assert.NotEqual(0u, admin.Index);
+			Assert.True(service.Connect(new ServiceCallback(), "WcfLauncher", "", out launcherUser, launcher: true).Ping());
+
+			System.Diagnostics.Process.Start("kill", "-TERM " + File.ReadAllText(service.LockFile).Trim()).WaitForExit();
+			Assert.NotNull(events.WaitFor("ServiceStopped"));
+			for (int i = 0; i < 50 && File.Exists(service.LockFile); i++)
+				System.Threading.Thread.Sleep(100);
+			Assert.False(File.Exists(service.LockFile));
+		}
+
+		/// <summary>
 		/// A sentinel made with a map and plug-ins (registered behind the signature check), read
 		/// back, edited into another group, duplicated and deleted; every change reaches the
 		/// client (a client that went away is left out) and survives a restart.

@@ -1,60 +1,39 @@
 using System;
-using System.Diagnostics;
 using System.Reflection;
+using System.ServiceProcess;
 using System.Threading;
-using Dravenex;
-using FenritorLicenseManager;
-using KernelModel.KernelObjects;
 
 namespace WcfKernelService
 {
 	/// <summary>
-	/// The service's start: the licence backend, the event log, the kernel, its sentinels, and the
-	/// RemoteManager service on the two endpoints the clients use, until the service is stopped.
-	/// Usage: WcfKernelService.exe [-host name] [-port 4504] [-launcherPort 45677]; the Manager's
-	/// endpoint listens on the address of host (by default this machine's name), the launcher's on
-	/// 127.0.0.1.
+	/// The service's start: as the Windows service (KernelService) under the control manager or
+	/// mono-service; else on the console, until stdin ends, Ctrl+C or SIGTERM.
+	/// Usage: WcfKernelService.exe [-host name] [-port 4504] [-launcherPort 45677] (KernelService).
 	/// </summary>
 	public static class Program
 	{
 		public static int Main(string[] args)
 		{
-			string host = System.Net.Dns.GetHostName();
-			int port = KernelServiceHost.ManagerPort;
-			int launcherPort = KernelServiceHost.LauncherPort;
-			for (int i = 0; i + 1 < args.Length; i += 2)
+			// Sous le gestionnaire de services (Windows) ou mono-service, qui exécute Main dans un
+			// domaine d'application à lui (Environment.UserInteractive est toujours faux sous Mono).
+			if (Type.GetType("Mono.Runtime") != null ? !AppDomain.CurrentDomain.IsDefaultAppDomain() : !Environment.UserInteractive)
 			{
-				switch (args[i].TrimStart('-', '/').ToLowerInvariant())
-				{
-					case "host": host = args[i + 1]; break;
-					case "port": port = int.Parse(args[i + 1]); break;
-					case "launcherport": launcherPort = int.Parse(args[i + 1]); break;
-					default: Console.Error.WriteLine("Unknown option {0}", args[i]); return 2;
-				}
+				ServiceBase.Run(new KernelService());
+				return 0;
 			}
 
-			// Le noyau : licence (clé ou serveur de licences), journal d'événements, application.
-			var licence = new NspLicenseService(false, 0, 0);
-			var log = new EventLog("Application", ".", Product.ServiceName);
-			var app = new Application(licence, log);
-
-			var service = new KernelServiceHost(app);
-			var stopped = new ManualResetEvent(false);
-			// Le contrôle de licence arrête tout, puis termine lui-même le processus (code 1).
-			app.SentinelStopAllGroupsAndCloseHost += service.Stop;
-
-			app.StartAllSentinels();
-			service.Open(host, port, launcherPort);
-			Console.WriteLine("WcfKernelService listening on net.tcp://{0}:{1}/RemoteManager/ and net.tcp://127.0.0.1:{2}/RemoteManager", host, port, launcherPort);
+			var service = new KernelService();
+			if (!service.Start(args))
+				return 2;
 
 			// Arrêt : fin de l'entrée standard, Ctrl+C ou SIGTERM.
+			var stopped = new ManualResetEvent(false);
 			Console.CancelKeyPress += (s, e) => { e.Cancel = true; stopped.Set(); };
 			WatchSigterm(stopped);
 			new Thread(() => { while (Console.In.ReadLine() != null) { } stopped.Set(); }) { IsBackground = true }.Start();
 
 			stopped.WaitOne();
 			service.Stop();
-			licence.Dispose();
 			return 0;
 		}
 
