@@ -34,5 +34,12 @@ namespace Manager
 				Close();
 			},
 			() => this.IsValid()));
+
+        private void PasswordBox_OnPasswordChanged(object sender, RoutedEventArgs e)
+        {
+            var model = (AddUserViewModel)DataContext;
+            model.Password = PasswordBox.Password;
+            model.ConfirmPassword = ConfirmPasswordBox.Password;
+        }
     }
 }

@@ -21,6 +21,12 @@ namespace Manager
 
         private RelayCommand _closeCommand;
 
+        private void BoxPwd_OnPasswordChanged(object sender, RoutedEventArgs e)
+        {
+            var model = (AddUserViewModel)DataContext;
+            model.Password = model.ConfirmPassword = boxPwd.Password;
+        }
+
         public RelayCommand CloseCommand {
             get {
                 return _closeCommand ?? (_closeCommand = new RelayCommand(() => {
