@@ -218,15 +218,19 @@ namespace Program.Tests
 		public void AddRenameRemovePrinter_ChangeTheEnginePrinters()
 		{
 			IPrintPluginContract plugin = NewPlugin();
+			// The Manager's reading of a printer list: name, port, alias, 0/1 selected, rotation, 0/1 IsTht.
+			Func<string, IEnumerable<string>> read = answer => answer.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(r => r.Split('\u001e'))
+				.Select(f => string.Join("|", f[0].Split(',')[0], f[0].Substring(f[0].IndexOf(',') + 1), f[1].Trim().Trim(';'),
+					Convert.ToBoolean(int.Parse(f[2])), int.Parse(f[3]), Convert.ToBoolean(int.Parse(f[4]))));
 
-			string listed = plugin.AddPrinter(string.Empty, "ZT230", "USB002");
+			string listed = plugin.AddPrinter("ZT410,USB001\u001eShipping\u001e1\u001e0\u001e1", "ZT230", "USB002");
 			Assert.Contains("ZT230,USB002", _machine.InternalPrinters);
-			Assert.Contains("ZT230,USB002\u001e", listed);
+			Assert.Equal(new[] { "ZT410|USB001|Shipping|True|0|True", "ZT230|USB002||False|0|True", "Office|LPT1:||False|0|False" }, read(listed));
 
 			string printers = "ZT410,USB001\u001e\u001e0\u001e0\u001e1\nZT230,USB002\u001eDock\u001e1\u001e90\u001e1";
 			listed = plugin.RenamePrinter(printers, "ZT230", "Packing");
 			Assert.Equal(new[] { "ZT410,USB001", "Packing,USB002" }, _machine.InternalPrinters);
-			Assert.Contains("Packing,USB002\u001eUSB002\u001e1\u001e90\u001e1", listed);
+			Assert.Equal(new[] { "ZT410|USB001||False|0|True", "Packing|USB002|Dock|True|90|True", "Office|LPT1:||False|0|False" }, read(listed));
 
 			plugin.RemovePrinter("ZT410,USB001\u001e\u001e0\u001e0\u001e1\nPacking,USB002\u001eDock\u001e1\u001e90\u001e1", "Packing,USB002");
 			Assert.Equal(new[] { "ZT410,USB001" }, _machine.InternalPrinters);

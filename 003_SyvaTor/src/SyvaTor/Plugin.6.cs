@@ -47,10 +47,11 @@ namespace SyvaTor
                     lock (LockObject)
                     {
                         RefreshPrinterList(printerSystem);
-                        // Builds the result as one record per printer, fields split by 0x1E and
+                        // Builds the result as one record per printer in the layout parsed above
+                        // (name, alias, enabled 0/1, rotation, IsTht 0/1), fields split by 0x1E and
                         // records by newlines, with no trailing newline. An empty printer list
                         // gives an empty string.
-                        Out = Printers.Aggregate(string.Empty, (current, item) => current + $"{item.Name}\x001e{item.Host}\x001e{item.NetBios}\x001e{item.SerialNumber}\x001e{item.Copies}\x001e{item.Shared}\x001e{item.Alias}\x001e{item.Accounting}\n").TrimEnd('\n');
+                        Out = Printers.Aggregate(string.Empty, (current, item) => current + $"{item.Name}\x001e{item.Alias}\x001e{Convert.ToInt32(item.Enabled)}\x001e{item.Rotation}\x001e{Convert.ToInt32(item.IsTht)}\n").TrimEnd('\n');
                     }
                 }
                 // Both pools are synchronised from the engine that added the printer, after the

@@ -303,10 +303,10 @@ namespace SyvaTor
                     printers = Printers.Aggregate(string.Empty,
                                                      (current, item1Printer) =>
                                                      current +
-                                                     (item1Printer.Name + '\u001E' + item1Printer.Port +
+                                                     (item1Printer.Name + '\u001E' + item1Printer.Alias +
                                                       '\u001E' + Convert.ToInt32(item1Printer.Enabled) + '\u001E' +
                                                       item1Printer.Rotation + '\u001E' +
-                                                      Convert.ToInt32(item1Printer.Enabled) + '\n')).TrimEnd('\n');
+                                                      Convert.ToInt32(item1Printer.IsTht) + '\n')).TrimEnd('\n');
 
                 }
                 printerSystem.Dispose();

@@ -29,16 +29,6 @@ namespace SyvaTor
 
 		public bool Active => Enabled;
 
-		public string SerialNumber => Name.Split('|')[0];
-
 		public string NetBios => Name.Contains("|") ? Name.Split('|')[1].Split(',')[0] : string.Empty;
-
-		public string Host => Port;
-
-		public int Copies => Rotation;
-
-		public bool Shared => IsTht;
-
-		public string Accounting => Alias;
 	}
 }
