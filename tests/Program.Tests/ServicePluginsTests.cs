@@ -207,7 +207,7 @@ namespace Program.Tests
 			client.ChangePort("ZT410,USB001", "USB002");
 			Assert.Equal(new[] { "ZT410,USB002" }, machine.InternalPrinters);
 
-			Assert.Equal(new[] { "Zebra/ZT410", "Zebra/ZT230" }, client.GetPrinterModels().Where(m => m.Model != null).Select(m => m.Family + "/" + m.Model));
+			Assert.Equal(new[] { "Zebra/ZT410", "Zebra/ZT230" }, client.GetPrinterModels().Where(m => m.Family != "$").Select(m => m.Family + "/" + m.Model));
 			Assert.Equal(new[] { "IP_127.0.0.2" }, client.UpdateTcpIpPorts(new[] { "IP_127.0.0.2" }));
 			Assert.Equal(new[] { "IP_127.0.0.2", "USB001", "USB002" }, client.GetPorts());
 			Assert.Equal(new[] { "Upper", "Lower" }, client.GetPrinterTrays("ZT410,USB002"));

@@ -242,9 +242,10 @@ namespace Program.Tests
 		{
 			IPrintPluginContract plugin = NewPlugin();
 
+			// The Manager takes the entries of family "$" as ports (the port in Model), the others as models.
 			var models = plugin.GetPrinterModels();
-			Assert.Equal(new[] { "Zebra/ZT410", "Zebra/ZT230", "/USB001", "/USB002", "/LPT1:", "/IP_127.0.0.5" },
-				models.Select(m => m.Family + "/" + (m.Model ?? m.Port)));
+			Assert.Equal(new[] { "Zebra/ZT410", "Zebra/ZT230" }, models.Where(m => m.Family != "$").Select(m => m.Family + "/" + m.Model));
+			Assert.Equal(new[] { "USB001", "USB002", "LPT1:", "IP_127.0.0.5" }, models.Where(m => m.Family == "$").Select(m => m.Model));
 			Assert.Equal(new[] { "IP_127.0.0.5", "USB001", "USB002", "LPT1:" }, plugin.GetPorts());
 			Assert.Equal(new[] { "Upper", "Lower" }, plugin.GetPrinterTrays("ZT410,USB001"));
 		}

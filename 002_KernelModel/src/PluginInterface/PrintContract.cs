@@ -29,7 +29,7 @@ namespace PluginInterface
 	}
 
 	/// <summary>
-	/// A printer model of a family, or a port (only Port set).
+	/// A printer model of a family, or a port (family "$", the port as the model).
 	/// </summary>
 	[DataContract]
 	public class PrinterModel
@@ -38,8 +38,6 @@ namespace PluginInterface
 		public string Family { get; set; }
 		[DataMember]
 		public string Model { get; set; }
-		[DataMember]
-		public string Port { get; set; }
 	}
 
 	/// <summary>

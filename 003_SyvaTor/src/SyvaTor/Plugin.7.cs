@@ -340,11 +340,10 @@ namespace SyvaTor
                         .SelectMany(
                             f => f.PrintModels, (f, m) => new PrinterModel { Family = f.Family, Model = m }).ToList();
 
-                // Ports are appended as PrinterModel entries that have only Port set, after all
-                // family and model pairs, so callers must tell the two kinds apart by which fields
-                // are filled.
-                returnValue.AddRange(printerSystem.Ports().Select(p => new PrinterModel { Port = p }));
-                returnValue.AddRange(printerSystem.GetTcpIpPorts().Select(p => new PrinterModel { Port = p }));
+                // Ports are appended after all family and model pairs as entries of family "$"
+                // with the port as the model, which is how the Manager tells them apart.
+                returnValue.AddRange(printerSystem.Ports().Select(p => new PrinterModel { Family = "$", Model = p }));
+                returnValue.AddRange(printerSystem.GetTcpIpPorts().Select(p => new PrinterModel { Family = "$", Model = p }));
                 printerSystem.Dispose();
                 return returnValue;
             }
