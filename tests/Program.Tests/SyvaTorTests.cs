@@ -51,6 +51,7 @@ namespace Program.Tests
 			Plugin.MaxQuantity = int.MaxValue;
 			Plugin.CloseLabelsOnTimer = 300;
 			Plugin.EngineRebootInterval = 14400;
+			Plugin.ClientIds = string.Empty;
 			Plugin.PathLabel = _labels;
 			typeof(Plugin).GetProperty("BlankDoc").SetValue(null, Path.Combine(_labels, "Blank.sdoc"));
 			typeof(Plugin).GetField("printEnginesHost", Static).SetValue(null, new StandInEngines(_machine));
@@ -187,7 +188,7 @@ namespace Program.Tests
 			var plugin = NewPlugin();
 			object[] settings = { "Box", "Shipping", 1, 1, 1, 0, false, "", "", "", 0, Plugin.LoadLabelPrinter, Plugin.LoadPrinterSetup,
 				Plugin.PathLabel, Plugin.PathPicture, Plugin.PathGlobalVar, Plugin.PathIniFiles, Plugin.PathDll,
-				"ZT410,USB001\u001eShipping\u001e1\u001e90\u001e1", plugin.OpenMergeDatabase, "", false, "ZT410,USB001\u001eUpper\u001eTop", false };
+				"ZT410,USB001\u001eShipping\u001e1\u001e90\u001e1", plugin.OpenMergeDatabase, "", false, "ZT410\u001eUpper\u001eTop", false };
 			plugin.Settings = settings;
 			plugin.Settings = settings;
 
@@ -248,6 +249,19 @@ namespace Program.Tests
 			Assert.Equal(new[] { "USB001", "USB002", "LPT1:", "IP_127.0.0.5" }, models.Where(m => m.Family == "$").Select(m => m.Model));
 			Assert.Equal(new[] { "IP_127.0.0.5", "USB001", "USB002", "LPT1:" }, plugin.GetPorts());
 			Assert.Equal(new[] { "Upper", "Lower" }, plugin.GetPrinterTrays("ZT410,USB001"));
+		}
+
+		[Fact]
+		public void TrayAliases_AreSetAnsweredAndListedAsTheManagerReadsThem()
+		{
+			File.WriteAllText(Path.Combine(_data, "SyvaTor.xml"), "<QuaneTra><PrinterList><Printer Name=\"ZT410,USB001\" /></PrinterList></QuaneTra>");
+			var plugin = NewPlugin();
+
+			// The Manager sends the printer's name and port apart, and its trays as "tray\u001ealias" lines.
+			string answer = plugin.UpdatePrinterTrayAlias("ZT410", "USB001", "Upper\u001eTop;Head\nLower\u001eBottom");
+			var trays = answer.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Split('\u001e'));
+			Assert.Equal(new[] { "ZT410|Upper|Top;Head", "ZT410|Lower|Bottom" }, trays.Select(t => t[0] + "|" + t[1] + "|" + t[2]));
+			Assert.Equal(answer, ((object[])plugin.Settings)[27]);
 		}
 
 		[Fact]

@@ -17,10 +17,10 @@ namespace SyvaTor
                 ApplyEngineSettings();
                 lock (LockObject)
                 {
-                    // One line per tray, fields split by 0x1E: printer name, tray ID, tray
-                    // caption. The setter reads this back from slot 22 and attaches each tray to a
-                    // printer by name.
-                    string[] attributes = Printers.SelectMany(printerItem => printerItem.Trays.Select(printerTray => printerItem.Name + "\x1e" + printerTray.ID + "\x1e" + printerTray.Caption)).ToArray();
+                    // One line per tray, fields split by 0x1E: printer name (before its port), tray
+                    // ID, tray caption. The setter reads this back from slot 22 and attaches each
+                    // tray to a printer by that name.
+                    string[] attributes = Printers.SelectMany(printerItem => printerItem.Trays.Select(printerTray => printerItem.Name.Split(',')[0] + "\x1e" + printerTray.ID + "\x1e" + printerTray.Caption)).ToArray();
                     string trays = string.Join("\n", attributes).TrimEnd(new char[] { '\n' });
                     // Getter layout, by index: 0-20 scalar settings, 21 printer list, 22
                     // active-printing flag, 23 client count, 24-26 merge and label-path settings,
@@ -145,14 +145,15 @@ namespace SyvaTor
                                 string traysInfo = systemValues.GetValue(22) as string;
                                 if (!string.IsNullOrEmpty(traysInfo))
                                 {
-                                    // Trays are matched to printers by exact, case-sensitive name.
-                                    // A tray whose printer is not in the rebuilt list is dropped.
+                                    // Trays are matched to printers by exact, case-sensitive name
+                                    // before the port. A tray whose printer is not in the rebuilt
+                                    // list is dropped.
                                     string[] traysArray = traysInfo.Trim().Split('\n');
                                     for (int i = 0; i < traysArray.Length; i++)
                                     {
                                         var record = traysArray[i];
                                         var tuple = record.Split('\x1e');
-                                        var printerItem = Printers?.FirstOrDefault(x => x.Name == tuple[0]);
+                                        var printerItem = Printers?.FirstOrDefault(x => x.Name.Split(',')[0] == tuple[0]);
                                         if (printerItem == null)
                                         {
                                             continue;

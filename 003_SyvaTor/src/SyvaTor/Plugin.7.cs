@@ -142,9 +142,9 @@ namespace SyvaTor
         public string UpdatePrinterTrayAlias(string printerName, string printerPort, string trayName)
         {
             var tray = trayName.Split('\n');
-            // Both name and port must match exactly. If no printer matches, no tray is changed,
-            // but the settings file is still rewritten and the full tray list returned.
-            var printer = Printers.FirstOrDefault(x => x.Name == printerName && x.Port == printerPort);
+            // The printer's "name,port" must match exactly. If no printer matches, no tray is
+            // changed, but the settings file is still rewritten and the full tray list returned.
+            var printer = Printers.FirstOrDefault(x => x.Name == printerName + "," + printerPort);
             if (printer != null)
             {
                 printer.Trays.Clear();
@@ -168,7 +168,7 @@ namespace SyvaTor
                 doc.Save(SettingsFile);
             }
             var values = Printers.SelectMany(x => x.Trays, (x, t) => t.GetConfigurationString(x)).ToArray();
-            return string.Join("\u001E",values).TrimEnd('\n');
+            return string.Concat(values).TrimEnd('\n');
         }
 
         /// <summary>

@@ -12,8 +12,6 @@ namespace SyvaTor
 	{
 		public string Engine => Name;
 
-		public string Port => Name.Substring(Name.IndexOf(',') + 1);
-
 		public string UniquePrinterName => Alias;
 
 		/// <summary>
