@@ -7,7 +7,7 @@ using System.Windows.Interop;
 using Manager.Controls;
 using Manager.Properties;
 using Manager.ViewModel;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 
 namespace Manager

@@ -2,7 +2,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.IO.Ports;
 using System.Windows;
 using System.Windows.Controls;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using Manager.Controls;
 using Manager.ViewModel;
 

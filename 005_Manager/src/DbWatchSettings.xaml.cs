@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using System.Windows.Input;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using Dravenex.Helpers;
 using Manager.Controls;
 using Manager.Properties;

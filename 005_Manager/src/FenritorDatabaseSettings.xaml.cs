@@ -4,7 +4,7 @@ namespace Manager
 	using System.Windows.Controls;
 	using System.Windows.Data;
 
-	using GalaSoft.MvvmLight.Command;
+	using GalaSoft.MvvmLight.CommandWpf;
 	using GalaSoft.MvvmLight.Messaging;
 
 	using Manager.Controls;

@@ -2,7 +2,7 @@ namespace Manager
 {
     using System.Windows.Controls;
     using System.Windows.Interop;
-    using GalaSoft.MvvmLight.Command;
+    using GalaSoft.MvvmLight.CommandWpf;
     using Dravenex.Helpers;
     using Manager.Controls;
     using Manager.Properties;

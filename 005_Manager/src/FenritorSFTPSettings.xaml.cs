@@ -5,7 +5,7 @@ using Manager.Controls;
 using Manager.ViewModel;
 using System;
 using System.Windows.Controls.Primitives;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using EventManager = System.Windows.EventManager;
 using SystemEvents = Microsoft.Win32.SystemEvents;
 

@@ -1,7 +1,7 @@
 namespace Manager
 {
     using System.Windows.Controls;
-    using GalaSoft.MvvmLight.Command;
+    using GalaSoft.MvvmLight.CommandWpf;
     using GalaSoft.MvvmLight.Messaging;
     using Manager.Controls;
     using Manager.ViewModel;

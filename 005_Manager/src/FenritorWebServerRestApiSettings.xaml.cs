@@ -10,7 +10,7 @@ namespace Manager
         /// Created lazily by CloseCommand and cached, so every binding and every
         /// RaiseCanExecuteChanged call goes to the same command instance.
         /// </summary>
-        private GalaSoft.MvvmLight.Command.RelayCommand _closeCommand;
+        private GalaSoft.MvvmLight.CommandWpf.RelayCommand _closeCommand;
 
         public FenritorWebServerRestApiSettings()
         {
@@ -20,13 +20,13 @@ namespace Manager
             CloseCommand.RaiseCanExecuteChanged();
         }
 
-        public GalaSoft.MvvmLight.Command.RelayCommand CloseCommand
+        public GalaSoft.MvvmLight.CommandWpf.RelayCommand CloseCommand
         {
             get
             {
                 // The first lambda runs on execute; the second is the can-execute check. Closing
                 // only works while that check returns true.
-                return _closeCommand ?? (_closeCommand = new GalaSoft.MvvmLight.Command.RelayCommand(
+                return _closeCommand ?? (_closeCommand = new GalaSoft.MvvmLight.CommandWpf.RelayCommand(
                                           () =>
                                               {
                                                   // Setting DialogResult only works when the window

@@ -1,7 +1,7 @@
 namespace Manager
 {
     using System.Windows.Controls;
-    using GalaSoft.MvvmLight.Command;
+    using GalaSoft.MvvmLight.CommandWpf;
     using Manager.Controls;
     using Manager.ViewModel;
 

@@ -27,12 +27,12 @@ namespace Manager
             };
         }
 
-        private GalaSoft.MvvmLight.Command.RelayCommand _closeCommand;
-        public GalaSoft.MvvmLight.Command.RelayCommand CloseCommand
+        private GalaSoft.MvvmLight.CommandWpf.RelayCommand _closeCommand;
+        public GalaSoft.MvvmLight.CommandWpf.RelayCommand CloseCommand
         {
             get
             {
-                return _closeCommand ?? (_closeCommand = new GalaSoft.MvvmLight.Command.RelayCommand
+                return _closeCommand ?? (_closeCommand = new GalaSoft.MvvmLight.CommandWpf.RelayCommand
                     (
                         () => {
                             DialogResult = true;

@@ -1,4 +1,4 @@
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using Manager.ViewModel;
 using Manager.Controls;
 using System.Windows;

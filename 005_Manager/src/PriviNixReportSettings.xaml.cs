@@ -2,7 +2,7 @@ namespace Manager
 {
     using System.Windows.Controls;
     using System.Windows.Input;
-    using GalaSoft.MvvmLight.Command;
+    using GalaSoft.MvvmLight.CommandWpf;
     using Manager.Controls;
     using Manager.ViewModel;
 

@@ -1,6 +1,6 @@
 namespace Manager
 {
-    using GalaSoft.MvvmLight.Command;
+    using GalaSoft.MvvmLight.CommandWpf;
     using Manager.Controls;
     using Manager.ViewModel;
 

@@ -10,7 +10,7 @@ namespace Manager
 	using System.Windows.Interactivity;
 	using System.Windows.Interop;
 
-	using GalaSoft.MvvmLight.Command;
+	using GalaSoft.MvvmLight.CommandWpf;
 	using GalaSoft.MvvmLight.Messaging;
 
 	using Controls;

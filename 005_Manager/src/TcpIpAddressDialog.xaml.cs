@@ -8,7 +8,7 @@ namespace Manager
 	using System.Windows.Controls;
 	using System.Windows.Input;
 
-	using GalaSoft.MvvmLight.Command;
+	using GalaSoft.MvvmLight.CommandWpf;
 	using GalaSoft.MvvmLight.Messaging;
 	using GalaSoft.MvvmLight.Threading;
 

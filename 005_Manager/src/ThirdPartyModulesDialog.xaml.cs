@@ -5,7 +5,7 @@ namespace Manager
 	using System.Windows.Documents;
 	using System.Windows.Input;
 
-	using GalaSoft.MvvmLight.Command;
+	using GalaSoft.MvvmLight.CommandWpf;
 
 	using Properties;
 

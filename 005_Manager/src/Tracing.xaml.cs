@@ -33,8 +33,8 @@ namespace Manager
             };
         }
 
-        private GalaSoft.MvvmLight.Command.RelayCommand _closeCommand;
-        public GalaSoft.MvvmLight.Command.RelayCommand CloseCommand => _closeCommand ?? (_closeCommand = new GalaSoft.MvvmLight.Command.RelayCommand(ii, () => this.IsValid()));
+        private GalaSoft.MvvmLight.CommandWpf.RelayCommand _closeCommand;
+        public GalaSoft.MvvmLight.CommandWpf.RelayCommand CloseCommand => _closeCommand ?? (_closeCommand = new GalaSoft.MvvmLight.CommandWpf.RelayCommand(ii, () => this.IsValid()));
         /// <summary>
         /// Ends a ShowDialog call with a true result and closes the window.
         /// </summary>

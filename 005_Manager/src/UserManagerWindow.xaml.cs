@@ -9,7 +9,7 @@ namespace Manager
 
     public partial class UserManagerWindow
     {
-        private GalaSoft.MvvmLight.Command.RelayCommand _closeCommand;
+        private GalaSoft.MvvmLight.CommandWpf.RelayCommand _closeCommand;
 
         public UserManagerWindow() 
         {

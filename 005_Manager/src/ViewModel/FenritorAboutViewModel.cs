@@ -1,4 +1,4 @@
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using Manager.Helpers;
 using Manager.Properties;
 using WcfLauncher.RemoteManager;

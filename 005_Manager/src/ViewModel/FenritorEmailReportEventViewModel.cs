@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Manager.Properties;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using WcfLauncher.RemoteManager;
 using System.Windows;
 using System;

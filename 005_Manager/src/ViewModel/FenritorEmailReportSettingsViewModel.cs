@@ -8,7 +8,7 @@ using Resources = Manager.Properties.Resources;
 using System.Threading.Tasks;
 using System;
 using System.ComponentModel;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using Manager.Utils;
 
 namespace Manager.ViewModel

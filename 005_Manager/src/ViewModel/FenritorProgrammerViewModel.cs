@@ -5,7 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.ServiceModel;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using Manager.Helpers;
 using Manager.Properties;
 using WcfLauncher.RemoteManager;

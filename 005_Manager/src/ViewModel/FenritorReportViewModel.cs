@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.ServiceModel;
 using System.Windows;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using Manager.Controls;
 using Manager.Helpers;

@@ -1,5 +1,5 @@
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using Manager.Helpers;
 using WcfLauncher.RemoteManager;
 using Manager.Utils;

@@ -26,7 +26,7 @@ namespace Manager.ViewModel
     using System.Xml;
     
     using GalaSoft.MvvmLight;
-    using GalaSoft.MvvmLight.Command;
+    using GalaSoft.MvvmLight.CommandWpf;
     using GalaSoft.MvvmLight.Messaging;
     using GalaSoft.MvvmLight.Threading;
     using Manager.Controls;

@@ -7,7 +7,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using Manager.Controls;
 using Manager.Helpers;
 using Manager.Properties;

@@ -5,7 +5,7 @@ using System.ServiceModel;
 using System.Windows;
 using System.Windows.Forms;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using Manager.Helpers;
 using Manager.Properties;
