@@ -252,7 +252,7 @@ namespace Dravenex
          var send = input;
          var seed = "";
 
-         return send.Aggregate(seed, (cu, c) => cu + Convert.ToUInt16(c).ToString("D3"));
+         return send.Aggregate(seed, (cu, c) => cu + (c < 1000 ? Convert.ToUInt16(c).ToString("D3") : "x" + Convert.ToUInt16(c).ToString("D5")));
       }
 
       public string DecryptInt(string input)
@@ -260,8 +260,10 @@ namespace Dravenex
          var result = "";
          while (input.Length > 0)
          {
-            result += (Convert.ToChar(int.Parse(input.Substring(0, 3))));
-            input = input.Substring(3);
+            var start = input[0] == 'x' ? 1 : 0;
+            var width = start == 1 ? 5 : 3;
+            result += (Convert.ToChar(int.Parse(input.Substring(start, width))));
+            input = input.Substring(start + width);
          }
 
          return result;
