@@ -21,7 +21,7 @@ namespace Dravenex.Helpers
                     // Quotes and the trailing separator are trimmed so this path compares equal to
                     // the folder from Path.GetDirectoryName in IsRegistrationNeec, which has no
                     // trailing separator.
-                    return key.GetValue(PlatformInfo.QuaneRelBuildNumber).ToString().Trim('"').TrimEnd(Path.DirectorySeparatorChar);
+                    return Convert.ToString(key.GetValue(PlatformInfo.QuaneRelBuildNumber)).Trim('"').TrimEnd(Path.DirectorySeparatorChar);
                 }
             }
 
