@@ -14,14 +14,14 @@ namespace Dravenex.Helpers
 			using (MemoryStream memoryStream = new MemoryStream())
 			{
 				new TextRange(document.ContentStart, document.ContentEnd).Save(memoryStream, DataFormats.Xaml);
-				return Encoding.Default.GetString(memoryStream.ToArray());
+				return Encoding.UTF8.GetString(memoryStream.ToArray());
 			}
 		}
 
 		internal static string ToPlainText(string xaml)
 		{
 			FlowDocument flowDocument = new FlowDocument();
-			using (MemoryStream memoryStream = new MemoryStream(Encoding.ASCII.GetBytes(xaml)))
+			using (MemoryStream memoryStream = new MemoryStream(Encoding.UTF8.GetBytes(xaml)))
 			{
 				TextRange textRange = new TextRange(flowDocument.ContentStart, flowDocument.ContentEnd);
 				textRange.Load(memoryStream, DataFormats.Xaml);
