@@ -14,8 +14,8 @@ namespace Dravenex.Helpers
     {
         #region Plain text from layout (XAML)
         /// <summary>
-        /// Despite the name, returns the content as XAML markup decoded with the system default
-        /// code page.
+        /// Despite the name, returns the content as XAML markup, read back as the UTF-8 that
+        /// TextRange.Save writes.
         /// </summary>
         internal static string GetPlainTextFromDocument(FlowDocument oDoc)
         {
@@ -23,15 +23,14 @@ namespace Dravenex.Helpers
             {
                 var range = new TextRange(oDoc.ContentStart, oDoc.ContentEnd);
                 range.Save(stream, DataFormats.Xaml);
-                return Encoding.Default.GetString(stream.ToArray());
+                return Encoding.UTF8.GetString(stream.ToArray());
             }
         }
 
         internal static string GetPlainTextFromXamlLayout(string xamlDocument)
         {
             var doc = new FlowDocument();
-            // ASCII encoding turns non-ASCII characters into '?' before loading.
-            using (var memoryStream = new MemoryStream(Encoding.ASCII.GetBytes(xamlDocument)))
+            using (var memoryStream = new MemoryStream(Encoding.UTF8.GetBytes(xamlDocument)))
             {
                 var textRange = new TextRange(doc.ContentStart, doc.ContentEnd);
                 textRange.Load(memoryStream, DataFormats.Xaml);
