@@ -70,8 +70,9 @@ namespace WcfLauncher
                 // Opens the saved report with the viewer associated with its extension.
                 Process.Start(fileName);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Windows.MessageBox.Show(ex.Message);
             }
         }
 
