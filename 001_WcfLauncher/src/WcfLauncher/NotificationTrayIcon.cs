@@ -131,6 +131,12 @@ namespace WcfLauncher
         {
             try
             {
+                System.Windows.Application.Current.Dispatcher.
+                    BeginInvoke(System.Windows.Threading.DispatcherPriority.Normal,
+                    new System.Action(() =>
+            {
+            try
+            {
                 if (_buttonEnabled)
                 {
                     var status = ServiceHelper.GetServiceStatus();
@@ -152,6 +158,12 @@ namespace WcfLauncher
                     _menuCurState.Enabled = (status != ServiceControllerStatus.StartPending && status != ServiceControllerStatus.StopPending);
                     _menuStartManager.Enabled = (status != ServiceControllerStatus.StopPending && status != ServiceControllerStatus.Stopped && status != ServiceControllerStatus.StartPending);
                 }
+            }
+            catch (Exception)
+            {
+                // no need to catch anything
+            }
+            }));
             }
             catch (Exception)
             {
