@@ -595,14 +595,15 @@ namespace WcfLauncher.Controls
         private void UpdateIcon()
         {
             double smallest = Int32.MaxValue;
+            double target = double.IsNaN(Height) ? ActualHeight : Height;
             if (IconSources is ImageSource[] images)
             {
                 ImageSource chosen = null;
                 foreach (ImageSource image in images)
                 {
-                    if (Math.Abs(image.Height - Height) < smallest)
+                    if (Math.Abs(image.Height - target) < smallest)
                     {
-                        smallest = Math.Abs(image.Height - Height);
+                        smallest = Math.Abs(image.Height - target);
                         chosen = image;
                     }
                 }
