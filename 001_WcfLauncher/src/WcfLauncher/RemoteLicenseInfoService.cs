@@ -46,8 +46,8 @@ namespace WcfLauncher
     {
       RemoteManagerClient remoteManagerClient = RemoteManagerClient;
       // Ping only while the service runs and the channel is open; otherwise the tick is skipped.
-      if (remoteManagerClient != null && ServiceHelper.IsServiceStarted() && RemoteManagerClient.State == CommunicationState.Opened)
-        RemoteManagerClient.PingAsync();
+      if (remoteManagerClient != null && ServiceHelper.IsServiceStarted() && remoteManagerClient.State == CommunicationState.Opened)
+        remoteManagerClient.PingAsync();
     }
 
     public void TryConnectToRemoteManager()
@@ -70,10 +70,10 @@ namespace WcfLauncher
       try
       {
         RemoteManagerClient remoteManagerClient = RemoteManagerClient;
-        if (remoteManagerClient != null && RemoteManagerClient.State == CommunicationState.Opened)
+        if (remoteManagerClient != null && remoteManagerClient.State == CommunicationState.Opened)
         {
-          RemoteManagerClient.Disconnect(_userId);
-          RemoteManagerClient.Close();
+          remoteManagerClient.Disconnect(_userId);
+          remoteManagerClient.Close();
         }
       }
       finally
