@@ -1396,6 +1396,7 @@ namespace KernelModel.KernelObjects
                                     // continue would retry the same entry forever.
                                     if (result != FunctionResult.Continue)
                                     {
+                                        MinerObject.SetMap(MapPath);
                                         continue;
                                     }
 
@@ -1465,9 +1466,10 @@ namespace KernelModel.KernelObjects
 
                                     TraceManager.Instance.WriteInfo(Id, TracingLevel.Maximum, statusSource, Resources.MinerRetry);
 
-                                    // After the last chained map the sentinel's own map is
-                                    // restored, so the next job starts from MapPath.
-                                    if (nextMapFiles.Count == 0)
+                                    // After the last chained map, or a failed round, the
+                                    // sentinel's own map is restored, so the next job starts
+                                    // from MapPath.
+                                    if (nextMapFiles.Count == 0 || result != FunctionResult.Continue)
                                     {
                                         MinerObject.SetMap(MapPath);
                                     }
