@@ -124,7 +124,7 @@ namespace KernelModel.KernelObjects
 
         /// <summary>
         /// Throws KeyNotFoundException when Language is not a key of Languages, for example a
-        /// loaded value of 2.
+        /// value of 2 assigned to Language.
         /// </summary>
         public CultureInfo CurrentCulture
         {
@@ -226,7 +226,7 @@ namespace KernelModel.KernelObjects
             if (null != languageNode)
             {
                 int language = 0;
-                Language = Int32.TryParse(languageNode.InnerText, out language) ? language : 0;
+                Language = Int32.TryParse(languageNode.InnerText, out language) && Languages.ContainsKey(language) ? language : 0;
             }
 
             var wait = doc.SelectSingleNode("DanMaperSettings/WaitAtStartup");
