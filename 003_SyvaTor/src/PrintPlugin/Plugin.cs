@@ -785,9 +785,9 @@ namespace SyvaTor
                             {
                                 for (int j = 1; j <= copiesL; j++)
                                 {
-                                    var pName = Path.Combine(ImagePath, string.Format("{0}_{1}{2}", tmp1, n, imgTypeThumb));
-                                    n++;
+                                    var pName = Path.Combine(ImagePath, string.Format("{0}_{1}.{2}", tmp1, n, imgTypeThumb));
                                     PrintPageToFile(pName, imgTypeThumb, imgSizeThumb, n);
+                                    n++;
                                 }
                                 State = SyvaTorPluginState.Printing;
                                 res = _engine.PrintLabel(1, copiesL, 0, 1, 0, tempLabel, PrintTimeout, Sentinel, true);
@@ -807,7 +807,7 @@ namespace SyvaTor
 
                             for (int i = 1; i <= copiesL; i++)
                             {
-                                var pName = copiesL > 1 ? Path.Combine(ImagePath, string.Format("{0}_{1}{2}", tmp1, i, imgTypeThumb)) : path;
+                                var pName = copiesL > 1 ? Path.Combine(ImagePath, string.Format("{0}_{1}.{2}", tmp1, i, imgTypeThumb)) : path;
                                 var fileTmp = PrintPageToFile(pName, imgTypeThumb, imgSizeThumb, i);
 
                                 var log2 = string.Format(Resources.ResourceManager.GetString("ImageWasGenerated", kernel.CurrentCulture), fileTmp);
