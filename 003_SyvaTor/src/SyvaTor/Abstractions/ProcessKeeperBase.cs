@@ -64,6 +64,8 @@ namespace SyvaTor.Abstractions
         private void ProcessCompletedEventHandler(object o, EventArgs eventArgs)
         {
             var process = AssociatedProcess;
+            if (process is null)
+                return;
             // Zero is treated as a normal exit and logged with the process ID alone.
             if (process.ExitCode != 0)
                 _exitMessage = string.Format("ID: {0}, {1}", process.Id, ExitCodeToString(process.ExitCode));
@@ -123,10 +125,10 @@ namespace SyvaTor.Abstractions
             var process = AssociatedProcess;
             if (process != null)
             {
-                AssociatedProcess.Exited -= ProcessCompletedEventHandler;
+                process.Exited -= ProcessCompletedEventHandler;
                 // Killing can still fail if the process exits between this check and the call, so
                 // failures are only traced and disposal goes on.
-                if (!AssociatedProcess.HasExited)
+                if (!process.HasExited)
                 {
                     try
                     {
