@@ -71,8 +71,8 @@ namespace SyvaTor
             if (PluginInterface.TraceManager.Instance.TracingLevel > TracingLevel.TL0)
                 PluginInterface.TraceManager.Instance.WriteInfo(ResourceStrings.LookupString(20727), TracingLevel.TL3, ResourceStrings.LookupString(20682), " ** Printer list creation.");
 
-            // Stays null when hiding is off or the WMI query fails; the loop below treats null as
-            // "list unknown".
+            // Stays null when hiding is off and becomes empty when the WMI query fails; the loop
+            // below treats null as "list unknown".
             string[] sentinelPrinters = null;
             try
             {
@@ -90,8 +90,10 @@ namespace SyvaTor
                             .Select(entry => entry.PathName).ToArray();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                PluginInterface.TraceManager.Instance.WriteInfo(ResourceStrings.LookupString(20727), TracingLevel.TL3, ResourceStrings.LookupString(20682), " ** Spool printer query failed: " + ex.Message);
+                sentinelPrinters = new string[0];
             }
 
             // Windows printers are handled after internal ones, so a printer name present in both
@@ -273,20 +275,20 @@ namespace SyvaTor
             {
                 document = new XmlDocument();
                 document.Load(fileName);
-                // When the document root is not CS_Configuration, a PlugInProperties element is
-                // appended under the existing root and the defaults are written there.
+                // When the document root is not CS_Configuration, its PlugInProperties element is
+                // reused, or appended when missing, and the defaults are written there.
                 root = document.SelectSingleNode("/CS_Configuration");
                 if (root == null)
                 {
                     XmlElement element = document.DocumentElement;
                     if (element != null)
                     {
-                        root = element.AppendChild(document.CreateElement("PlugInProperties"));
+                        root = element.SelectSingleNode("PlugInProperties") ?? element.AppendChild(document.CreateElement("PlugInProperties"));
                     }
                 }
-                // The check is against the CS_Configuration path only, so for other roots defaults
-                // are appended again on every call.
-                if (document.SelectSingleNode("/CS_Configuration/PlugInProperties/JobBuffering") == null)
+                // Defaults are written only when neither the CS_Configuration path nor the chosen
+                // root already holds them.
+                if (document.SelectSingleNode("/CS_Configuration/PlugInProperties/JobBuffering") == null && root.SelectSingleNode("JobBuffering") == null)
                 {
                     // Booleans are stored as 0 or 1 and numbers with the invariant culture so the
                     // file reads the same on every locale.
@@ -344,9 +346,8 @@ namespace SyvaTor
                 labelArchive.Dispose();
             }
 
-            // _engine is dereferenced here even when the guard above failed, so a null engine
-            // throws at this line.
-            TraceManager.Instance.WriteInfo(Name, TracingLevel.TL2, Name, ResourceStrings.LookupString(21207), _engine.LasConnected);
+            // A null engine is reported as not connected.
+            TraceManager.Instance.WriteInfo(Name, TracingLevel.TL2, Name, ResourceStrings.LookupString(21207), _engine != null && _engine.LasConnected);
         }
 
         /// <summary>
