@@ -297,13 +297,21 @@ namespace SyvaTor
             catch (Exception ex)
             {
                 PluginInterface.TraceManager.Instance.WriteInfo(Sentinel, (PluginInterface.TracingLevel)2, Name, "Prepare exception '{0}'", new object[] { ex });
-                // Retries by acquiring a new engine and calling Prepare again. This call still
-                // returns NotSupported even when the retry succeeds, and a retry that keeps
-                // failing recurses again.
+                // Retries once by acquiring a new engine and connecting again. This call still
+                // returns NotSupported even when the retry succeeds, and a failed retry is only
+                // traced.
                 if (RestartPrintEngine)
                 {
                     AcquireEngine();
-                    Prepare();
+                    try
+                    {
+                        ConnectPrintEngine();
+                        _engine.ResetStopEventProcessing();
+                    }
+                    catch (Exception retryEx)
+                    {
+                        PluginInterface.TraceManager.Instance.WriteInfo(Sentinel, (PluginInterface.TracingLevel)2, Name, "Prepare exception '{0}'", new object[] { retryEx });
+                    }
                 }
                 funcResult = KernelModel.PluginInterface.FunctionResult.NotSupported;
             }
