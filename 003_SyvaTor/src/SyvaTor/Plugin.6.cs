@@ -105,10 +105,10 @@ namespace SyvaTor
             if (string.IsNullOrEmpty(alias))
                 return true;
             string modif = alias.Trim().Trim(';');
-            // Matches by substring over each printer's whole alias text, so a new alias "ab" is a
-            // duplicate when another printer holds "xab;y". When a current printer is given, its
+            // Matches each name of the list against each alias of every printer, so a new alias
+            // "ab" is a duplicate when another printer holds "ab;y". When a current printer is given, its
             // own aliases are skipped so it can be reassigned.
-            bool isDuplicate = currentPrinter != null ? Printers.Where(p => p != currentPrinter).Any(i => i.Alias.IndexOf(alias) >= 0) : Printers.Any(i => i.Alias.IndexOf(alias) >= 0);
+            bool isDuplicate = currentPrinter != null ? Printers.Where(p => p != currentPrinter).Any(i => ValidateAliasList(alias, i.Alias)) : Printers.Any(i => ValidateAliasList(alias, i.Alias));
             // Counts a name as repeated only when it occurs twice inside this alias list itself,
             // e.g. "a;b;a" fails and "a;b" passes.
             bool isDuplicadedInAlias = modif.Split(';').GroupBy(n => n).Any(g => g.Count() > 1);
