@@ -56,7 +56,7 @@ namespace SyvaTor
 
             lock (LockObject)
             {
-                var printer = Printers.FirstOrDefault(x => x.Name == printerName);
+                var printer = Printers.FirstOrDefault(x => x.Name == printerName || x.Name.Split(',')[0] == printerName);
                 if (printer == null)
                 {
                     kernel.OnLogEvent(Sentinel, Name, string.Format(Properties.Resources.ResourceManager.GetString(nameof(Properties.Resources.PrinterNotFound), kernel.CurrentCulture), printerNewName));
@@ -64,9 +64,9 @@ namespace SyvaTor
                 }
 
                 // Stored names carry a suffix starting at the first comma, which is kept so only
-                // the leading part changes. IndexOf returns -1 when there is no comma, and
-                // Substring then throws.
-                printer.Name = printerNewName + printer.Name.Substring(printer.Name.IndexOf(','));
+                // the leading part changes. A name without a comma keeps no suffix.
+                var commaIndex = printer.Name.IndexOf(',');
+                printer.Name = printerNewName + (commaIndex >= 0 ? printer.Name.Substring(commaIndex) : string.Empty);
                 // The engine's printer system is renamed after the in-memory item, and the refresh
                 // below reloads the list from it.
                 printers.Rename(printerName, printerNewName);
@@ -244,7 +244,7 @@ namespace SyvaTor
             string alias = string.Empty;
             lock (LockObject)
             {
-                var tempPrinter = Printers.FirstOrDefault(p => p.Name == oldName);
+                var tempPrinter = Printers.FirstOrDefault(p => p.Name == oldName || p.Name.Split(',')[0] == oldName);
                 // Trays are captured from the in-memory list before it is cleared, since the input
                 // string carries no trays to rebuild them from.
                 trayItems = tempPrinter?.Trays;
