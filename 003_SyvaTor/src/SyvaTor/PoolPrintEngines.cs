@@ -869,6 +869,7 @@ namespace SyvaTor
     
         readonly String _app = "LabelPrintManager";
         readonly object _syncPrintItemObject = new object();
+        private bool _reloadLppa;
 
         internal PrintEngineItem(QuaneTraEngineManager engine, Boolean inUse)
         {
@@ -916,6 +917,7 @@ namespace SyvaTor
                 {
                     if (!PoolPrintEngines.IsOneOfEngineRebooting)
                     {
+                        _reloadLppa = Engine != null && Engine.IsLppa;
                         Engine?.Quit();
                         IsRebooting = true;
                         // The global flag is set before the task starts, so a concurrent Free sees
@@ -938,8 +940,8 @@ namespace SyvaTor
         }
 
         /// <summary>
-        /// Builds the replacement engine with the current Plugin.UseLppa, which may differ from the
-        /// old engine's setting. All flags are cleared even when creation fails, so Engine can then
+        /// Builds the replacement engine with the old engine's LPPA setting. All flags are cleared
+        /// even when creation fails, so Engine can then
         /// still refer to the quit process.
         /// </summary>
         void PrepareFreshEngine()
@@ -955,7 +957,7 @@ namespace SyvaTor
                 {
                     if (IsRebooting)
                     {
-                        Engine = new QuaneTraEngineManager(true, Plugin.UseLppa, IsSDPAvailable);
+                        Engine = new QuaneTraEngineManager(true, _reloadLppa, IsSDPAvailable);
                         if (TraceManager.Instance.TracingLevel > 0)
                         {
                             TraceManager.Instance.WriteInfo(_app, TracingLevel.Level1, "Quanerel process", "~PE:Fresh engine with PID {0} created", Engine.Pid);
