@@ -194,22 +194,23 @@ namespace SyvaTor.QuaneTra
 
             if ((args != null) && (args.Length != 0))
             {
-                // One 16-byte slot per argument; three arguments take 48 bytes, with slot i at
-                // offset 16 * i.
-                IntPtr variantsMemPtr = Marshal.AllocCoTaskMem(16 * args.Length);
+                // One native VARIANT-sized slot per argument (16 bytes in 32-bit, 24 in 64-bit),
+                // with slot i at offset variantSize * i.
+                int variantSize = Marshal.SizeOf(typeof(tagVariant));
+                IntPtr variantsMemPtr = Marshal.AllocCoTaskMem(variantSize * args.Length);
                 memListToFree.Add(variantsMemPtr);
 
                 int i = 0;
 
                 for (i = 0; i < args.Length; i++)
                 {
-                    IntPtr variantMemPtr = IntPtr.Add(variantsMemPtr, 16 * i);
+                    IntPtr variantMemPtr = IntPtr.Add(variantsMemPtr, variantSize * i);
                     // COM expects DISPPARAMS arguments in reverse order, so slot i takes
                     // args[Length-1-i]; with args {a, b, c}, slot 0 holds c and slot 2 holds a.
                     object argument = args[args.Length - 1 - i];
 
                     // A VariantWrapper argument is stored indirectly: the slot gets a tag and a
-                    // pointer to a separate 16-byte block holding the wrapped object, and that
+                    // pointer to a separate VARIANT-sized block holding the wrapped object, and that
                     // block is freed with the others.
                     if (argument is VariantWrapper)
                     {
@@ -218,7 +219,7 @@ namespace SyvaTor.QuaneTra
                         tagVariant variant = new tagVariant();
 
                         variant.vt = 16396;
-                        variant.pData = Marshal.AllocCoTaskMem(16);
+                        variant.pData = Marshal.AllocCoTaskMem(variantSize);
                         memListToFree.Add(variant.pData);
 
                         Marshal.GetNativeVariantForObject(wrapper.WrappedObject,
