@@ -209,10 +209,11 @@ namespace SyvaTor.QuaneTra {
             bool isBool = bool.TryParse(value, out bValue);
             if (isBool) {
                 DispatchUtility.SetProperty(this.mIDispatch, name, bValue);
-                // Text that is neither an int nor a bool, including null or an empty string, is
-                // never sent, and the method returns without reporting it.
+                // Text that is neither an int nor a bool is sent as a string below.
                 return;
             }
+
+            DispatchUtility.SetProperty(this.mIDispatch, name, value);
         }
 
         /// <summary>
