@@ -53,7 +53,8 @@ namespace SyvaTor.QuaneTra
 					for (int i = 0; i < count; i++)
 					{
 						PrintEventSource cookie = this.eventMetaDataList[i];
-						this.connectionPoint.Unadvise(cookie.Cookie);
+						if (cookie.Cookie != 0)
+							this.connectionPoint.Unadvise(cookie.Cookie);
 					}
 					DispatchUtility.Release(this.connectionPoint);
 				}
@@ -84,8 +85,8 @@ namespace SyvaTor.QuaneTra
 				try
 				{
 					Monitor.Enter(this, ref lockTaken);
-					// The list becomes null after the last handler is removed while connected, so
-					// later removals are ignored.
+					// The list is emptied after the last handler is removed while connected, so
+					// later removals find nothing.
 					if (this.eventMetaDataList == null)
 					{
 						return;
@@ -97,7 +98,7 @@ namespace SyvaTor.QuaneTra
 						if (connectionPointCookie.BeginPrintingDelegate != null && connectionPointCookie.BeginPrintingDelegate.Equals(value))
 						{
 							this.eventMetaDataList.RemoveAt(i);
-							if (this.connectionPoint != null)
+							if (this.connectionPoint != null && connectionPointCookie.Cookie != 0)
 							{
 								this.connectionPoint.Unadvise(connectionPointCookie.Cookie);
 							}
@@ -108,7 +109,7 @@ namespace SyvaTor.QuaneTra
 							{
 								DispatchUtility.Release(this.connectionPoint);
 								this.connectionPoint = null;
-								this.eventMetaDataList = null;
+								this.eventMetaDataList.Clear();
 								return;
 							}
 							break;
@@ -152,7 +153,7 @@ namespace SyvaTor.QuaneTra
 						if (connectionPointCookie.PausedPrintingDelegate != null && connectionPointCookie.PausedPrintingDelegate.Equals(value))
 						{
 							this.eventMetaDataList.RemoveAt(i);
-							if (this.connectionPoint != null)
+							if (this.connectionPoint != null && connectionPointCookie.Cookie != 0)
 							{
 								this.connectionPoint.Unadvise(connectionPointCookie.Cookie);
 							}
@@ -160,7 +161,7 @@ namespace SyvaTor.QuaneTra
 							{
 								DispatchUtility.Release(this.connectionPoint);
 								this.connectionPoint = null;
-								this.eventMetaDataList = null;
+								this.eventMetaDataList.Clear();
 								break;
 							}
 							break;
@@ -215,7 +216,10 @@ namespace SyvaTor.QuaneTra
 					{
 						PrintEventSource connectionPointCookie = enumerator.Current;
 						int cookie = connectionPointCookie.Cookie;
-						this.connectionPoint.Unadvise(cookie);
+						if (cookie != 0)
+						{
+							this.connectionPoint.Unadvise(cookie);
+						}
 						connectionPointCookie.Cookie = 0;
 					}
 				}
