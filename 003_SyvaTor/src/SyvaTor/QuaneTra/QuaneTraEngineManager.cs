@@ -515,10 +515,10 @@ namespace SyvaTor.QuaneTra
                 var prnName = loadLabelPrinter ? Doc.Prn.Name : printer;
 
                 // Printer lookup order: tray alias, printer alias, name before the first comma,
-                // full name; the third step throws if a name has no comma.
+                // full name; the third step skips names that have no comma.
                 var pr = printers.FirstOrDefault(f => f.Trays.FirstOrDefault(tr => tr.Alias.Trim().Trim(';').Split(';').Contains(prnName, StringComparer.InvariantCultureIgnoreCase)) != null)
                          ?? printers.FirstOrDefault(f => f.Alias.Trim().Trim(';').Split(';').Contains(prnName, StringComparer.InvariantCultureIgnoreCase))
-                         ?? printers.FirstOrDefault(s => string.Compare(s.Name.Substring(0, s.Name.IndexOf(',')), prnName, StringComparison.InvariantCultureIgnoreCase) == 0)
+                         ?? printers.FirstOrDefault(s => s.Name.IndexOf(',') >= 0 && string.Compare(s.Name.Substring(0, s.Name.IndexOf(',')), prnName, StringComparison.InvariantCultureIgnoreCase) == 0)
                          ?? printers.FirstOrDefault(s => string.Compare(s.Name, prnName, StringComparison.InvariantCultureIgnoreCase) == 0);
 
                 if (pr != null)
