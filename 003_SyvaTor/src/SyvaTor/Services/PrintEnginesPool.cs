@@ -319,6 +319,7 @@ namespace SyvaTor.Services
             /// </summary>
             public void Unfreeze()
             {
+                lock (Owner._syncRoot)
                 lock (_lock)
                 {
                     LastUsedTime = DateTime.Now;
@@ -441,6 +442,7 @@ namespace SyvaTor.Services
             /// </summary>
             private void OnDisposeEngineTimerElapsed(Object sender, System.Timers.ElapsedEventArgs e)
             {
+                lock (Owner._syncRoot)
                 lock (_lock)
                 {
                     _disposeEngineTimer.Stop();
