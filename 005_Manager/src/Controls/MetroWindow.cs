@@ -635,7 +635,7 @@ namespace Manager.Controls
         private void Window_SourceInitialized(object sender, EventArgs e)
         {
             // The hook acts only on WM_GETMINMAXINFO.
-            HwndSource.FromHwnd(_windowHandle).AddHook(WindowProc);
+            HwndSource.FromHwnd(new WindowInteropHelper(this).Handle).AddHook(WindowProc);
         }
 
         /// <summary>
@@ -674,13 +674,14 @@ namespace Manager.Controls
         private static void WmGetMinMaxInfo(System.IntPtr hwnd, System.IntPtr lParam)
         {
             // mmi is a copy of the system buffer, and changes count only once they are written
-            // back below. A max position of 0,0 and a max size equal to the working area keep a
+            // back below. A max position at the working area's offset within the monitor and a
+            // max size equal to the working area keep a
             // maximized window off the taskbar. Example: a 1920x1080 monitor with a 40 px bottom
             // taskbar gives a 1920x1040 maximized size.
             var mmi = (MINMAXINFO)Marshal.PtrToStructure(lParam, typeof(MINMAXINFO));
             var screen = System.Windows.Forms.Screen.FromHandle(hwnd);
-            mmi.ptMaxPosition.X = 0;
-            mmi.ptMaxPosition.Y = 0;
+            mmi.ptMaxPosition.X = screen.WorkingArea.Left - screen.Bounds.Left;
+            mmi.ptMaxPosition.Y = screen.WorkingArea.Top - screen.Bounds.Top;
             mmi.ptMaxSize.X = screen.WorkingArea.Width;
             mmi.ptMaxSize.Y = screen.WorkingArea.Height;
 
