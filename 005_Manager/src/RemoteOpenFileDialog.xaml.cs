@@ -2,6 +2,7 @@ using GalaSoft.MvvmLight.CommandWpf;
 using WcfLauncher.RemoteManager;
 using Manager.ViewModel;
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.IO;
@@ -135,6 +136,7 @@ namespace Manager
                     // Changing the drive replaces the tree with a single root for that drive and
                     // clears the file list.
                     folderTree.Items.Clear();
+                    _pendingItems.Clear();
 
                     TreeViewItem item = new TreeViewItem { Header = Drive, Tag = Drive };
                     // The placeholder child makes an expand arrow appear before the subfolders are
@@ -159,14 +161,31 @@ namespace Manager
             if (item?.Items.Count == 1 && item.Items[0] == _dummyNode)
             {
                 item.Items.Clear();
-                // Only the most recently expanded node is kept. If two expands happen before
-                // replies arrive, each reply is added under the later node.
+                // Nodes waiting for a reply are kept, and each reply is added under the node
+                // whose path is the parent of the returned folders.
                 _curItem = item;
+                _pendingItems.Add(item);
                 Model.Client.GetDirectoryListAsync(item.Tag as string);
             }
         }
 
         private TreeViewItem _curItem;
+
+        private readonly List<TreeViewItem> _pendingItems = new List<TreeViewItem>();
+
+        private TreeViewItem FindPendingItem(string parentPath)
+        {
+            string key = (parentPath ?? string.Empty).TrimEnd('\\');
+            foreach (TreeViewItem pending in _pendingItems)
+            {
+                string tag = ((pending.Tag as string) ?? string.Empty).TrimEnd('\\');
+                if (string.Compare(tag, key, StringComparison.InvariantCultureIgnoreCase) == 0)
+                {
+                    return pending;
+                }
+            }
+            return null;
+        }
 
         private void FolderTreeSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
@@ -208,14 +227,20 @@ namespace Manager
             {
                 if (_curItem != null)
                 {
+                    TreeViewItem matched = null;
                     foreach (string dir in e.Result)
                     {
+                        TreeViewItem parent = FindPendingItem(Path.GetDirectoryName(dir)) ?? _curItem;
+                        if (parent != _curItem || matched == null)
+                        {
+                            matched = parent;
+                        }
                         // The header shows the last path segment. For example, "C:\Jobs\Out" is
                         // shown as "Out".
                         TreeViewItem item = new TreeViewItem { Header = dir.Substring(dir.LastIndexOf('\\') + 1), Tag = dir };
                         item.Items.Add(_dummyNode);
                         item.Expanded += ItemExpanded;
-                        _curItem.Items.Add(item);
+                        parent.Items.Add(item);
 
                         // Nodes on the path to InitialDirectory are expanded, and the node that
                         // matches it is selected. Each expand or select starts the next request,
@@ -226,11 +251,15 @@ namespace Manager
                             {
                                 item.IsSelected = true;
                             }
-                            else if (InitialDirectory.StartsWith(dir, StringComparison.InvariantCultureIgnoreCase))
+                            else if (InitialDirectory.StartsWith(dir.TrimEnd('\\') + "\\", StringComparison.InvariantCultureIgnoreCase))
                             {
                                 item.IsExpanded = true;
                             }
                         }
+                    }
+                    if (matched != null)
+                    {
+                        _pendingItems.Remove(matched);
                     }
                 }
             }
