@@ -140,13 +140,13 @@ namespace Manager
         }
 
         /// <summary>
-        /// Fills whichever node last started a listing; only one pending request is tracked through
-        /// _curItem.
+        /// Fills the node that started the listing, handed on as the request's user state.
         /// </summary>
         private void GetDirectoryListCompleted(object sender, GetDirectoryListCompletedEventArgs e) {
             if (e.Error == null) {
                 if (_curItem != null)
                 {
+                    var parentItem = e.UserState as TreeViewItem ?? _curItem;
                     // Each entry is a full path; the header keeps the text after the last
                     // backslash, e.g. "C:\Data\Logs" shows "Logs".
                     foreach (var item in e.Result)
@@ -154,7 +154,7 @@ namespace Manager
                         var childItem = new TreeViewItem {Header = item.Substring(item.LastIndexOf('\\') + 1), Tag = item};
                         childItem.Items.Add(_dummyNode);
                         childItem.Expanded += ItemExpanded;
-                        _curItem.Items.Add(childItem);
+                        parentItem.Items.Add(childItem);
                         if (!String.IsNullOrEmpty(SelectedPath))
                         {
                             // An exact match selects the node; a prefix match expands it, which
@@ -163,7 +163,7 @@ namespace Manager
                             {
                                 childItem.IsSelected = true;
                             }
-                            else if (SelectedPath.StartsWith(item, StringComparison.InvariantCultureIgnoreCase))
+                            else if (SelectedPath.StartsWith(item.TrimEnd('\\') + "\\", StringComparison.InvariantCultureIgnoreCase))
                             {
                                 childItem.IsExpanded = true;
                             }
@@ -210,6 +210,8 @@ namespace Manager
                     _selItem.Items.Add(childItem);
                     childItem.IsSelected = true;
                 } else {
+                    _selItem.Items.Clear();
+                    _selItem.Items.Add(_dummyNode);
                     _selItem.IsExpanded = true;
                 }
             }   
@@ -224,7 +226,7 @@ namespace Manager
                 {
                     item.Items.Clear();
                     _curItem = item;
-                    Model.Client.GetDirectoryListAsync(item.Tag as string);
+                    Model.Client.GetDirectoryListAsync(item.Tag as string, item);
                 }
             }
         }
@@ -254,8 +256,15 @@ namespace Manager
                                 // old name ignoring case.
                                 if (String.Compare(_oldName, _editBox.Text.Trim(), StringComparison.InvariantCultureIgnoreCase) != 0)
                                 {
+                                    var oldPath = item.Tag as string ?? String.Empty;
+                                    var newPath = oldPath.Substring(0, oldPath.LastIndexOf('\\') + 1) + _editBox.Text.Trim();
                                     item.Header = _editBox.Text.Trim();
                                     Model.Client.RenameFolder(SelectedPath, _editBox.Text.Trim());
+                                    item.Tag = newPath;
+                                    if (item.IsSelected)
+                                    {
+                                        SelectedPath = newPath;
+                                    }
                                 }
                             }
                         };
