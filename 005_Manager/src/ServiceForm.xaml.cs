@@ -94,7 +94,7 @@ namespace Manager
                     RecursiveNode(childNode, item);
                 }
             } else {
-                var n = new TreeViewItem { Header = obj.ToString() };
+                var n = new TreeViewItem { Header = obj?.ToString() };
                 node.Items.Add(n);
             }
         }
@@ -117,7 +117,7 @@ namespace Manager
                                         Messenger.Default.Send(new ShowResultMessage(TypeResult.Tree, result));
                                         return;
                                     default:
-                                        r.Add(i.ToString());
+                                        r.Add(i?.ToString());
                                         break;
                                 }
                             }
@@ -125,7 +125,7 @@ namespace Manager
                             break;
                         }
                         default:
-                            rows.Add(new List<string> {item.ToString()});
+                            rows.Add(new List<string> {item?.ToString()});
                             break;
                     }
                 }
