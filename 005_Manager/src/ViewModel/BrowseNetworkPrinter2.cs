@@ -159,14 +159,17 @@ namespace Manager.ViewModel
 
                 }
 
-                // Returns zero when the user cancels; SHGetPathFromIDList then fails and an empty
-                // string is returned.
+                // Returns zero when the user cancels, and an empty string is returned.
                 pidl = SHBrowseForFolder(ref bi);
 
-                if(!SHGetPathFromIDList(pidl, pathPtr))
+                if(pidl == IntPtr.Zero)
                     return String.Empty;
 
-                path.Append(Marshal.PtrToStringUni(pathPtr));
+                // Printers have no file system path, so their parsing name is used instead.
+                if(SHGetPathFromIDList(pidl, pathPtr))
+                    path.Append(Marshal.PtrToStringUni(pathPtr));
+                else
+                    path.Append(GetParsingName(pidl));
             }
             finally
             {
@@ -270,6 +273,26 @@ namespace Manager.ViewModel
         }
         [DllImport("shell32.dll", SetLastError = true)]
         private static extern int SHGetSpecialFolderLocation(IntPtr hwndOwner, CSIDL nFolder, ref IntPtr ppidl);
+
+        private const uint SIGDN_DESKTOPABSOLUTEPARSING = 0x80028000;
+
+        [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
+        private static extern int SHGetNameFromIDList(IntPtr pidl, uint sigdnName, out IntPtr ppszName);
+
+        private static string GetParsingName(IntPtr pidl)
+        {
+            IntPtr name;
+            if(SHGetNameFromIDList(pidl, SIGDN_DESKTOPABSOLUTEPARSING, out name) < 0)
+                return String.Empty;
+            try
+            {
+                return Marshal.PtrToStringUni(name);
+            }
+            finally
+            {
+                Marshal.FreeCoTaskMem(name);
+            }
+        }
         #endregion
     }
 }
