@@ -190,8 +190,9 @@ namespace Manager.ViewModel
                     File.WriteAllText(fileName, SourceCode);
                     Settings.Default.LastImportPath = Path.GetDirectoryName(fileName);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    System.Windows.MessageBox.Show(ex.Message);
                 }
             }
         }
