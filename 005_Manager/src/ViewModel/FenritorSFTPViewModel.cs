@@ -591,8 +591,8 @@ namespace Manager.ViewModel
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
                     string dir = Path.GetDirectoryName(dlg.FileName);
-                    // The path is kept only if its folder exists locally. For the remote dialog
-                    // this check runs on this machine, not on the service host.
+                    // The path is kept only if its folder exists locally. The remote dialog skips
+                    // this check, as its folder lies on the service host.
                     if (dir != null && Directory.Exists(dir))
                     {
                         Settings.Default.FenritorSFTPLastPrivateKeyPath = dir;
@@ -602,7 +602,7 @@ namespace Manager.ViewModel
             }
             else
             {
-                RemoteOpenFileDialog dlg = new RemoteOpenFileDialog()
+                RemoteOpenFileDialog dlg = new RemoteOpenFileDialog(Owner)
                                      {
                                          Owner = Application.Current.MainWindow,
                                          Mask = "*.*",
@@ -615,7 +615,7 @@ namespace Manager.ViewModel
                 if (dlg.ShowDialog() == true)
                 {
                     string dir = Path.GetDirectoryName(dlg.FileName);
-                    if (dir != null && Directory.Exists(dir))
+                    if (dir != null)
                     {
                         Settings.Default.FenritorSFTPLastPrivateKeyPath = dir;
                         PrivateKeyPath = dlg.FileName;
