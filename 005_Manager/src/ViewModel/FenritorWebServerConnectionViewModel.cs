@@ -179,6 +179,7 @@ namespace Manager.ViewModel
 
 					RaisePropertyChanged("HttpsCertificatePath");
 					RaisePropertyChanged("HttpsCertificatePassword");
+					BrowseCertificateFileCommand.RaiseCanExecuteChanged();
 				}
 			}
 		}
@@ -554,7 +555,7 @@ namespace Manager.ViewModel
 			var dialog = new RemoteOpenFileDialog(Owner)
 			{
 				Owner = Application.Current.MainWindow,
-				Mask = filter,
+				Mask = filter.Substring(filter.LastIndexOf('|') + 1).Trim(),
 				Title = Properties.Resources.ApiKeyFilePathText.Trim(':'),
 			};
 
@@ -576,12 +577,11 @@ namespace Manager.ViewModel
 				dialog.InitialDirectory = Path.GetDirectoryName(lastFilePath);
 			}
 
-			// For a remote pick only the directory of the chosen file is returned, not the file
-			// itself.
+			// For a remote pick the full path of the chosen file on the remote machine is returned.
 			if (dialog.ShowDialog() == true)
 			{
-				// use only selected directory because remote files are not accessible on current machine
-				return Path.GetDirectoryName(dialog.FileName);
+				// the path refers to the remote machine, where the service reads the file
+				return dialog.FileName;
 			}
 
 			return null;
