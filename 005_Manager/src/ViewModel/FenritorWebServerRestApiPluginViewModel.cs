@@ -383,9 +383,13 @@ namespace Manager.ViewModel
         {
             try
             {
-                // The active connection is changed on the service only.
-                // _originalSelectedIdentifier is not updated here.
-                Owner.Client.SetFenritorWebServerRestApiConnection(_module, _identifier, SelectedConnectionIdentifier);
+                // The active connection is changed on the service first.
+                // _originalSelectedIdentifier follows it once the service accepts it.
+                if (Owner.Client.SetFenritorWebServerRestApiConnection(_module, _identifier, SelectedConnectionIdentifier) == FenritorWebApiResultCode.Ok)
+                {
+                    _originalSelectedIdentifier = SelectedConnectionIdentifier;
+                    SubmitSettingsCommand.RaiseCanExecuteChanged();
+                }
             }
             catch (Exception exception)
             {
