@@ -671,7 +671,7 @@ namespace Manager.ViewModel
             {
                 WebServiceMethod ser = new WebServiceMethod();
                 ser.Alias = m.Alias;
-                ser.Uri = m.Address;
+                ser.Uri = m.Uri;
                 ser.Name = m.Name;
 
                 foreach (Parameter p in m.Parameters)
