@@ -58,8 +58,10 @@ namespace Manager.ViewModel
                         {
                             var credentialCache = new CredentialCache();
                             // The enum member name, upper-cased, is passed as the authentication
-                            // scheme. The credentials apply only to this exact URI.
-                            credentialCache.Add(new Uri(_url), Cypher.ToString().ToUpper(),
+                            // scheme, except MD5, which is sent as Digest. The credentials apply
+                            // only to this exact URI.
+                            var scheme = Cypher.ToString().ToUpper();
+                            credentialCache.Add(new Uri(_url), scheme == "MD5" ? "Digest" : scheme,
                                 new NetworkCredential(User, Password, Domain));
                             client.Credentials = credentialCache;
                         }
@@ -109,7 +111,7 @@ namespace Manager.ViewModel
                     // false, so the loop exits.
                     continue;
                 }
-                catch (ArgumentException ex)
+                catch (Exception ex) when (ex is ArgumentException || ex is UriFormatException)
                 {
                     // An invalid URI ends the download without showing a message. Only LastError
                     // records it.
