@@ -19,7 +19,7 @@ namespace Manager.ViewModel
         private int _port;
         private bool _isDataReady;
         private string _device;
-        private BitArray _reportFlags;
+        private BitArray _reportFlags = new BitArray(3);
         private readonly ObservableCollection<AdapterItem> _networkAdapters = new ObservableCollection<AdapterItem>();
 
         public PriviNixViewModel(string module, string id, MainViewModel owner, bool allowEdit)
@@ -173,7 +173,7 @@ namespace Manager.ViewModel
             }
             set
             {
-                // The setter assumes ReportFlags is set, which holds only after a successful load.
+                // The setter assumes ReportFlags is set; it holds three cleared flags until a load replaces them.
                 if (ReportFlags.Get(0) != value)
                 {
                     ReportFlags.Set(0, value);
