@@ -1025,11 +1025,7 @@ namespace Manager.ViewModel
                         }
                         break;
                     case "Map":
-                        if (String.IsNullOrEmpty(Map) && _errorLookup.ContainsKey(columnName) && _errorLookup[columnName] != Resources.EnterMapFileNameText)
-                        {
-                            // already displayed error in another tab
-                        }
-                        else if (MapRequired)
+                        if (MapRequired)
                         {
                             if (InputPlugin != null && InputPlugin.Format != 3 && AllProcessPlugins.Any(p => p.IsSelected))
                             {
