@@ -12,7 +12,7 @@ namespace Manager.ViewModel
     {
 
         /// <summary>
-        /// Names and values are inserted unescaped, so markup characters in either change the XML.
+        /// Names are inserted unescaped, so markup characters in them change the XML.
         /// values must be at least as long as names.
         /// </summary>
         public static string WriteDocument(string method, string[] names, object[] values, string ns, string defaultNs, string encodingStyle)
@@ -38,7 +38,7 @@ namespace Manager.ViewModel
             for (int i = 0; i < names.Length; i++)
             {
                 // A null value gives an empty element, e.g. <id></id>.
-                doc += "\n\t\t\t\t<" + names[i] + ">" + values[i]?.ToString() + "</" + names[i] + ">";
+                doc += "\n\t\t\t\t<" + names[i] + ">" + System.Security.SecurityElement.Escape(values[i]?.ToString()) + "</" + names[i] + ">";
             }
             doc += "\n\t\t\t</" + (!String.IsNullOrEmpty(defaultNs) ? "desns0:" : "") + method + ">";
             doc += "\n\t\t</soap:Body>";
