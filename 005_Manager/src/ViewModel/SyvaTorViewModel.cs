@@ -1344,7 +1344,10 @@ namespace Manager.ViewModel
                     Marshal.ReleaseComObject(_cachedDoc);
                 }
 
-                Marshal.ReleaseComObject(_cachedDocs);
+                if (_cachedDocs != null)
+                {
+                    Marshal.ReleaseComObject(_cachedDocs);
+                }
                 Marshal.ReleaseComObject(_cachedProductInfos);
                 _cachedApp.GetType().InvokeMember("Quit", BindingFlags.InvokeMethod, null, _cachedApp, null);
                 _cachedApp = null;
@@ -1711,8 +1714,11 @@ namespace Manager.ViewModel
                         }
                         _cachedProductInfos.GetType().InvokeMember("Addon", BindingFlags.SetProperty, null, _cachedProductInfos, new object[] { (short)csAddons });
                     }
+                }
 
-                    _cachedDocs = _cachedApp.GetType().InvokeMember("Documents", BindingFlags.GetProperty, null, _cachedApp, null);
+                if (_cachedDoc == null)
+                {
+                    _cachedDocs = _cachedDocs ?? _cachedApp.GetType().InvokeMember("Documents", BindingFlags.GetProperty, null, _cachedApp, null);
                     _cachedDoc = _cachedDocs.GetType().InvokeMember("Open", BindingFlags.InvokeMethod, null, _cachedDocs, new object[] { blankFile, true });
                 }
 
