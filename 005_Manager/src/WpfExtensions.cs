@@ -132,7 +132,8 @@ namespace Manager
         {
             // Walks up the visual tree from the hit element to the enclosing ListViewItem. A hit
             // outside any item returns null.
-            DependencyObject obj = VisualTreeHelper.HitTest(listView, clientRelativePosition).VisualHit;
+            HitTestResult hitResult = VisualTreeHelper.HitTest(listView, clientRelativePosition);
+            DependencyObject obj = hitResult != null ? hitResult.VisualHit : null;
             while (obj != null)
             {
                 if (obj is ListViewItem)
