@@ -216,7 +216,7 @@ namespace DorvaRia
         {
             List<string> keys = new List<string>();
             for (int i = 0; i < _v.Count; i++)
-                if ((_v[i] as string).Equals(value))
+                if (EqualityComparer<T>.Default.Equals(_v[i], value))
                     keys.Add(_k[i]);
             return keys;
         }
