@@ -199,9 +199,9 @@ namespace DorvaRia
                                 position.Value--;
                                 break;
                             case ShiftCode.AfterMark:
-                                // This value is pm plus the mark length, with no 'from' added, so
-                                // it is relative to the window, unlike the other branches.
-                                position.Value = pm + position.Param[1].ToString().Length;
+                                // This value is measured from the end of the Param[1] mark rather
+                                // than from the Param[2] mark.
+                                position.Value = from + pm + position.Offset + position.Param[1].ToString().Length;
                                 break;
                         }
 
@@ -232,10 +232,10 @@ namespace DorvaRia
                                 position.Value--;
                                 break;
                             case ShiftCode.OnMark:
-                                position.Value = pl + position.Param[1].ToString().Length;
+                                position.Value = from + pl + position.Param[1].ToString().Length;
                                 break;
                             case ShiftCode.AfterMark:
-                                position.Value = pl + position.Param[1].ToString().Length + 1;
+                                position.Value = from + pl + position.Param[1].ToString().Length + 1;
                                 break;
                         }
                         return position.Value >= from - 1 && position.Value <= to;
@@ -244,12 +244,12 @@ namespace DorvaRia
 
                 case SeekCode.Until:
                     string matel = position.Param[1].ToString();
-                    p = to;
+                    p = Math.Min(to, sData.Length - 1);
                     while (p >= from)
                     {
                         // Until scans from 'to' back towards 'from' and stops on the first
                         // character that belongs to the Param[1] set. Unlike Eval, it reads sData
-                        // directly, so 'to' must be a valid index.
+                        // directly, so 'to' is cut to the last index.
                         if (matel.IndexOf(sData[p]) > -1)
                         {
                             switch (shift)
@@ -277,7 +277,7 @@ namespace DorvaRia
                     string matej = position.Param[1].ToString(); ;
                     // While starts one character before 'to', so the last character of the window
                     // is never tested.
-                    p = to - 1;
+                    p = Math.Min(to - 1, sData.Length - 1);
                     while (p >= from)
                     {
                         // Stops on the first character, scanning backwards, that is not in the
@@ -429,9 +429,9 @@ namespace DorvaRia
                                 break;
                             case ShiftCode.OnMark:
                                 pos.Value = p2;
-                                // Uses the length of Param[1] even though the match is Param[2],
-                                // unlike the other Cascade branches.
-                                pos.After = p2 + pos.Param[1].ToString().Length;
+                                // Uses the length of Param[2], the mark that was matched, like the
+                                // other Cascade branches.
+                                pos.After = p2 + pos.Param[2].ToString().Length;
                                 break;
                             case ShiftCode.IncludeMark:
                                 pos.Value = p2 + pos.Param[2].ToString().Length - 1;
@@ -490,7 +490,7 @@ namespace DorvaRia
                 case SeekCode.Until:
                     string matchl = pos.Param[1].ToString();
                     p = from;
-                    while (p <= to)
+                    while (p <= to && p < sData.Length)
                     {
                         if (matchl.IndexOf(sData[p]) > -1)
                         {
@@ -523,7 +523,7 @@ namespace DorvaRia
                 case SeekCode.While:
                     string matchj = pos.Param[1].ToString();
                     p = from;
-                    while (p <= to)
+                    while (p <= to && p < sData.Length)
                     {
                         if (matchj.IndexOf(sData[p]) == -1)
                         {
