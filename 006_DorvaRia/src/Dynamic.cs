@@ -154,6 +154,7 @@ namespace DorvaRia
                 return;
             }
             _section = _z.Substring(pos, limite - pos + 1);
+            _quoi = Rien;
             if (pid == _adeb && fid == _afin)
                 _quoi = (_aouH || _aouT) ? Inconnu : Affectation;
             if (pid == _hdeb && fid == _hfin)
@@ -255,7 +256,7 @@ namespace DorvaRia
             var limite = prochainelimite - 1;
             // Adding sid.Length would skip the next start marker; _ensuite is where scanning
             // resumes.
-            _ensuite = prochainelimite + sid.Length;
+            _ensuite = prochainelimite;
             if (limite < pos)
             {
                 _operation = Terminer;
@@ -460,7 +461,7 @@ namespace DorvaRia
             s = XTrim(s);
             // A value wrapped in double quotes loses the outer quotes, so a quoted value can hold
             // leading or trailing blanks.
-            return s.StartsWith("\"") && s.EndsWith("\"") ? s.Substring(1, s.Length - 2) : s;
+            return s.Length > 1 && s.StartsWith("\"") && s.EndsWith("\"") ? s.Substring(1, s.Length - 2) : s;
         }
 
         /// <summary>
