@@ -240,12 +240,12 @@ namespace DorvaRia
                     s = Encoding.UTF8.GetString(originalBytes).TrimEnd(new[] { '\0' });
                     break;
                 case 2:
-                    if (s[0] == 0xEFFF)
-                        s = s.TrimStart(new[] {'\xEFFF'});
+                    if (s[0] == 0xFEFF)
+                        s = s.TrimStart(new[] {'\xFEFF'});
                     break;
                 case 3:
-                    if (s[0] == 0xFFEF)
-                        s = s.TrimStart(new[] {'\xFFEF'});
+                    if (s[0] == 0xFFFE)
+                        s = s.TrimStart(new[] {'\xFFFE'});
                     s = Encoding.BigEndianUnicode.GetString(Encoding.Unicode.GetBytes(s));
                     break;
             }
