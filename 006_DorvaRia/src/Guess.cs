@@ -294,11 +294,11 @@ namespace DorvaRia
             {
                 //   if the block started at ^XA and a zone (^FD) mark is in idMarks
                 //     then zone start must be nMark
-                if (Core.GetDataChars(SData, 0, d.Min, 3) == "^XA")
+                if (Core.GetDataChars(SData, SData.Length, d.Min, d.Min + 2) == "^XA")
                 {
                     foreach (var idmark in idMarks)
                     {
-                        atz += 2300;
+                        atz = 2300;
                         if (Dico.Contains(idmark)) atz += DicoBonus;
                         if (atz > aatz)
                         {
@@ -453,7 +453,7 @@ namespace DorvaRia
             {
                 // ZPL fields opened by ^FD or ^FV and closed by ^FS end on ^FS.
                 if (z.Start.Mark == "^FD" || z.Start.Mark == "^FV")
-                    if (Core.GetDataChars(SData, SData.Length, end + 1, 3) == "^FS")
+                    if (Core.GetDataChars(SData, SData.Length, end + 1, end + 3) == "^FS")
                     {
                         z.End.ChangeStyle(SeekCode.Mark, 0, "^FS");
                         return;
@@ -557,7 +557,9 @@ namespace DorvaRia
                     {
                         if (!present[i]) continue;
                         // check position between 0.5*OccLen and 2*OccLen
-                        var r = samples[i].IndexOf(c, starts[i] + ofs, StringComparison.Ordinal) - (starts[i] + ofs);
+                        var r = starts[i] + ofs <= samples[i].Length
+                                    ? samples[i].IndexOf(c, starts[i] + ofs, StringComparison.Ordinal) - (starts[i] + ofs)
+                                    : -1;
                         // A delimiter missing in a sample or found right at the offset costs 1000;
                         // one at a distance between half and twice the reference length earns
                         // 1000.
@@ -572,7 +574,7 @@ namespace DorvaRia
                     if (Dico.Contains(c.Trim().TrimEnd(':'))) atz += DicoBonus;
                     if (atz >= minbon)
                     {
-                        z.End.ChangeStyle(SeekCode.Mark, -ofs, c);
+                        z.End.ChangeStyle(SeekCode.Mark, -ofs + 1, c);
                         return;
                     }
                     // anocc is reused here as the best score so far.
