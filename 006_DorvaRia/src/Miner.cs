@@ -640,8 +640,8 @@ namespace DorvaRia
 								pz.ItemsList.Clear();
 								if (!pz.Enabled) continue;
 
-								var start = subdoc.SelectNodes(pz.Start.Param[1].ToString());
-								var end = subdoc.SelectNodes(pz.End.Param[1].ToString());
+								var start = subdoc.SelectNodes(pz.Start.Param[1].ToString(), MainDoc.XmlNamespaceManager);
+								var end = subdoc.SelectNodes(pz.End.Param[1].ToString(), MainDoc.XmlNamespaceManager);
 								if (start == null || end == null) continue;
 
 								// une zone à zéro match ne sera même pas entrée
@@ -748,7 +748,7 @@ namespace DorvaRia
 			}
 			catch (Exception e)
 			{
-				_lastError = GenericError;
+				_lastError = retErr = GenericError;
 				// cause of the exception
 				_lastException = e;
 				goto exit;
@@ -958,7 +958,7 @@ namespace DorvaRia
 							if (!isActive) break; // Une seule action à la fois
 						}
 
-						fMin = block.End + 1;         // juste apres le marqueur
+						if (fMin <= fMax) fMin = block.End + 1;         // juste apres le marqueur
 
 						// validation de la descente
 						if (isActive)
@@ -1113,9 +1113,10 @@ namespace DorvaRia
 										case FxCode.StopScan:
 											// Arrêt des analyses
 											_cancel = true;
-											// Here the error flag is read from Args[0], not
-											// Args[1], and _lastError is left unchanged.
-											retErr = Convert.ToBoolean(a.Args[0]) ? GenericError : NoError;
+											// The error flag is read from Args[1] and the code
+											// is also kept in _lastError.
+											retErr = Convert.ToBoolean(a.Args[1]) ? GenericError : NoError;
+											_lastError = retErr;
 											goto exit;
 
 										case FxCode.SetValue:
@@ -1170,6 +1171,7 @@ namespace DorvaRia
 			catch (Exception e)
 			{
 				// cause of the exception
+				_lastError = retErr = GenericError;
 				_lastException = e;
 				goto exit;
 			}
@@ -1851,8 +1853,8 @@ namespace DorvaRia
 				MapIsValid = false;
 				_mainDoc.Max = 0;
 
-				// The buffer is encoded as ASCII, so characters outside ASCII become '?'.
-				if (buffer.Length > 0 && SetBinary(Encoding.ASCII.GetBytes(buffer)))
+				// The buffer is encoded as UTF-8 before decoding.
+				if (buffer.Length > 0 && SetBinary(Encoding.UTF8.GetBytes(buffer)))
 				{
 					_mainMap.WorkFile = string.Empty;
 					// Last position for the CPU
@@ -1931,7 +1933,7 @@ namespace DorvaRia
 					i += 2;
 					utf8 = true; continue;
 				}
-				if (b[i] >= 0xE0 && b[i] <= 0xF0 && b[i + 1] >= 0x80 && b[i + 1] < 0xC0 &&
+				if (b[i] >= 0xE0 && b[i] <= 0xEF && b[i + 1] >= 0x80 && b[i + 1] < 0xC0 &&
 					b[i + 2] >= 0x80 && b[i + 2] < 0xC0)
 				{
 					i += 3;
