@@ -117,11 +117,12 @@ namespace DorvaRia
 					break;
 
 				case VtBstr: // 8
-				case VtBlob: // 65
-					// The length prefix here is 16 bits for both tags, while Read takes a 32-bit
-					// length for VtBlob, so Skip and Read consume different byte counts for a
-					// blob.
 					r.ReadBytes(r.ReadInt16());
+					break;
+
+				case VtBlob: // 65
+					// The length prefix is 32 bits for a blob, as in Read.
+					r.ReadBytes(r.ReadInt32());
 					break;
 
 				case VtArI2: // 8194
@@ -338,8 +339,8 @@ namespace DorvaRia
 				// Six format bytes follow the bounds, and Write fills them with zeros.
 				r.ReadBytes(6);
 				var ret = new short[c];
-				// For any other array tag the elements are left unread and the default is
-				// returned, so the stream stays inside the array payload.
+				// For any other array tag the elements are skipped and the default is
+				// returned.
 				switch (vt)
 				{
 					case VtArI2:
@@ -350,14 +351,18 @@ namespace DorvaRia
 						return ret;
 
 					case VtArVar:
+						var items = ReadElements(r, c);
 						for (int i = 0; i < c; i++)
 						{
 							// An element whose tag is not a short makes the cast throw, and the
-							// caller gets the default with the stream stopped partway through the
-							// array.
-							ret[i] = (short) Read(r);
+							// caller gets the default once the whole array has been read.
+							ret[i] = (short) items[i];
 						}
 						return ret;
+
+					default:
+						SkipElements(r, vt, c);
+						break;
 				}
 			}
 			catch
@@ -396,11 +401,16 @@ namespace DorvaRia
 						return ret;
 
 					case VtArVar:
+						var items = ReadElements(r, c);
 						for (int i = 0; i < c; i++)
 						{
-							ret[i] = (int) Read(r);
+							ret[i] = (int) items[i];
 						}
 						return ret;
+
+					default:
+						SkipElements(r, vt, c);
+						break;
 				}
 			}
 			catch
@@ -441,11 +451,16 @@ namespace DorvaRia
 						return ret;
 
 					case VtArVar:
+						var items = ReadElements(r, c);
 						for (int i = 0; i < c; i++)
 						{
-							ret[i] = (string) Read(r);
+							ret[i] = (string) items[i];
 						}
 						return ret;
+
+					default:
+						SkipElements(r, vt, c);
+						break;
 				}
 			}
 			catch
@@ -484,11 +499,16 @@ namespace DorvaRia
 						return ret;
 
 					case VtArVar:
+						var items = ReadElements(r, c);
 						for (int i = 0; i < c; i++)
 						{
-							ret.Add((short) Read(r));
+							ret.Add((short) items[i]);
 						}
 						return ret;
+
+					default:
+						SkipElements(r, vt, c);
+						break;
 				}
 			}
 			catch
@@ -527,13 +547,18 @@ namespace DorvaRia
 						return ret;
 
 					case VtArVar:
+						var items = ReadElements(r, c);
 						for (int i = 0; i < c; i++)
 						{
 							// Convert.ToInt32 accepts any numeric element here, unlike the
 							// unboxing casts used in the other VtArVar branches.
-							ret.Add(System.Convert.ToInt32(Read(r)));
+							ret.Add(System.Convert.ToInt32(items[i]));
 						}
 						return ret;
+
+					default:
+						SkipElements(r, vt, c);
+						break;
 				}
 			}
 			catch
@@ -695,6 +720,24 @@ namespace DorvaRia
 				ret[i] = Read(r);
 			}
 			return ret;
+		}
+
+		private static object[] ReadElements(BinaryReader r, int c)
+		{
+			var ret = new object[c];
+			for (int i = 0; i < c; i++)
+			{
+				ret[i] = Read(r);
+			}
+			return ret;
+		}
+
+		private static void SkipElements(BinaryReader r, short vt, int c)
+		{
+			for (int i = 0; i < c; i++)
+			{
+				Skip(r, (short) (vt & ~VtArray));
+			}
 		}
 
 		#region Écriture d'une variable
