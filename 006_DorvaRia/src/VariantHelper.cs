@@ -24,15 +24,18 @@ namespace DorvaRia
 				bool doIndex = Convert.ToInt32(parent.CreateNavigator().Evaluate("count(" + element.Name + ")")) > 1;
 				if (doIndex)
 				{
-					// The index is the position among all child nodes, counting text and other
-					// names, and it is zero-based, whereas XPath positions start at 1.
+					// The index is the one-based position among the child nodes that share this
+					// name, as XPath positions start at 1.
+					int index = 1;
 					for (int i = 0; i < parent.ChildNodes.Count; i++)
 					{
 						if (parent.ChildNodes[i].Equals(element))
 						{
-							path = path + "[" + i.ToString(CultureInfo.InvariantCulture) + "]";
+							path = path + "[" + index.ToString(CultureInfo.InvariantCulture) + "]";
 							break;
 						}
+						if (parent.ChildNodes[i].Name == element.Name)
+							index++;
 					}
 				}
 				// Recursion stops at a node whose parent is not an XmlElement, such as the
