@@ -245,7 +245,7 @@ namespace DorvaRia
 				string trans = Variant.Read(r, string.Empty).Trim('@');
 				if (trans.Length > 0)
 				{
-					foreach (string t in trans.Split('|'))
+					foreach (string t in trans.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
 						Trans.Add((Transformation) (t[0] - 64));
 				}
 				if (!Direct)
