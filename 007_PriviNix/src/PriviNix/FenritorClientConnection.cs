@@ -131,7 +131,7 @@ namespace PriviNix
                         break;
 
                     case 2:
-                        if (message.Size == dataLen)
+                        if (message.Size == FullDataLen)
                         {
                             DataTransferCompleted = true;
                         }
