@@ -176,7 +176,7 @@ namespace PriviNix
             addressBytes[2] = byteIpAddress[1];
             addressBytes[3] = byteIpAddress[0];
 
-            return BitConverter.ToUInt32(addressBytes, 0);
+            return BitConverter.ToUInt32(byteIpAddress, 0);
         }
 
         /// <summary>
