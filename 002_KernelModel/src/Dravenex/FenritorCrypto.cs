@@ -276,7 +276,7 @@ namespace Dravenex
     {
       string inputString = input;
 
-      return inputString.Aggregate("", (e, c) => e + Convert.ToUInt16(c).ToString("D3"));
+      return inputString.Aggregate("", (e, c) => e + (c < 1000 ? Convert.ToUInt16(c).ToString("D3") : "x" + Convert.ToUInt16(c).ToString("D5")));
     }
 
     /// <summary>
@@ -291,8 +291,10 @@ namespace Dravenex
 
       while (strInput.Length > 0)
       {
-        outputString = outputString + Convert.ToChar(int.Parse(strInput.Substring(0, 3))).ToString();
-        strInput = strInput.Substring(3);
+        var start = strInput[0] == 'x' ? 1 : 0;
+        var width = start == 1 ? 5 : 3;
+        outputString = outputString + Convert.ToChar(int.Parse(strInput.Substring(start, width))).ToString();
+        strInput = strInput.Substring(start + width);
       }
 
       return outputString;

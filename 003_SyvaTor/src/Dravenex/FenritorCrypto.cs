@@ -222,7 +222,8 @@ namespace Dravenex
 
         /// <summary>
         /// Convert an input string to an 'encrypted' int string.
-        /// Each character is converted to an int and padded to 3 characters.
+        /// Each character is converted to an int and padded to 3 characters; a code of 1000 or more
+        /// is written as "x" and 5 digits.
         /// </summary>
         /// <param name="input">Character string</param>
         public string EncryptInt(string input)
@@ -230,13 +231,13 @@ namespace Dravenex
             string encstr = input;
             string dump = "";
 
-            var bob = encstr.Aggregate(dump, (f, ch) => f + Convert.ToUInt16(ch).ToString("00#"));
+            var bob = encstr.Aggregate(dump, (f, ch) => f + (ch < 1000 ? Convert.ToUInt16(ch).ToString("00#") : "x" + Convert.ToUInt16(ch).ToString("D5")));
 
             return bob;
         }
 
         /// <summary>
-        /// Convert an input string of 3-digit character codes to a character string.
+        /// Convert an input string of 3-digit character codes (or "x" and 5 digits) to a character string.
         /// </summary>
         /// <param name="input">String of 3-digit character codes</param>
         /// <returns>Character string</returns>
@@ -248,8 +249,10 @@ namespace Dravenex
 
             while(tempSubStringOfEncStr.Length > 0)
             {
-                decstr += Convert.ToChar(int.Parse(tempSubStringOfEncStr.Substring(0, 3))).ToString();
-                tempSubStringOfEncStr = tempSubStringOfEncStr.Substring(3);
+                var start = tempSubStringOfEncStr[0] == 'x' ? 1 : 0;
+                var width = start == 1 ? 5 : 3;
+                decstr += Convert.ToChar(int.Parse(tempSubStringOfEncStr.Substring(start, width))).ToString();
+                tempSubStringOfEncStr = tempSubStringOfEncStr.Substring(start + width);
             }
 
             return decstr;
