@@ -230,14 +230,14 @@ namespace Manager.ViewModel
             {
                 try
                 {
-                    // Writing the file and opening it in the default viewer; any failure is
-                    // ignored, so the user gets no message.
+                    // Writing the file and opening it in the default viewer; a failure is
+                    // shown to the user.
                     doc.createPDF(filepath);
                     Process.Start(filepath);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-                    // no op
+                    System.Windows.MessageBox.Show(ex.Message);
                 }
             }
         }
