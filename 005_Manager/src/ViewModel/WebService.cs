@@ -256,7 +256,8 @@ namespace Manager.ViewModel
                     else
                     {
                         var credentialCache = new CredentialCache();
-                        credentialCache.Add(new System.Uri(Address), Parent.Cypher.ToString().ToUpper(),
+                        var scheme = Parent.Cypher.ToString().ToUpper();
+                        credentialCache.Add(new System.Uri(Address), scheme == "MD5" ? "Digest" : scheme,
                             new NetworkCredential(Parent.User, Parent.Password, Parent.Domain));
                         client.Credentials = credentialCache;
                     }
