@@ -334,7 +334,7 @@ namespace Manager.ViewModel
         /// there are users with restricted symbols in name.
         /// Do you want to save changes anyway?
         /// </summary>
-        /// <returns>True - close window and save the settings; otherwise - cancel.</returns>
+        /// <returns>True - cancel; otherwise - close window and save the settings.</returns>
         internal bool UsersWithRestrictedSymbolsWarning()
         {
             lock (_syncObject)
@@ -362,7 +362,7 @@ namespace Manager.ViewModel
                             new MessageBoxExButton("N", Resources.NoText)
                         }
             });
-            return result=="Y";
+            return result=="N";
         }
     }
 }
