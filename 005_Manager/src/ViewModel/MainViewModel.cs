@@ -64,7 +64,7 @@ namespace Manager.ViewModel
                 FontName = SystemFonts.MessageFontFamily;
                 FontSize = SystemFonts.MessageFontSize;
             }
-            Language = Settings.Default.LastLanguage;
+            Language = Languages.ContainsKey(Settings.Default.LastLanguage) ? Settings.Default.LastLanguage : 0;
             foreach (var culture in Languages)
                 _allLanguages.Add(new LanguageItem(culture.Key, culture.Value.Name, culture.Value.Icon));
             _server = Settings.Default.LastServer;
