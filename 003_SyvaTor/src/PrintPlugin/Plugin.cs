@@ -289,7 +289,7 @@ namespace SyvaTor
                                     Printers.FirstOrDefault(filter.MatchesFullName);
                     if (printerDefine != null)
                     {
-                        _engine.SelectedTray = new PrinterTrayItem(printerDefine.Name.Substring(0, printerDefine.Name.IndexOf(',')), trayName, string.Empty);
+                        _engine.SelectedTray = new PrinterTrayItem(printerDefine.Name.Split(',')[0], trayName, string.Empty);
                         TraceManager.Instance.WriteInfo(Sentinel, TracingLevel.Low, Name, "SyvaTorPlugin - Efetuados pedidos aos argumentos recebidos. TKM_BANDEJA = {0}.", trayName);
                     }
                 }

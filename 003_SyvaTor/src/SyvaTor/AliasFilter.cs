@@ -24,7 +24,7 @@ namespace SyvaTor
 
         public bool MatchesNamePrefix(PrinterItem printer)
         {
-            return string.Compare(printer.Name.Substring(0, printer.Name.IndexOf(',')), Alias, StringComparison.InvariantCultureIgnoreCase) == 0;
+            return printer.Name.IndexOf(',') >= 0 && string.Compare(printer.Name.Substring(0, printer.Name.IndexOf(',')), Alias, StringComparison.InvariantCultureIgnoreCase) == 0;
         }
 
         public bool MatchesFullName(PrinterItem printer)

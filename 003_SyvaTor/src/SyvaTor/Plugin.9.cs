@@ -217,7 +217,7 @@ namespace SyvaTor
                                             // comma of printerName, so a printer that has trays
                                             // must have a comma in its Name; without one IndexOf
                                             // returns -1 and Substring throws.
-                                            listTray.Add(new PrinterTrayItem(printerName.Substring(0, printerName.IndexOf(',')), trayNode.Attributes["Name"].InnerText, trayNode.Attributes["Alias"]?.InnerText ?? string.Empty));
+                                            listTray.Add(new PrinterTrayItem(printerName.Split(',')[0], trayNode.Attributes["Name"].InnerText, trayNode.Attributes["Alias"]?.InnerText ?? string.Empty));
                                         }
                                     }
                                 }

@@ -631,7 +631,7 @@ namespace SyvaTor.QuaneTra
                     if (printTimeOut > 0)
                         InitPrintTimeout = DateTime.Now;
                 }
-                if (SelectedTray != null && String.Compare(SelectedTray.PrinterName, Doc.Prn.Name.Substring(0, Doc.Prn.Name.IndexOf(',')), StringComparison.InvariantCultureIgnoreCase) == 0)
+                if (SelectedTray != null && String.Compare(SelectedTray.PrinterName, Doc.Prn.Name.Split(',')[0], StringComparison.InvariantCultureIgnoreCase) == 0)
                     Doc.Prn.SetTray(SelectedTray.Name);
 
                 if (TcArchiveLabelId > 0)
