@@ -178,7 +178,7 @@ namespace DorvaRia
 			l.Clear();
 			s = s.Trim('@');
 			if (s.Length == 0) return;
-			foreach (string t in s.Split('|'))
+			foreach (string t in s.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
 				l.Add((Transformation)(t[0] - 64));
 		}
 	}
