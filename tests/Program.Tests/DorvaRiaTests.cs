@@ -135,6 +135,60 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void DynamicMap_NoEndMarker_EachStartMarkerOpensASection()
+		{
+			var design = NewMiner(new Recorder());
+			design.MapType = MapTypes.Flux;
+			var doc = design.MainDoc;
+			doc.IsDynamic = true;
+			doc.DynAStart = "@";
+			doc.DynASep = "=";
+			doc.DynBreak = "#";
+			var map = Path.Combine(_dir, "starts.map");
+			Assert.True(design.SaveAs(map));
+
+			var rec = new Recorder();
+			var miner = NewMiner(rec);
+			miner.SetMap(map);
+			Assert.True(miner.SetData(Write("starts.txt", "@A=1 @B=2 @C=3 @D=4 #")));
+			Assert.Equal(Miner.NoError, miner.Start(null));
+
+			var output = Assert.Single(rec.Outputs);
+			Assert.Equal(new[] { "1", "2", "3" }, new[] { "A", "B", "C" }.Select(n => output[n].Trim()));
+		}
+
+		/// <summary>
+		/// A transformation list that holds None beside another one loads back, for a zone and a
+		/// polyzone.
+		/// </summary>
+		[Fact]
+		public void TextMap_TransformationsWithNone_LoadBack()
+		{
+			var design = NewMiner(new Recorder());
+			design.MapType = MapTypes.Flux;
+			var block = design.MainDoc.AnyBlock;
+			block.CreateZone("Customer").SetTransforms(Transformation.None, Transformation.Trim);
+			var items = block.CreatePolyzone("Items");
+			items.NTrans.Add(Transformation.None);
+			items.NTrans.Add(Transformation.Trim);
+			var map = Path.Combine(_dir, "none.map");
+			Assert.True(design.SaveAs(map));
+
+			var miner = NewMiner(new Recorder());
+			miner.SetMap(map);
+			Assert.Equal(Miner.NoError, miner.LastError);
+		}
+
+		/// <summary>A buffer handed in by a job (as PriviNix's) keeps its non-ASCII text.</summary>
+		[Fact]
+		public void SetBuffer_KeepsNonAsciiText()
+		{
+			var miner = NewMiner(new Recorder());
+			Assert.True(miner.SetBuffer("CUSTOMER: Zo\u00e9 M\u00fcller END\r\n"));
+			Assert.Contains("Zo\u00e9 M\u00fcller", miner.SData);
+		}
+
+		[Fact]
 		public void XmlMap_SavedLoadedAndRun_FindsZonesByXPath()
 		{
 			var design = NewMiner(new Recorder());
@@ -172,6 +226,28 @@ namespace Program.Tests
 			Assert.Equal("B2", rec.Outputs[1]["Id"]);
 			Assert.Equal("Jones", rec.Outputs[1]["Customer"]);
 			Assert.Equal("order.lbl", miner.CurrentTargets.Find("LABEL", null).Document);
+		}
+
+		[Fact]
+		public void XmlMap_DefaultNamespace_FindsPolyzonesByPrefixedXPath()
+		{
+			var design = NewMiner(new Recorder());
+			design.MapType = MapTypes.Xml;
+			var doc = design.MainDoc;
+			doc.Break.ChangeStyle(SeekCode.Mark, 0, "DEFAULT:order");
+			var items = doc.AnyBlock.CreatePolyzone("Items");
+			items.Start.ChangeStyle(SeekCode.Mark, 0, "DEFAULT:item/@name");
+			items.End.ChangeStyle(SeekCode.Mark, 0, "DEFAULT:item/@qty");
+			var map = Path.Combine(_dir, "ns.map");
+			Assert.True(design.SaveAs(map));
+
+			var rec = new Recorder();
+			var miner = NewMiner(rec);
+			miner.SetMap(map);
+			Assert.True(miner.SetData(Write("ns.xml", "<orders xmlns=\"urn:o\"><order id=\"A1\"><item name=\"pen\" qty=\"3\"/></order></orders>")));
+			Assert.Equal(Miner.NoError, miner.Start(null));
+
+			Assert.Equal("3", Assert.Single(rec.Outputs)["pen"]);
 		}
 
 		[Fact]

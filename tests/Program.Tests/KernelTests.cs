@@ -111,6 +111,18 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void LoadSettings_UnknownLanguage_FallsBackToTheFirst()
+		{
+			var app = NewKernel();
+			var doc = new XmlDocument();
+			doc.LoadXml("<DanMaperSettings><Language>2</Language></DanMaperSettings>");
+			typeof(Settings).GetMethod("LoadSettings", Private).Invoke(app.Settings, new object[] { doc });
+
+			Assert.Equal(0, app.Settings.Language);
+			Assert.NotNull(app.Settings.CurrentCulture);
+		}
+
+		[Fact]
 		public void OnNewData_SentinelWithMap_ProcessPluginGetsTheMappedVariables()
 		{
 			var app = NewKernel();

@@ -147,6 +147,19 @@ $@"<?xml version=""1.0"" encoding=""utf-8""?>
 			}
 		}
 
+		/// <summary>A value with markup characters is sent as text of its element.</summary>
+		[Fact]
+		public void SoapRequestEscapesTheValues()
+		{
+			var request = new XmlDocument();
+			request.LoadXml(Soap.WriteDocument("GetLabel", new[] { "name" }, new object[] { "A&B <c>" }, Tns, null, null));
+			var ns = new XmlNamespaceManager(request.NameTable);
+			ns.AddNamespace("soap", "http://schemas.xmlsoap.org/soap/envelope/");
+			ns.AddNamespace("t", Tns);
+
+			Assert.Equal("A&B <c>", request.SelectSingleNode("/soap:Envelope/soap:Body/t:GetLabel/t:name", ns)?.InnerText);
+		}
+
 		/// <summary>
 		/// A list answer (a DataSet-like result with its inline schema) is read as one value per
 		/// row, which the test form shows as a list; the schema is no row.

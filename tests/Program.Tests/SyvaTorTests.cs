@@ -228,14 +228,28 @@ namespace Program.Tests
 			Assert.Contains("ZT230,USB002", _machine.InternalPrinters);
 			Assert.Equal(new[] { "ZT410|USB001|Shipping|True|0|True", "ZT230|USB002||False|0|True", "Office|LPT1:||False|0|False" }, read(listed));
 
+			Plugin.Printers.First(p => p.Name == "ZT230,USB002").Trays.Add(new PrinterTrayItem("ZT230", "Upper", "Top"));
 			string printers = "ZT410,USB001\u001e\u001e0\u001e0\u001e1\nZT230,USB002\u001eDock\u001e1\u001e90\u001e1";
 			listed = plugin.RenamePrinter(printers, "ZT230", "Packing");
+			Assert.Equal("Top", Assert.Single(Plugin.Printers.First(p => p.Name == "Packing,USB002").Trays).Alias);
 			Assert.Equal(new[] { "ZT410,USB001", "Packing,USB002" }, _machine.InternalPrinters);
 			Assert.Equal(new[] { "ZT410|USB001||False|0|True", "Packing|USB002|Dock|True|90|True", "Office|LPT1:||False|0|False" }, read(listed));
 
 			plugin.RemovePrinter("ZT410,USB001\u001e\u001e0\u001e0\u001e1\nPacking,USB002\u001eDock\u001e1\u001e90\u001e1", "Packing,USB002");
 			Assert.Equal(new[] { "ZT410,USB001" }, _machine.InternalPrinters);
 			Assert.DoesNotContain(Plugin.Printers, p => p.Name.StartsWith("Packing"));
+		}
+
+		[Fact]
+		public void AliasByControlVariable_RefusesOnlyAnAliasAnotherPrinterHolds()
+		{
+			var plugin = NewPlugin();
+			Plugin.Printers.Clear();
+			Plugin.Printers.Add(new PrinterItem("A|127.0.0.1", "ab;y", true, 0, true));
+			Plugin.Printers.Add(new PrinterItem("B|127.0.0.2", "", true, 0, true));
+
+			Assert.False(plugin.AddAliasByControlVariable("127.0.0.2,x;ab"));
+			Assert.True(plugin.AddAliasByControlVariable("127.0.0.2,b"));
 		}
 
 		[Fact]
