@@ -16,7 +16,7 @@ using Xunit;
 namespace Program.Tests
 {
 	/// <summary>
-	/// Issue 8 through the running service (ServiceFixture) and the library's client: the plug-ins'
+	/// The running service (ServiceFixture) through the library's client: the plug-ins'
 	/// settings, the printers through the print plug-in, the compiler and the certificate store.
 	/// </summary>
 	public class ServicePluginsTests : IDisposable

@@ -22,7 +22,7 @@ namespace WcfKernelService
 	/// <summary>
 	/// Les imprimantes, par le plug-in d'impression de la sentinelle (IPrintPluginContract), et les
 	/// opérations qui sortent du service : certificats, SFTP, compilateur C#, courriel de test, bases
-	/// de données (issue 8). Les réglages des plug-ins sont dans RemoteManager.Settings.cs.
+	/// de données. Les réglages des plug-ins sont dans RemoteManager.Settings.cs.
 	/// </summary>
 	public partial class RemoteManager
 	{

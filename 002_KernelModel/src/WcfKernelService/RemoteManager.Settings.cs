@@ -16,7 +16,7 @@ using WcfLauncher.RemoteManager;
 namespace WcfKernelService
 {
 	/// <summary>
-	/// Les réglages des plug-ins d'une sentinelle (issue 8). Un plug-in présent dans le noyau qui lit
+	/// Les réglages des plug-ins d'une sentinelle. Un plug-in présent dans le noyau qui lit
 	/// lui-même ses réglages (SyvaTor, PriviNix) est créé et initialisé pour la sentinelle comme au
 	/// démarrage de celle-ci, et ses réglages passent par sa propriété Settings (sa propre
 	/// disposition, qu'il enregistre dans le dossier de données). Les autres modules sont gardés par
