@@ -9,7 +9,7 @@ namespace WcfLauncher.RemoteManager {
             add {
                 // First guess at the field's value. Each retry replaces it with the value the
                 // exchange returned.
-                System.EventHandler<IsFolderValidCompletedEventArgs> iFolderValidCompleted = this.aaa;
+                System.EventHandler<IsFolderValidCompletedEventArgs> iFolderValidCompleted = this.isFolderValidCompleted;
                 System.EventHandler<IsFolderValidCompletedEventArgs> eventHandler2;
                 // The loop ends only when the exchange found the snapshot, compared by reference
                 // through the object casts. Delegate equality compares invocation lists, so it
@@ -25,13 +25,13 @@ namespace WcfLauncher.RemoteManager {
                     // this pass, and returns what the field held. If another thread subscribed or
                     // unsubscribed in between, the write is skipped and the loop retries, so no
                     // concurrent change is lost.
-                    iFolderValidCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsFolderValidCompletedEventArgs>>(ref this.aaa, value2, eventHandler2);
+                    iFolderValidCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsFolderValidCompletedEventArgs>>(ref this.isFolderValidCompleted, value2, eventHandler2);
                 }
                 while ((object) iFolderValidCompleted != (object) eventHandler2);
             }
             // Same retry pattern as add, with Remove in place of Combine.
             remove {
-                System.EventHandler<IsFolderValidCompletedEventArgs> iFolderValidCompleted = this.aaa;
+                System.EventHandler<IsFolderValidCompletedEventArgs> iFolderValidCompleted = this.isFolderValidCompleted;
                 System.EventHandler<IsFolderValidCompletedEventArgs> eventHandler2;
                 do {
                     eventHandler2 = iFolderValidCompleted;
@@ -39,7 +39,7 @@ namespace WcfLauncher.RemoteManager {
                     // never added leaves the list unchanged, and removing the only handler leaves
                     // the field null.
                     System.EventHandler<IsFolderValidCompletedEventArgs> value2 = (System.EventHandler<IsFolderValidCompletedEventArgs>) System.Delegate.Remove((System.Delegate) eventHandler2, (System.Delegate) value);
-                    iFolderValidCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsFolderValidCompletedEventArgs>>(ref this.aaa, value2, eventHandler2);
+                    iFolderValidCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsFolderValidCompletedEventArgs>>(ref this.isFolderValidCompleted, value2, eventHandler2);
                 }
                 while ((object) iFolderValidCompleted != (object) eventHandler2);
             }
@@ -47,22 +47,22 @@ namespace WcfLauncher.RemoteManager {
         
         public event System.EventHandler<IsFolderPresentCompletedEventArgs> IsFolderPresentCompleted {
             add {
-                System.EventHandler<IsFolderPresentCompletedEventArgs> iFolderPresentCompleted = this.aab;
+                System.EventHandler<IsFolderPresentCompletedEventArgs> iFolderPresentCompleted = this.isFolderPresentCompleted;
                 System.EventHandler<IsFolderPresentCompletedEventArgs> eventHandler2;
                 do {
                     eventHandler2 = iFolderPresentCompleted;
                     System.EventHandler<IsFolderPresentCompletedEventArgs> value2 = (System.EventHandler<IsFolderPresentCompletedEventArgs>) System.Delegate.Combine((System.Delegate) eventHandler2, (System.Delegate) value);
-                    iFolderPresentCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsFolderPresentCompletedEventArgs>>(ref this.aab, value2, eventHandler2);
+                    iFolderPresentCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsFolderPresentCompletedEventArgs>>(ref this.isFolderPresentCompleted, value2, eventHandler2);
                 }
                 while ((object) iFolderPresentCompleted != (object) eventHandler2);
             }
             remove {
-                System.EventHandler<IsFolderPresentCompletedEventArgs> iFolderPresentCompleted = this.aab;
+                System.EventHandler<IsFolderPresentCompletedEventArgs> iFolderPresentCompleted = this.isFolderPresentCompleted;
                 System.EventHandler<IsFolderPresentCompletedEventArgs> eventHandler2;
                 do {
                     eventHandler2 = iFolderPresentCompleted;
                     System.EventHandler<IsFolderPresentCompletedEventArgs> value2 = (System.EventHandler<IsFolderPresentCompletedEventArgs>) System.Delegate.Remove((System.Delegate) eventHandler2, (System.Delegate) value);
-                    iFolderPresentCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsFolderPresentCompletedEventArgs>>(ref this.aab, value2, eventHandler2);
+                    iFolderPresentCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsFolderPresentCompletedEventArgs>>(ref this.isFolderPresentCompleted, value2, eventHandler2);
                 }
                 while ((object) iFolderPresentCompleted != (object) eventHandler2);
             }
@@ -70,22 +70,22 @@ namespace WcfLauncher.RemoteManager {
 
         public event System.EventHandler<IsUserValidCompletedEventArgs> IsUserValidCompleted {
             add {
-                System.EventHandler<IsUserValidCompletedEventArgs> iUserValidCompleted = this.aac;
+                System.EventHandler<IsUserValidCompletedEventArgs> iUserValidCompleted = this.isUserValidCompleted;
                 System.EventHandler<IsUserValidCompletedEventArgs> eventHandler2;
                 do {
                     eventHandler2 = iUserValidCompleted;
                     System.EventHandler<IsUserValidCompletedEventArgs> value2 = (System.EventHandler<IsUserValidCompletedEventArgs>) System.Delegate.Combine((System.Delegate) eventHandler2, (System.Delegate) value);
-                    iUserValidCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsUserValidCompletedEventArgs>>(ref this.aac, value2, eventHandler2);
+                    iUserValidCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsUserValidCompletedEventArgs>>(ref this.isUserValidCompleted, value2, eventHandler2);
                 }
                 while ((object) iUserValidCompleted != (object) eventHandler2);
             }
             remove {
-                System.EventHandler<IsUserValidCompletedEventArgs> iUserValidCompleted = this.aac;
+                System.EventHandler<IsUserValidCompletedEventArgs> iUserValidCompleted = this.isUserValidCompleted;
                 System.EventHandler<IsUserValidCompletedEventArgs> eventHandler2;
                 do {
                     eventHandler2 = iUserValidCompleted;
                     System.EventHandler<IsUserValidCompletedEventArgs> value2 = (System.EventHandler<IsUserValidCompletedEventArgs>) System.Delegate.Remove((System.Delegate) eventHandler2, (System.Delegate) value);
-                    iUserValidCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsUserValidCompletedEventArgs>>(ref this.aac, value2, eventHandler2);
+                    iUserValidCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsUserValidCompletedEventArgs>>(ref this.isUserValidCompleted, value2, eventHandler2);
                 }
                 while ((object) iUserValidCompleted != (object) eventHandler2);
             }
@@ -93,22 +93,22 @@ namespace WcfLauncher.RemoteManager {
 
         public event System.EventHandler<IsServerRespondingCompletedEventArgs> IsServerRespondingCompleted {
             add {
-                System.EventHandler<IsServerRespondingCompletedEventArgs> iServerRespondingCompleted = this.aad;
+                System.EventHandler<IsServerRespondingCompletedEventArgs> iServerRespondingCompleted = this.isServerRespondingCompleted;
                 System.EventHandler<IsServerRespondingCompletedEventArgs> eventHandler2;
                 do {
                     eventHandler2 = iServerRespondingCompleted;
                     System.EventHandler<IsServerRespondingCompletedEventArgs> value2 = (System.EventHandler<IsServerRespondingCompletedEventArgs>) System.Delegate.Combine((System.Delegate) eventHandler2, (System.Delegate) value);
-                    iServerRespondingCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsServerRespondingCompletedEventArgs>>(ref this.aad, value2, eventHandler2);
+                    iServerRespondingCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsServerRespondingCompletedEventArgs>>(ref this.isServerRespondingCompleted, value2, eventHandler2);
                 }
                 while ((object) iServerRespondingCompleted != (object) eventHandler2);
             }
             remove {
-                System.EventHandler<IsServerRespondingCompletedEventArgs> iServerRespondingCompleted = this.aad;
+                System.EventHandler<IsServerRespondingCompletedEventArgs> iServerRespondingCompleted = this.isServerRespondingCompleted;
                 System.EventHandler<IsServerRespondingCompletedEventArgs> eventHandler2;
                 do {
                     eventHandler2 = iServerRespondingCompleted;
                     System.EventHandler<IsServerRespondingCompletedEventArgs> value2 = (System.EventHandler<IsServerRespondingCompletedEventArgs>) System.Delegate.Remove((System.Delegate) eventHandler2, (System.Delegate) value);
-                    iServerRespondingCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsServerRespondingCompletedEventArgs>>(ref this.aad, value2, eventHandler2);
+                    iServerRespondingCompleted = System.Threading.Interlocked.CompareExchange<System.EventHandler<IsServerRespondingCompletedEventArgs>>(ref this.isServerRespondingCompleted, value2, eventHandler2);
                 }
                 while ((object) iServerRespondingCompleted != (object) eventHandler2);
             }

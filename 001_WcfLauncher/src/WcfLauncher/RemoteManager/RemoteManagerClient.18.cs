@@ -15,7 +15,7 @@ namespace WcfLauncher.RemoteManager
         {
             add
             {
-                System.EventHandler<GetPrinterModelsCompletedEventArgs> current = abc;
+                System.EventHandler<GetPrinterModelsCompletedEventArgs> current = getPrinterModelsCompleted;
                 System.EventHandler<GetPrinterModelsCompletedEventArgs> expected;
                 do
                 {
@@ -29,13 +29,13 @@ namespace WcfLauncher.RemoteManager
                     // list meanwhile, so the loop retries from that value instead of losing the
                     // other change. The loop test uses reference identity to match
                     // CompareExchange; delegate == compares invocation lists, not instances.
-                    current = Interlocked.CompareExchange(ref abc, updated, expected);
+                    current = Interlocked.CompareExchange(ref getPrinterModelsCompleted, updated, expected);
                 }
                 while (!ReferenceEquals(current, expected));
             }
             remove
             {
-                System.EventHandler<GetPrinterModelsCompletedEventArgs> current = abc;
+                System.EventHandler<GetPrinterModelsCompletedEventArgs> current = getPrinterModelsCompleted;
                 System.EventHandler<GetPrinterModelsCompletedEventArgs> expected;
                 do
                 {
@@ -44,7 +44,7 @@ namespace WcfLauncher.RemoteManager
                     // needs two removals. Removing an absent handler changes nothing, and removing
                     // the only one leaves null.
                     var updated = (System.EventHandler<GetPrinterModelsCompletedEventArgs>)System.Delegate.Remove(expected, value);
-                    current = Interlocked.CompareExchange(ref abc, updated, expected);
+                    current = Interlocked.CompareExchange(ref getPrinterModelsCompleted, updated, expected);
                 }
                 while (!ReferenceEquals(current, expected));
             }
@@ -57,25 +57,25 @@ namespace WcfLauncher.RemoteManager
         {
             add
             {
-                System.EventHandler<GetPortsCompletedEventArgs> current = abd;
+                System.EventHandler<GetPortsCompletedEventArgs> current = getPortsCompleted;
                 System.EventHandler<GetPortsCompletedEventArgs> expected;
                 do
                 {
                     expected = current;
                     var updated = (System.EventHandler<GetPortsCompletedEventArgs>)System.Delegate.Combine(expected, value);
-                    current = Interlocked.CompareExchange(ref abd, updated, expected);
+                    current = Interlocked.CompareExchange(ref getPortsCompleted, updated, expected);
                 }
                 while (!ReferenceEquals(current, expected));
             }
             remove
             {
-                System.EventHandler<GetPortsCompletedEventArgs> current = abd;
+                System.EventHandler<GetPortsCompletedEventArgs> current = getPortsCompleted;
                 System.EventHandler<GetPortsCompletedEventArgs> expected;
                 do
                 {
                     expected = current;
                     var updated = (System.EventHandler<GetPortsCompletedEventArgs>)System.Delegate.Remove(expected, value);
-                    current = Interlocked.CompareExchange(ref abd, updated, expected);
+                    current = Interlocked.CompareExchange(ref getPortsCompleted, updated, expected);
                 }
                 while (!ReferenceEquals(current, expected));
             }
@@ -88,25 +88,25 @@ namespace WcfLauncher.RemoteManager
         {
             add
             {
-                System.EventHandler<UpdateTcpIpPortsCompletedEventArgs> current = abe;
+                System.EventHandler<UpdateTcpIpPortsCompletedEventArgs> current = updateTcpIpPortsCompleted;
                 System.EventHandler<UpdateTcpIpPortsCompletedEventArgs> expected;
                 do
                 {
                     expected = current;
                     var updated = (System.EventHandler<UpdateTcpIpPortsCompletedEventArgs>)System.Delegate.Combine(expected, value);
-                    current = Interlocked.CompareExchange(ref abe, updated, expected);
+                    current = Interlocked.CompareExchange(ref updateTcpIpPortsCompleted, updated, expected);
                 }
                 while (!ReferenceEquals(current, expected));
             }
             remove
             {
-                System.EventHandler<UpdateTcpIpPortsCompletedEventArgs> current = abe;
+                System.EventHandler<UpdateTcpIpPortsCompletedEventArgs> current = updateTcpIpPortsCompleted;
                 System.EventHandler<UpdateTcpIpPortsCompletedEventArgs> expected;
                 do
                 {
                     expected = current;
                     var updated = (System.EventHandler<UpdateTcpIpPortsCompletedEventArgs>)System.Delegate.Remove(expected, value);
-                    current = Interlocked.CompareExchange(ref abe, updated, expected);
+                    current = Interlocked.CompareExchange(ref updateTcpIpPortsCompleted, updated, expected);
                 }
                 while (!ReferenceEquals(current, expected));
             }
@@ -119,25 +119,25 @@ namespace WcfLauncher.RemoteManager
         {
             add
             {
-                System.EventHandler<AsyncCompletedEventArgs> current = abf;
+                System.EventHandler<AsyncCompletedEventArgs> current = changePortCompleted;
                 System.EventHandler<AsyncCompletedEventArgs> expected;
                 do
                 {
                     expected = current;
                     var updated = (System.EventHandler<AsyncCompletedEventArgs>)System.Delegate.Combine(expected, value);
-                    current = Interlocked.CompareExchange(ref abf, updated, expected);
+                    current = Interlocked.CompareExchange(ref changePortCompleted, updated, expected);
                 }
                 while (!ReferenceEquals(current, expected));
             }
             remove
             {
-                System.EventHandler<AsyncCompletedEventArgs> current = abf;
+                System.EventHandler<AsyncCompletedEventArgs> current = changePortCompleted;
                 System.EventHandler<AsyncCompletedEventArgs> expected;
                 do
                 {
                     expected = current;
                     var updated = (System.EventHandler<AsyncCompletedEventArgs>)System.Delegate.Remove(expected, value);
-                    current = Interlocked.CompareExchange(ref abf, updated, expected);
+                    current = Interlocked.CompareExchange(ref changePortCompleted, updated, expected);
                 }
                 while (!ReferenceEquals(current, expected));
             }

@@ -11,7 +11,7 @@ namespace WcfLauncher.RemoteManager {
             add {
                 // Read once. Each retry reuses the value CompareExchange returned, so the field is
                 // not read again.
-                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = abk;
+                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = addUserCompleted;
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> original;
                 do {
                     original = current;
@@ -21,11 +21,11 @@ namespace WcfLauncher.RemoteManager {
                     // The store happens only if the field still holds original. Any other returned
                     // value means another thread changed the list meanwhile, and the loop retries
                     // on that newer list.
-                    current = System.Threading.Interlocked.CompareExchange(ref abk, updated, original);
+                    current = System.Threading.Interlocked.CompareExchange(ref addUserCompleted, updated, original);
                 } while (current != original);
             }
             remove {
-                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = abk;
+                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = addUserCompleted;
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> original;
                 do {
                     original = current;
@@ -35,7 +35,7 @@ namespace WcfLauncher.RemoteManager {
                     System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> updated = (System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs>)System.Delegate.Remove(original, value);
                     // A mismatch means a concurrent change, so the removal is redone against the
                     // list just returned.
-                    current = System.Threading.Interlocked.CompareExchange(ref abk, updated, original);
+                    current = System.Threading.Interlocked.CompareExchange(ref addUserCompleted, updated, original);
                 } while (current != original);
             }
         }
@@ -45,21 +45,21 @@ namespace WcfLauncher.RemoteManager {
         /// </summary>
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetUserPasswordCompleted {
             add {
-                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = abl;
+                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = setUserPasswordCompleted;
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> original;
                 do {
                     original = current;
                     System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> updated = (System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs>)System.Delegate.Combine(original, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref abl, updated, original);
+                    current = System.Threading.Interlocked.CompareExchange(ref setUserPasswordCompleted, updated, original);
                 } while (current != original);
             }
             remove {
-                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = abl;
+                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = setUserPasswordCompleted;
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> original;
                 do {
                     original = current;
                     System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> updated = (System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs>)System.Delegate.Remove(original, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref abl, updated, original);
+                    current = System.Threading.Interlocked.CompareExchange(ref setUserPasswordCompleted, updated, original);
                 } while (current != original);
             }
         }
@@ -69,21 +69,21 @@ namespace WcfLauncher.RemoteManager {
         /// </summary>
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> SetUserLevelCompleted {
             add {
-                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = abm;
+                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = setUserLevelCompleted;
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> original;
                 do {
                     original = current;
                     System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> updated = (System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs>)System.Delegate.Combine(original, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref abm, updated, original);
+                    current = System.Threading.Interlocked.CompareExchange(ref setUserLevelCompleted, updated, original);
                 } while (current != original);
             }
             remove {
-                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = abm;
+                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = setUserLevelCompleted;
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> original;
                 do {
                     original = current;
                     System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> updated = (System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs>)System.Delegate.Remove(original, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref abm, updated, original);
+                    current = System.Threading.Interlocked.CompareExchange(ref setUserLevelCompleted, updated, original);
                 } while (current != original);
             }
         }
@@ -93,21 +93,21 @@ namespace WcfLauncher.RemoteManager {
         /// </summary>
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> RemoveUserCompleted {
             add {
-                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = abn;
+                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = removeUserCompleted;
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> original;
                 do {
                     original = current;
                     System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> updated = (System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs>)System.Delegate.Combine(original, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref abn, updated, original);
+                    current = System.Threading.Interlocked.CompareExchange(ref removeUserCompleted, updated, original);
                 } while (current != original);
             }
             remove {
-                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = abn;
+                System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> current = removeUserCompleted;
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> original;
                 do {
                     original = current;
                     System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> updated = (System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs>)System.Delegate.Remove(original, value);
-                    current = System.Threading.Interlocked.CompareExchange(ref abn, updated, original);
+                    current = System.Threading.Interlocked.CompareExchange(ref removeUserCompleted, updated, original);
                 } while (current != original);
             }
         }

@@ -48,10 +48,10 @@ namespace WcfLauncher.RemoteManager
             add
             {
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler;
-                handler = this.xs;
+                handler = this.putDatabaseSettingsCompleted;
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> assumed;
                 // Lock-free subscribe. A new combined delegate is built from a snapshot and
-                // published only if xs still holds that snapshot. If another thread changed xs
+                // published only if putDatabaseSettingsCompleted still holds that snapshot. If another thread changed putDatabaseSettingsCompleted
                 // meanwhile, CompareExchange returns the newer value and the loop retries from it,
                 // so no concurrent add or remove is lost. The exit test casts to object so it
                 // compares references. Delegate equality compares invocation lists by content, so
@@ -62,7 +62,7 @@ namespace WcfLauncher.RemoteManager
                     // Combine returns a new delegate and leaves prev unchanged. A null value gives
                     // back prev, and a null prev gives back value.
                     System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> curr = (System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs>)global::System.Delegate.Combine(prev, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.xs, curr, prev);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.putDatabaseSettingsCompleted, curr, prev);
                     assumed = prev;
                 }
                 while ((object)assumed != (object)handler);
@@ -70,7 +70,7 @@ namespace WcfLauncher.RemoteManager
             remove
             {
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler;
-                handler = this.xs;
+                handler = this.putDatabaseSettingsCompleted;
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> assumed;
                 // This uses the same compare-and-swap retry as add, so a failed swap restarts from
                 // the value CompareExchange returned.
@@ -80,7 +80,7 @@ namespace WcfLauncher.RemoteManager
                     // Remove drops only the last occurrence of value. An unsubscribed value
                     // returns prev unchanged, and removing the only handler leaves null.
                     System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> curr = (System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs>)global::System.Delegate.Remove(prev, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.xs, curr, prev);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.putDatabaseSettingsCompleted, curr, prev);
                     assumed = prev;
                 }
                 while ((object)assumed != (object)handler);
@@ -92,15 +92,15 @@ namespace WcfLauncher.RemoteManager
             add
             {
                 System.EventHandler<GetProgrammerSettingsCompletedEventArgs> handler;
-                handler = this.xt;
+                handler = this.getProgrammerSettingsCompleted;
                 System.EventHandler<GetProgrammerSettingsCompletedEventArgs> assumed;
                 // This is the same compare-and-swap retry as PutDatabaseSettingsCompleted, applied
-                // to xt.
+                // to getProgrammerSettingsCompleted.
                 do
                 {
                     System.EventHandler<GetProgrammerSettingsCompletedEventArgs> prev = handler;
                     System.EventHandler<GetProgrammerSettingsCompletedEventArgs> curr = (System.EventHandler<GetProgrammerSettingsCompletedEventArgs>)global::System.Delegate.Combine(prev, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.xt, curr, prev);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getProgrammerSettingsCompleted, curr, prev);
                     assumed = prev;
                 }
                 while ((object)assumed != (object)handler);
@@ -108,14 +108,14 @@ namespace WcfLauncher.RemoteManager
             remove
             {
                 System.EventHandler<GetProgrammerSettingsCompletedEventArgs> handler;
-                handler = this.xt;
+                handler = this.getProgrammerSettingsCompleted;
                 System.EventHandler<GetProgrammerSettingsCompletedEventArgs> assumed;
-                // This is the same retry as the add accessor, applied to xt.
+                // This is the same retry as the add accessor, applied to getProgrammerSettingsCompleted.
                 do
                 {
                     System.EventHandler<GetProgrammerSettingsCompletedEventArgs> prev = handler;
                     System.EventHandler<GetProgrammerSettingsCompletedEventArgs> curr = (System.EventHandler<GetProgrammerSettingsCompletedEventArgs>)global::System.Delegate.Remove(prev, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.xt, curr, prev);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.getProgrammerSettingsCompleted, curr, prev);
                     assumed = prev;
                 }
                 while ((object)assumed != (object)handler);
@@ -127,15 +127,15 @@ namespace WcfLauncher.RemoteManager
             add
             {
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler;
-                handler = this.xu;
+                handler = this.putProgrammerSettingsCompleted;
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> assumed;
                 // This is the same compare-and-swap retry as PutDatabaseSettingsCompleted, applied
-                // to xu.
+                // to putProgrammerSettingsCompleted.
                 do
                 {
                     System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> prev = handler;
                     System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> curr = (System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs>)global::System.Delegate.Combine(prev, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.xu, curr, prev);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.putProgrammerSettingsCompleted, curr, prev);
                     assumed = prev;
                 }
                 while ((object)assumed != (object)handler);
@@ -143,14 +143,14 @@ namespace WcfLauncher.RemoteManager
             remove
             {
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler;
-                handler = this.xu;
+                handler = this.putProgrammerSettingsCompleted;
                 System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> assumed;
-                // This is the same retry as the add accessor, applied to xu.
+                // This is the same retry as the add accessor, applied to putProgrammerSettingsCompleted.
                 do
                 {
                     System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> prev = handler;
                     System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> curr = (System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs>)global::System.Delegate.Remove(prev, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.xu, curr, prev);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.putProgrammerSettingsCompleted, curr, prev);
                     assumed = prev;
                 }
                 while ((object)assumed != (object)handler);
@@ -162,15 +162,15 @@ namespace WcfLauncher.RemoteManager
             add
             {
                 System.EventHandler<CompileCompletedEventArgs> handler;
-                handler = this.xv;
+                handler = this.compileCompleted;
                 System.EventHandler<CompileCompletedEventArgs> assumed;
                 // This is the same compare-and-swap retry as PutDatabaseSettingsCompleted, applied
-                // to xv.
+                // to compileCompleted.
                 do
                 {
                     System.EventHandler<CompileCompletedEventArgs> prev = handler;
                     System.EventHandler<CompileCompletedEventArgs> curr = (System.EventHandler<CompileCompletedEventArgs>)global::System.Delegate.Combine(prev, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.xv, curr, prev);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.compileCompleted, curr, prev);
                     assumed = prev;
                 }
                 while ((object)assumed != (object)handler);
@@ -178,14 +178,14 @@ namespace WcfLauncher.RemoteManager
             remove
             {
                 System.EventHandler<CompileCompletedEventArgs> handler;
-                handler = this.xv;
+                handler = this.compileCompleted;
                 System.EventHandler<CompileCompletedEventArgs> assumed;
-                // This is the same retry as the add accessor, applied to xv.
+                // This is the same retry as the add accessor, applied to compileCompleted.
                 do
                 {
                     System.EventHandler<CompileCompletedEventArgs> prev = handler;
                     System.EventHandler<CompileCompletedEventArgs> curr = (System.EventHandler<CompileCompletedEventArgs>)global::System.Delegate.Remove(prev, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.xv, curr, prev);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.compileCompleted, curr, prev);
                     assumed = prev;
                 }
                 while ((object)assumed != (object)handler);

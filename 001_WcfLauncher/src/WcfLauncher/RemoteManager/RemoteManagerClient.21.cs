@@ -10,7 +10,7 @@ namespace WcfLauncher.RemoteManager {
             // read. If another thread changed the field in between, the loop retries with the
             // newer value, so no concurrent subscription is lost.
             add {
-                System.EventHandler<GetDatabaseSettingsCompletedEventArgs> current = this.abw;
+                System.EventHandler<GetDatabaseSettingsCompletedEventArgs> current = this.getDatabaseSettingsCompleted;
                 System.EventHandler<GetDatabaseSettingsCompletedEventArgs> previous;
                 do {
                     previous = current;
@@ -20,20 +20,20 @@ namespace WcfLauncher.RemoteManager {
                     // CompareExchange returns the value the field held before the call. The loop
                     // ends only when that value equals previous, which means our combined delegate
                     // was stored.
-                    current = System.Threading.Interlocked.CompareExchange(ref this.abw, combined, previous);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.getDatabaseSettingsCompleted, combined, previous);
                 } while ((current != previous));
             }
             // The remove accessor uses the same retry loop as add, so removal and addition can
             // race without dropping either change.
             remove {
-                System.EventHandler<GetDatabaseSettingsCompletedEventArgs> current = this.abw;
+                System.EventHandler<GetDatabaseSettingsCompletedEventArgs> current = this.getDatabaseSettingsCompleted;
                 System.EventHandler<GetDatabaseSettingsCompletedEventArgs> previous;
                 do {
                     previous = current;
                     // If value is not subscribed, Delegate.Remove returns previous unchanged. The
                     // exchange then stores the same delegate and the loop ends after one pass.
                     System.EventHandler<GetDatabaseSettingsCompletedEventArgs> reduced = ((System.EventHandler<GetDatabaseSettingsCompletedEventArgs>)(System.Delegate.Remove(previous, value)));
-                    current = System.Threading.Interlocked.CompareExchange(ref this.abw, reduced, previous);
+                    current = System.Threading.Interlocked.CompareExchange(ref this.getDatabaseSettingsCompleted, reduced, previous);
                 } while ((current != previous));
             }
         }
@@ -84,11 +84,11 @@ namespace WcfLauncher.RemoteManager {
         private void OnPutDatabaseSettingsCompleted(object state) {
             // With no subscriber the outcome is dropped, including any error in e.Error. Subscribe
             // before calling the Async method to observe failures.
-            if ((this.xs != null)) {
+            if ((this.putDatabaseSettingsCompleted != null)) {
                 // The state passed to the callback is always the InvokeAsyncCompletedEventArgs
                 // built by InvokeAsync, so this cast matches what the base class posts.
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.xs(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.putDatabaseSettingsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -157,9 +157,9 @@ namespace WcfLauncher.RemoteManager {
         }
 
         private void OnGetProgrammerSettingsCompleted(object state) {
-            if ((this.xt != null)) {
+            if ((this.getProgrammerSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.xt(this, new GetProgrammerSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getProgrammerSettingsCompleted(this, new GetProgrammerSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -216,9 +216,9 @@ namespace WcfLauncher.RemoteManager {
         }
 
         private void OnPutProgrammerSettingsCompleted(object state) {
-            if ((this.xu != null)) {
+            if ((this.putProgrammerSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.xu(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.putProgrammerSettingsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -286,9 +286,9 @@ namespace WcfLauncher.RemoteManager {
         /// the handler.
         /// </summary>
         private void OnCompileCompleted(object state) {
-            if ((this.xv != null)) {
+            if ((this.compileCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.xv(this, new CompileCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.compileCompleted(this, new CompileCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 

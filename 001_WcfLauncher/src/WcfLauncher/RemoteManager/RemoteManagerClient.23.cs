@@ -191,11 +191,11 @@ namespace WcfLauncher.RemoteManager
 		/// This runs once per SetLanguageAsync call, even when the same language is set repeatedly.
 		/// </summary>
 		private void OnSetLanguageCompleted(object state) {
-			if ((this.yi != null)) {
+			if ((this.setLanguageCompleted != null)) {
 				WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs e = ((WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs)(state));
-				this.yi(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+				this.setLanguageCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
 			}
 		}
 		
@@ -249,11 +249,11 @@ namespace WcfLauncher.RemoteManager
 		/// several events, told apart only by e.UserState.
 		/// </summary>
 		private void OnSetEmergencyModeCompleted(object state) {
-			if ((this.yj != null)) {
+			if ((this.setEmergencyModeCompleted != null)) {
 				WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs e = ((WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs)(state));
-				this.yj(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+				this.setEmergencyModeCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
 			}
 		}
 		
@@ -315,11 +315,11 @@ namespace WcfLauncher.RemoteManager
 		}
 		
 		private void OnGetFenritorWebServerRestApiSettingsCompleted(object state) {
-			if ((this.yk != null)) {
+			if ((this.getFenritorWebServerRestApiSettingsCompleted != null)) {
 				WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs e = ((WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs)(state));
-				this.yk(this, new WcfLauncher.RemoteManager.GetFenritorWebServerRestApiSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+				this.getFenritorWebServerRestApiSettingsCompleted(this, new WcfLauncher.RemoteManager.GetFenritorWebServerRestApiSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
 			}
 		}
 		
@@ -384,11 +384,11 @@ namespace WcfLauncher.RemoteManager
 		}
 		
 		private void OnSetFenritorWebServerRestApiConnectionCompleted(object state) {
-			if ((this.yl != null)) {
+			if ((this.setFenritorWebServerRestApiConnectionCompleted != null)) {
 				WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs e = ((WcfLauncher.RemoteManager.RemoteManagerClient.
                     InvokeAsyncCompletedEventArgs)(state));
-				this.yl(this, new WcfLauncher.RemoteManager.SetFenritorWebServerRestApiConnectionCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+				this.setFenritorWebServerRestApiConnectionCompleted(this, new WcfLauncher.RemoteManager.SetFenritorWebServerRestApiConnectionCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
 			}
 		}
 		

@@ -104,14 +104,14 @@ namespace WcfLauncher.RemoteManager
         /// </summary>
         private void OnGetSentinelListCompleted(object state)
         {
-            if ((this.yv != null))
+            if ((this.getSentinelListCompleted != null))
             {
                 // InvokeAsync hands its completion as an InvokeAsyncCompletedEventArgs, so this
                 // cast matches the object it posts.
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // Error, Cancelled and UserState are forwarded unchanged. When Error is set or the
                 // call was cancelled, Results may not hold a list.
-                this.yv(this, new GetSentinelListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getSentinelListCompleted(this, new GetSentinelListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -188,10 +188,10 @@ namespace WcfLauncher.RemoteManager
         private void OnGetGroupListCompleted(object state)
         {
             // With no subscriber the group list and any error are discarded.
-            if ((this.yw != null))
+            if ((this.getGroupListCompleted != null))
             {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.yw(this, new GetGroupListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getGroupListCompleted(this, new GetGroupListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -272,11 +272,11 @@ namespace WcfLauncher.RemoteManager
 
         private void OnEnableSentinelCompleted(object state)
         {
-            if ((this.yx != null))
+            if ((this.enableSentinelCompleted != null))
             {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // There is no result to carry, so the base AsyncCompletedEventArgs is enough.
-                this.yx(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.enableSentinelCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -354,10 +354,10 @@ namespace WcfLauncher.RemoteManager
 
         private void OnGetSentinelInfoCompleted(object state)
         {
-            if ((this.yy != null))
+            if ((this.getSentinelInfoCompleted != null))
             {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.yy(this, new GetSentinelInfoCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getSentinelInfoCompleted(this, new GetSentinelInfoCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -432,10 +432,10 @@ namespace WcfLauncher.RemoteManager
         private void OnRefreshJobsCompleted(object state)
         {
             // With no subscriber, a refresh failure is never seen by the caller.
-            if ((this.yz != null))
+            if ((this.refreshJobsCompleted != null))
             {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.yz(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.refreshJobsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -512,10 +512,10 @@ namespace WcfLauncher.RemoteManager
         private void OnDeleteJobCompleted(object state)
         {
             // With no subscriber, errors from the job delete are dropped.
-            if ((this.za != null))
+            if ((this.deleteJobCompleted != null))
             {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.za(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.deleteJobCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
 
@@ -589,10 +589,10 @@ namespace WcfLauncher.RemoteManager
         private void OnDeleteSentinelCompleted(object state)
         {
             // With no subscriber, a failed delete goes unreported for event-based callers.
-            if ((this.zb != null))
+            if ((this.deleteSentinelCompleted != null))
             {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.zb(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.deleteSentinelCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
 

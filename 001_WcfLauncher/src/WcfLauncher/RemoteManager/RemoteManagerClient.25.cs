@@ -201,9 +201,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnStartSentinelCompleted(object state) {
-            if ((this.zg != null)) {
+            if ((this.startSentinelCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.zg(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.startSentinelCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -259,9 +259,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetSentinelStateCompleted(object state) {
-            if ((this.zh != null)) {
+            if ((this.getSentinelStateCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.zh(this, new GetSentinelStateCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getSentinelStateCompleted(this, new GetSentinelStateCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -314,9 +314,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetActiveSentinelsCompleted(object state) {
-            if ((this.zi != null)) {
+            if ((this.getActiveSentinelsCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.zi(this, new GetActiveSentinelsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getActiveSentinelsCompleted(this, new GetActiveSentinelsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -372,9 +372,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnStopSentinelCompleted(object state) {
-            if ((this.zj != null)) {
+            if ((this.stopSentinelCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.zj(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.stopSentinelCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -436,9 +436,9 @@ namespace WcfLauncher.RemoteManager {
         /// touch UI objects owned by that thread.
         /// </summary>
         private void OnGetInputPluginsCompleted(object state) {
-            if ((this.zk != null)) {
+            if ((this.getInputPluginsCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.zk(this, new GetInputPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getInputPluginsCompleted(this, new GetInputPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -493,9 +493,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetProcessPluginsCompleted(object state) {
-            if ((this.zl != null)) {
+            if ((this.getProcessPluginsCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.zl(this, new GetProcessPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getProcessPluginsCompleted(this, new GetProcessPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -546,9 +546,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetOutputPluginsCompleted(object state) {
-            if ((this.zm != null)) {
+            if ((this.getOutputPluginsCompleted != null)) {
                 InvokeAsyncCompletedEventArgs e = ((InvokeAsyncCompletedEventArgs)(state));
-                this.zm(this, new GetOutputPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getOutputPluginsCompleted(this, new GetOutputPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         

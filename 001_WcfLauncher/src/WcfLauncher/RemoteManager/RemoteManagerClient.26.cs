@@ -3,14 +3,14 @@ namespace WcfLauncher.RemoteManager {
         private void OnGetReportPluginsCompleted(object state) {
             // If no handler is attached when the call completes, the result and any error are
             // dropped without notice. A failed call then leaves no trace at the caller.
-            if ((this.zn != null)) {
+            if ((this.getReportPluginsCompleted != null)) {
                 // The state is the InvokeAsyncCompletedEventArgs that ClientBase builds from the
                 // end delegate's result array. That is why the cast holds for callbacks registered
                 // through InvokeAsync.
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results is the array returned by the end delegate, passed on unchanged. On
                 // error it may not hold a usable value, so subscribers should check Error first.
-                this.zn(this, new GetReportPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getReportPluginsCompleted(this, new GetReportPluginsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -86,10 +86,10 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetFixedDrivesListCompleted(object state) {
-            if ((this.zo != null)) {
+            if ((this.getFixedDrivesListCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results holds the one-element array from OnEndGetFixedDrivesList.
-                this.zo(this, new GetFixedDrivesListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getFixedDrivesListCompleted(this, new GetFixedDrivesListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -147,11 +147,11 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetDirectoryListCompleted(object state) {
-            if ((this.zp != null)) {
+            if ((this.getDirectoryListCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results holds the one-element array from OnEndGetDirectoryList. With no
                 // subscriber, the listing and any error are discarded.
-                this.zp(this, new GetDirectoryListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getDirectoryListCompleted(this, new GetDirectoryListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -209,11 +209,11 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetFileListCompleted(object state) {
-            if ((this.zq != null)) {
+            if ((this.getFileListCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results holds the one-element array from OnEndGetFileList. With no subscriber,
                 // the listing and any error are discarded.
-                this.zq(this, new GetFileListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getFileListCompleted(this, new GetFileListCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -272,10 +272,10 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnIsValidMapFileCompleted(object state) {
-            if ((this.zr != null)) {
+            if ((this.isValidMapFileCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results here holds the boxed bool produced by OnEndIsValidMapFile.
-                this.zr(this, new IsValidMapFileCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.isValidMapFileCompleted(this, new IsValidMapFileCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -574,12 +574,12 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnSetDefaultMapPathCompleted(object state) {
-            if ((this.zw != null)) {
+            if ((this.setDefaultMapPathCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // With no result array, the plain AsyncCompletedEventArgs carries only the error,
                 // the cancellation flag and the user state. Subscribers have no Result to read,
                 // and e.Results is not forwarded.
-                this.zw(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.setDefaultMapPathCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -639,10 +639,10 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnMakeFolderCompleted(object state) {
-            if ((this.zx != null)) {
+            if ((this.makeFolderCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
                 // e.Results holds the one-element array from OnEndMakeFolder, passed on unchanged.
-                this.zx(this, new MakeFolderCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.makeFolderCompleted(this, new MakeFolderCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         

@@ -37,12 +37,12 @@ namespace WcfLauncher.RemoteManager {
         /// outcome is dropped, errors included.
         /// </summary>
         private void OnRenameFolderCompleted(object state) {
-            if ((this.zy != null)) {
+            if ((this.renameFolderCompleted != null)) {
                 // The state posted by InvokeAsync is always its InvokeAsyncCompletedEventArgs. An
                 // exception thrown by the End call reaches the handler through Error and is not
                 // thrown to the caller.
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.zy(this, new RenameFolderCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.renameFolderCompleted(this, new RenameFolderCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -93,9 +93,9 @@ namespace WcfLauncher.RemoteManager {
         /// handed on unchanged in Results.
         /// </summary>
         private void OnMakeFolderFromWebCompleted(object state) {
-            if ((this.zz != null)) {
+            if ((this.makeFolderFromWebCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.zz(this, new MakeFolderFromWebCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.makeFolderFromWebCompleted(this, new MakeFolderFromWebCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -155,9 +155,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnIsFolderValidCompleted(object state) {
-            if ((this.aaa != null)) {
+            if ((this.isFolderValidCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aaa(this, new IsFolderValidCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.isFolderValidCompleted(this, new IsFolderValidCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -224,9 +224,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnIsFolderPresentCompleted(object state) {
-            if ((this.aab != null)) {
+            if ((this.isFolderPresentCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aab(this, new IsFolderPresentCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.isFolderPresentCompleted(this, new IsFolderPresentCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -293,9 +293,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnIsUserValidCompleted(object state) {
-            if ((this.aac != null)) {
+            if ((this.isUserValidCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aac(this, new IsUserValidCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.isUserValidCompleted(this, new IsUserValidCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -357,9 +357,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnIsServerRespondingCompleted(object state) {
-            if ((this.aad != null)) {
+            if ((this.isServerRespondingCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.aad(this, new IsServerRespondingCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.isServerRespondingCompleted(this, new IsServerRespondingCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         

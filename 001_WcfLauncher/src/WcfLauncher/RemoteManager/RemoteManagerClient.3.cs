@@ -15,7 +15,7 @@ namespace WcfLauncher.RemoteManager
         {
             add
             {
-                EventHandler<AsyncCompletedEventArgs> current = yi;
+                EventHandler<AsyncCompletedEventArgs> current = setLanguageCompleted;
                 EventHandler<AsyncCompletedEventArgs> previous;
                 do
                 {
@@ -28,13 +28,13 @@ namespace WcfLauncher.RemoteManager
                     // previous, and it always returns what it found. A mismatch means another
                     // thread subscribed or unsubscribed in between, so the loop retries on that
                     // newer list instead of overwriting its change.
-                    current = Interlocked.CompareExchange(ref yi, combined, previous);
+                    current = Interlocked.CompareExchange(ref setLanguageCompleted, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler<AsyncCompletedEventArgs> current = yi;
+                EventHandler<AsyncCompletedEventArgs> current = setLanguageCompleted;
                 EventHandler<AsyncCompletedEventArgs> previous;
                 do
                 {
@@ -43,7 +43,7 @@ namespace WcfLauncher.RemoteManager
                     // yields null, and removing one not present returns previous unchanged, so the
                     // exchange then succeeds on the first pass.
                     EventHandler<AsyncCompletedEventArgs> reduced = (EventHandler<AsyncCompletedEventArgs>)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref yi, reduced, previous);
+                    current = Interlocked.CompareExchange(ref setLanguageCompleted, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -56,25 +56,25 @@ namespace WcfLauncher.RemoteManager
         {
             add
             {
-                EventHandler<AsyncCompletedEventArgs> current = yj;
+                EventHandler<AsyncCompletedEventArgs> current = setEmergencyModeCompleted;
                 EventHandler<AsyncCompletedEventArgs> previous;
                 do
                 {
                     previous = current;
                     EventHandler<AsyncCompletedEventArgs> combined = (EventHandler<AsyncCompletedEventArgs>)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref yj, combined, previous);
+                    current = Interlocked.CompareExchange(ref setEmergencyModeCompleted, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler<AsyncCompletedEventArgs> current = yj;
+                EventHandler<AsyncCompletedEventArgs> current = setEmergencyModeCompleted;
                 EventHandler<AsyncCompletedEventArgs> previous;
                 do
                 {
                     previous = current;
                     EventHandler<AsyncCompletedEventArgs> reduced = (EventHandler<AsyncCompletedEventArgs>)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref yj, reduced, previous);
+                    current = Interlocked.CompareExchange(ref setEmergencyModeCompleted, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -87,25 +87,25 @@ namespace WcfLauncher.RemoteManager
         {
             add
             {
-                EventHandler<GetFenritorWebServerRestApiSettingsCompletedEventArgs> current = yk;
+                EventHandler<GetFenritorWebServerRestApiSettingsCompletedEventArgs> current = getFenritorWebServerRestApiSettingsCompleted;
                 EventHandler<GetFenritorWebServerRestApiSettingsCompletedEventArgs> previous;
                 do
                 {
                     previous = current;
                     EventHandler<GetFenritorWebServerRestApiSettingsCompletedEventArgs> combined = (EventHandler<GetFenritorWebServerRestApiSettingsCompletedEventArgs>)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref yk, combined, previous);
+                    current = Interlocked.CompareExchange(ref getFenritorWebServerRestApiSettingsCompleted, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler<GetFenritorWebServerRestApiSettingsCompletedEventArgs> current = yk;
+                EventHandler<GetFenritorWebServerRestApiSettingsCompletedEventArgs> current = getFenritorWebServerRestApiSettingsCompleted;
                 EventHandler<GetFenritorWebServerRestApiSettingsCompletedEventArgs> previous;
                 do
                 {
                     previous = current;
                     EventHandler<GetFenritorWebServerRestApiSettingsCompletedEventArgs> reduced = (EventHandler<GetFenritorWebServerRestApiSettingsCompletedEventArgs>)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref yk, reduced, previous);
+                    current = Interlocked.CompareExchange(ref getFenritorWebServerRestApiSettingsCompleted, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -118,25 +118,25 @@ namespace WcfLauncher.RemoteManager
         {
             add
             {
-                EventHandler<SetFenritorWebServerRestApiConnectionCompletedEventArgs> current = yl;
+                EventHandler<SetFenritorWebServerRestApiConnectionCompletedEventArgs> current = setFenritorWebServerRestApiConnectionCompleted;
                 EventHandler<SetFenritorWebServerRestApiConnectionCompletedEventArgs> previous;
                 do
                 {
                     previous = current;
                     EventHandler<SetFenritorWebServerRestApiConnectionCompletedEventArgs> combined = (EventHandler<SetFenritorWebServerRestApiConnectionCompletedEventArgs>)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref yl, combined, previous);
+                    current = Interlocked.CompareExchange(ref setFenritorWebServerRestApiConnectionCompleted, combined, previous);
                 }
                 while (current != previous);
             }
             remove
             {
-                EventHandler<SetFenritorWebServerRestApiConnectionCompletedEventArgs> current = yl;
+                EventHandler<SetFenritorWebServerRestApiConnectionCompletedEventArgs> current = setFenritorWebServerRestApiConnectionCompleted;
                 EventHandler<SetFenritorWebServerRestApiConnectionCompletedEventArgs> previous;
                 do
                 {
                     previous = current;
                     EventHandler<SetFenritorWebServerRestApiConnectionCompletedEventArgs> reduced = (EventHandler<SetFenritorWebServerRestApiConnectionCompletedEventArgs>)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref yl, reduced, previous);
+                    current = Interlocked.CompareExchange(ref setFenritorWebServerRestApiConnectionCompleted, reduced, previous);
                 }
                 while (current != previous);
             }

@@ -474,10 +474,10 @@ namespace WcfLauncher.RemoteManager
 
 		private void OnGetPrinterModelsCompleted(object state)
 		{
-			if (this.abc != null)
+			if (this.getPrinterModelsCompleted != null)
 			{
 				ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = (ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)state;
-				this.abc(this, new GetPrinterModelsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+				this.getPrinterModelsCompleted(this, new GetPrinterModelsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
 			}
 		}
 
@@ -539,10 +539,10 @@ namespace WcfLauncher.RemoteManager
 
 		private void OnGetPortsCompleted(object state)
 		{
-			if (this.abd != null)
+			if (this.getPortsCompleted != null)
 			{
 				ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = (ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)state;
-				this.abd(this, new GetPortsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+				this.getPortsCompleted(this, new GetPortsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
 			}
 		}
 

@@ -10,13 +10,13 @@ namespace WcfLauncher.RemoteManager {
             // synchronization context captured when UpdateTcpIpPortsAsync was called, such as the
             // WPF or Windows Forms UI thread. With no subscriber the outcome, including any error,
             // is dropped without notice.
-            System.EventHandler<UpdateTcpIpPortsCompletedEventArgs> handler = abe;
+            System.EventHandler<UpdateTcpIpPortsCompletedEventArgs> handler = updateTcpIpPortsCompleted;
             if ((handler != null)) {
                 // The state object is the InvokeAsyncCompletedEventArgs that InvokeAsync builds.
                 // Results is the array from the end delegate. Error holds any fault from the call;
                 // on this path the fault is reported there, not thrown.
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.abe((this), new UpdateTcpIpPortsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.updateTcpIpPortsCompleted((this), new UpdateTcpIpPortsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -102,10 +102,10 @@ namespace WcfLauncher.RemoteManager {
         /// with Error set. With no subscriber the result is lost.
         /// </summary>
         private void OnChangePortCompleted(object state) {
-            System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler = this.abf;
+            System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler = this.changePortCompleted;
             if ((handler != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.abf((this), new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.changePortCompleted((this), new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -411,10 +411,10 @@ namespace WcfLauncher.RemoteManager {
         /// Raised on the captured context. Check Error to learn whether the account was created.
         /// </summary>
         private void OnAddUserCompleted(object state) {
-            System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler = this.abk;
+            System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler = this.addUserCompleted;
             if ((handler != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.abk((this), new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.addUserCompleted((this), new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -474,10 +474,10 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnSetUserPasswordCompleted(object state) {
-            System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler = this.abl;
+            System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler = this.setUserPasswordCompleted;
             if ((handler != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.abl((this), new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.setUserPasswordCompleted((this), new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -533,10 +533,10 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnSetUserLevelCompleted(object state) {
-            System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler = this.abm;
+            System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler = this.setUserLevelCompleted;
             if ((handler != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.abm((this), new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.setUserLevelCompleted((this), new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         
@@ -592,10 +592,10 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnRemoveUserCompleted(object state) {
-            System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler = this.abn;
+            System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> handler = this.removeUserCompleted;
             if ((handler != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.abn((this), new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                this.removeUserCompleted((this), new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
         

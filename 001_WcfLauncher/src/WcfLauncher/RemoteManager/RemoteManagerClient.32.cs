@@ -532,9 +532,9 @@ namespace WcfLauncher.RemoteManager {
         }
         
         private void OnGetDatabaseSettingsCompleted(object state) {
-            if ((this.abw != null)) {
+            if ((this.getDatabaseSettingsCompleted != null)) {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
-                this.abw(this, new GetDatabaseSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
+                this.getDatabaseSettingsCompleted(this, new GetDatabaseSettingsCompletedEventArgs(e.Results, e.Error, e.Cancelled, e.UserState));
             }
         }
         

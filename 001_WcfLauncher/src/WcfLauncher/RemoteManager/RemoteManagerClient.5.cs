@@ -15,7 +15,7 @@ namespace WcfLauncher.RemoteManager
 		{
 			add
 			{
-				EventHandler<AsyncCompletedEventArgs> eventHandler = yu;
+				EventHandler<AsyncCompletedEventArgs> eventHandler = registerLogListenerCompleted;
 				EventHandler<AsyncCompletedEventArgs> eventHandler2;
 				do
 				{
@@ -26,13 +26,13 @@ namespace WcfLauncher.RemoteManager
 					// The swap succeeds only if no other thread replaced the list since it was
 					// read. Otherwise the loop retries with the newer list, so a concurrent
 					// subscription is not lost.
-					eventHandler = Interlocked.CompareExchange(ref yu, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref registerLogListenerCompleted, value2, eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
 			remove
 			{
-				EventHandler<AsyncCompletedEventArgs> eventHandler = yu;
+				EventHandler<AsyncCompletedEventArgs> eventHandler = registerLogListenerCompleted;
 				EventHandler<AsyncCompletedEventArgs> eventHandler2;
 				do
 				{
@@ -41,7 +41,7 @@ namespace WcfLauncher.RemoteManager
 					// never added yields the same list, and removing the only one leaves null.
 					EventHandler<AsyncCompletedEventArgs> value2 = (EventHandler<AsyncCompletedEventArgs>)Delegate.Remove(eventHandler2, value);
 					// This uses the same compare-and-retry rule as add.
-					eventHandler = Interlocked.CompareExchange(ref yu, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref registerLogListenerCompleted, value2, eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -51,25 +51,25 @@ namespace WcfLauncher.RemoteManager
 		{
 			add
 			{
-				EventHandler<GetSentinelListCompletedEventArgs> eventHandler = yv;
+				EventHandler<GetSentinelListCompletedEventArgs> eventHandler = getSentinelListCompleted;
 				EventHandler<GetSentinelListCompletedEventArgs> eventHandler2;
 				do
 				{
 					eventHandler2 = eventHandler;
 					EventHandler<GetSentinelListCompletedEventArgs> value2 = (EventHandler<GetSentinelListCompletedEventArgs>)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref yv, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref getSentinelListCompleted, value2, eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
 			remove
 			{
-				EventHandler<GetSentinelListCompletedEventArgs> eventHandler = yv;
+				EventHandler<GetSentinelListCompletedEventArgs> eventHandler = getSentinelListCompleted;
 				EventHandler<GetSentinelListCompletedEventArgs> eventHandler2;
 				do
 				{
 					eventHandler2 = eventHandler;
 					EventHandler<GetSentinelListCompletedEventArgs> value2 = (EventHandler<GetSentinelListCompletedEventArgs>)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref yv, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref getSentinelListCompleted, value2, eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -79,25 +79,25 @@ namespace WcfLauncher.RemoteManager
 		{
 			add
 			{
-				EventHandler<GetGroupListCompletedEventArgs> eventHandler = yw;
+				EventHandler<GetGroupListCompletedEventArgs> eventHandler = getGroupListCompleted;
 				EventHandler<GetGroupListCompletedEventArgs> eventHandler2;
 				do
 				{
 					eventHandler2 = eventHandler;
 					EventHandler<GetGroupListCompletedEventArgs> value2 = (EventHandler<GetGroupListCompletedEventArgs>)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref yw, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref getGroupListCompleted, value2, eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
 			remove
 			{
-				EventHandler<GetGroupListCompletedEventArgs> eventHandler = yw;
+				EventHandler<GetGroupListCompletedEventArgs> eventHandler = getGroupListCompleted;
 				EventHandler<GetGroupListCompletedEventArgs> eventHandler2;
 				do
 				{
 					eventHandler2 = eventHandler;
 					EventHandler<GetGroupListCompletedEventArgs> value2 = (EventHandler<GetGroupListCompletedEventArgs>)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref yw, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref getGroupListCompleted, value2, eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
@@ -107,25 +107,25 @@ namespace WcfLauncher.RemoteManager
 		{
 			add
 			{
-				EventHandler<AsyncCompletedEventArgs> eventHandler = yx;
+				EventHandler<AsyncCompletedEventArgs> eventHandler = enableSentinelCompleted;
 				EventHandler<AsyncCompletedEventArgs> eventHandler2;
 				do
 				{
 					eventHandler2 = eventHandler;
 					EventHandler<AsyncCompletedEventArgs> value2 = (EventHandler<AsyncCompletedEventArgs>)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref yx, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref enableSentinelCompleted, value2, eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}
 			remove
 			{
-				EventHandler<AsyncCompletedEventArgs> eventHandler = yx;
+				EventHandler<AsyncCompletedEventArgs> eventHandler = enableSentinelCompleted;
 				EventHandler<AsyncCompletedEventArgs> eventHandler2;
 				do
 				{
 					eventHandler2 = eventHandler;
 					EventHandler<AsyncCompletedEventArgs> value2 = (EventHandler<AsyncCompletedEventArgs>)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref yx, value2, eventHandler2);
+					eventHandler = Interlocked.CompareExchange(ref enableSentinelCompleted, value2, eventHandler2);
 				}
 				while (eventHandler != eventHandler2);
 			}

@@ -18,7 +18,7 @@ namespace WcfLauncher.RemoteManager
             add
 
             {
-                var eventHandler2 = zg;
+                var eventHandler2 = startSentinelCompleted;
                 EventHandler<AsyncCompletedEventArgs> eventHandler;
 
                 do
@@ -34,13 +34,13 @@ namespace WcfLauncher.RemoteManager
                     // read at the start of this pass, and it returns what it found. A mismatch
                     // means another thread subscribed or unsubscribed in between, so the loop
                     // retries from that value and neither change is lost.
-                    eventHandler2 = Interlocked.CompareExchange(ref zg, eventHandler3, eventHandler);
+                    eventHandler2 = Interlocked.CompareExchange(ref startSentinelCompleted, eventHandler3, eventHandler);
                 } while (eventHandler2 != eventHandler);
             }
             remove
 
             {
-                var eventHandler2 = zg;
+                var eventHandler2 = startSentinelCompleted;
                 EventHandler<AsyncCompletedEventArgs> eventHandler;
 
                 do
@@ -53,7 +53,7 @@ namespace WcfLauncher.RemoteManager
                     // one never added leaves the list unchanged.
                     var eventHandler3 = (EventHandler<AsyncCompletedEventArgs>) Delegate.Remove(eventHandler, value);
 
-                    eventHandler2 = Interlocked.CompareExchange(ref zg, eventHandler3, eventHandler);
+                    eventHandler2 = Interlocked.CompareExchange(ref startSentinelCompleted, eventHandler3, eventHandler);
                 } while (eventHandler2 != eventHandler);
             }
         }
@@ -67,7 +67,7 @@ namespace WcfLauncher.RemoteManager
             add
 
             {
-                var eventHandler2 = zh;
+                var eventHandler2 = getSentinelStateCompleted;
                 EventHandler<GetSentinelStateCompletedEventArgs> eventHandler;
 
                 do
@@ -77,13 +77,13 @@ namespace WcfLauncher.RemoteManager
 
                     var eventHandler3 = (EventHandler<GetSentinelStateCompletedEventArgs>) Delegate.Combine(eventHandler, value);
 
-                    eventHandler2 = Interlocked.CompareExchange(ref zh, eventHandler3, eventHandler);
+                    eventHandler2 = Interlocked.CompareExchange(ref getSentinelStateCompleted, eventHandler3, eventHandler);
                 } while (eventHandler2 != eventHandler);
             }
             remove
 
             {
-                var eventHandler2 = zh;
+                var eventHandler2 = getSentinelStateCompleted;
                 EventHandler<GetSentinelStateCompletedEventArgs> eventHandler;
 
                 do
@@ -93,7 +93,7 @@ namespace WcfLauncher.RemoteManager
 
                     var eventHandler3 = (EventHandler<GetSentinelStateCompletedEventArgs>) Delegate.Remove(eventHandler, value);
 
-                    eventHandler2 = Interlocked.CompareExchange(ref zh, eventHandler3, eventHandler);
+                    eventHandler2 = Interlocked.CompareExchange(ref getSentinelStateCompleted, eventHandler3, eventHandler);
                 } while (eventHandler2 != eventHandler);
             }
         }
@@ -107,7 +107,7 @@ namespace WcfLauncher.RemoteManager
             add
 
             {
-                var eventHandler2 = zi;
+                var eventHandler2 = getActiveSentinelsCompleted;
                 EventHandler<GetActiveSentinelsCompletedEventArgs> eventHandler;
 
                 do
@@ -117,13 +117,13 @@ namespace WcfLauncher.RemoteManager
 
                     var eventHandler3 = (EventHandler<GetActiveSentinelsCompletedEventArgs>) Delegate.Combine(eventHandler, value);
 
-                    eventHandler2 = Interlocked.CompareExchange(ref zi, eventHandler3, eventHandler);
+                    eventHandler2 = Interlocked.CompareExchange(ref getActiveSentinelsCompleted, eventHandler3, eventHandler);
                 } while (eventHandler2 != eventHandler);
             }
             remove
 
             {
-                var eventHandler2 = zi;
+                var eventHandler2 = getActiveSentinelsCompleted;
                 EventHandler<GetActiveSentinelsCompletedEventArgs> eventHandler;
 
                 do
@@ -133,7 +133,7 @@ namespace WcfLauncher.RemoteManager
 
                     var eventHandler3 = (EventHandler<GetActiveSentinelsCompletedEventArgs>) Delegate.Remove(eventHandler, value);
 
-                    eventHandler2 = Interlocked.CompareExchange(ref zi, eventHandler3, eventHandler);
+                    eventHandler2 = Interlocked.CompareExchange(ref getActiveSentinelsCompleted, eventHandler3, eventHandler);
                 } while (eventHandler2 != eventHandler);
             }
         }
@@ -147,7 +147,7 @@ namespace WcfLauncher.RemoteManager
             add
 
             {
-                var eventHandler2 = zj;
+                var eventHandler2 = stopSentinelCompleted;
                 EventHandler<AsyncCompletedEventArgs> eventHandler;
 
                 do
@@ -157,13 +157,13 @@ namespace WcfLauncher.RemoteManager
 
                     var eventHandler3 = (EventHandler<AsyncCompletedEventArgs>) Delegate.Combine(eventHandler, value);
 
-                    eventHandler2 = Interlocked.CompareExchange(ref zj, eventHandler3, eventHandler);
+                    eventHandler2 = Interlocked.CompareExchange(ref stopSentinelCompleted, eventHandler3, eventHandler);
                 } while (eventHandler2 != eventHandler);
             }
             remove
 
             {
-                var eventHandler2 = zj;
+                var eventHandler2 = stopSentinelCompleted;
                 EventHandler<AsyncCompletedEventArgs> eventHandler;
 
                 do
@@ -173,7 +173,7 @@ namespace WcfLauncher.RemoteManager
 
                     var eventHandler3 = (EventHandler<AsyncCompletedEventArgs>) Delegate.Remove(eventHandler, value);
 
-                    eventHandler2 = Interlocked.CompareExchange(ref zj, eventHandler3, eventHandler);
+                    eventHandler2 = Interlocked.CompareExchange(ref stopSentinelCompleted, eventHandler3, eventHandler);
                 } while (eventHandler2 != eventHandler);
             }
         }

@@ -17,7 +17,7 @@ namespace WcfLauncher.RemoteManager {
                 // The casts to object in the loop test force a reference comparison. The delegate
                 // equality operator compares invocation lists, so an equal but different list
                 // could end the loop after a failed swap.
-                global::System.EventHandler<GetFixedDrivesListCompletedEventArgs> current = this.zo;
+                global::System.EventHandler<GetFixedDrivesListCompletedEventArgs> current = this.getFixedDrivesListCompleted;
                 global::System.EventHandler<GetFixedDrivesListCompletedEventArgs> previous;
                 do {
                     previous = current;
@@ -26,14 +26,14 @@ namespace WcfLauncher.RemoteManager {
                     // and a null value leaves the list unchanged. Adding the same handler twice
                     // means it runs twice.
                     global::System.EventHandler<GetFixedDrivesListCompletedEventArgs> combined = (global::System.EventHandler<GetFixedDrivesListCompletedEventArgs>)global::System.Delegate.Combine(previous, value);
-                    // Swaps in the new list only if zo still holds the list the new one was built
-                    // from. If another thread changed zo in between, the loop rebuilds from the
+                    // Swaps in the new list only if getFixedDrivesListCompleted still holds the list the new one was built
+                    // from. If another thread changed getFixedDrivesListCompleted in between, the loop rebuilds from the
                     // fresh value, so a concurrent subscribe is never lost.
-                    current = global::System.Threading.Interlocked.CompareExchange(ref this.zo, combined, previous);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref this.getFixedDrivesListCompleted, combined, previous);
                 } while ((object)current != (object)previous);
             }
             remove {
-                global::System.EventHandler<GetFixedDrivesListCompletedEventArgs> current = this.zo;
+                global::System.EventHandler<GetFixedDrivesListCompletedEventArgs> current = this.getFixedDrivesListCompleted;
                 global::System.EventHandler<GetFixedDrivesListCompletedEventArgs> previous;
                 do {
                     previous = current;
@@ -41,79 +41,79 @@ namespace WcfLauncher.RemoteManager {
                     // subscribed leaves the list as it was, and removing the only handler leaves
                     // null.
                     global::System.EventHandler<GetFixedDrivesListCompletedEventArgs> removed = (global::System.EventHandler<GetFixedDrivesListCompletedEventArgs>)global::System.Delegate.Remove(previous, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref this.zo, removed, previous);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref this.getFixedDrivesListCompleted, removed, previous);
                 } while ((object)current != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern as GetFixedDrivesListCompleted, on zp.
+        /// Same lock-free pattern as GetFixedDrivesListCompleted, on getDirectoryListCompleted.
         /// </summary>
         public event global::System.EventHandler<GetDirectoryListCompletedEventArgs> GetDirectoryListCompleted {
             add {
-                global::System.EventHandler<GetDirectoryListCompletedEventArgs> current = this.zp;
+                global::System.EventHandler<GetDirectoryListCompletedEventArgs> current = this.getDirectoryListCompleted;
                 global::System.EventHandler<GetDirectoryListCompletedEventArgs> previous;
                 do {
                     previous = current;
                     global::System.EventHandler<GetDirectoryListCompletedEventArgs> combined = (global::System.EventHandler<GetDirectoryListCompletedEventArgs>)global::System.Delegate.Combine(previous, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref this.zp, combined, previous);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref this.getDirectoryListCompleted, combined, previous);
                 } while ((object)current != (object)previous);
             }
             remove {
-                global::System.EventHandler<GetDirectoryListCompletedEventArgs> current = this.zp;
+                global::System.EventHandler<GetDirectoryListCompletedEventArgs> current = this.getDirectoryListCompleted;
                 global::System.EventHandler<GetDirectoryListCompletedEventArgs> previous;
                 do {
                     previous = current;
                     global::System.EventHandler<GetDirectoryListCompletedEventArgs> removed = (global::System.EventHandler<GetDirectoryListCompletedEventArgs>)global::System.Delegate.Remove(previous, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref this.zp, removed, previous);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref this.getDirectoryListCompleted, removed, previous);
                 } while ((object)current != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern as GetFixedDrivesListCompleted, on zq.
+        /// Same lock-free pattern as GetFixedDrivesListCompleted, on getFileListCompleted.
         /// </summary>
         public event global::System.EventHandler<GetFileListCompletedEventArgs> GetFileListCompleted {
             add {
-                global::System.EventHandler<GetFileListCompletedEventArgs> current = this.zq;
+                global::System.EventHandler<GetFileListCompletedEventArgs> current = this.getFileListCompleted;
                 global::System.EventHandler<GetFileListCompletedEventArgs> previous;
                 do {
                     previous = current;
                     global::System.EventHandler<GetFileListCompletedEventArgs> combined = (global::System.EventHandler<GetFileListCompletedEventArgs>)global::System.Delegate.Combine(previous, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref this.zq, combined, previous);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref this.getFileListCompleted, combined, previous);
                 } while ((object)current != (object)previous);
             }
             remove {
-                global::System.EventHandler<GetFileListCompletedEventArgs> current = this.zq;
+                global::System.EventHandler<GetFileListCompletedEventArgs> current = this.getFileListCompleted;
                 global::System.EventHandler<GetFileListCompletedEventArgs> previous;
                 do {
                     previous = current;
                     global::System.EventHandler<GetFileListCompletedEventArgs> removed = (global::System.EventHandler<GetFileListCompletedEventArgs>)global::System.Delegate.Remove(previous, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref this.zq, removed, previous);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref this.getFileListCompleted, removed, previous);
                 } while ((object)current != (object)previous);
             }
         }
         
         /// <summary>
-        /// Same lock-free pattern as GetFixedDrivesListCompleted, on zr.
+        /// Same lock-free pattern as GetFixedDrivesListCompleted, on isValidMapFileCompleted.
         /// </summary>
         public event global::System.EventHandler<IsValidMapFileCompletedEventArgs> IsValidMapFileCompleted {
             add {
-                global::System.EventHandler<IsValidMapFileCompletedEventArgs> current = this.zr;
+                global::System.EventHandler<IsValidMapFileCompletedEventArgs> current = this.isValidMapFileCompleted;
                 global::System.EventHandler<IsValidMapFileCompletedEventArgs> previous;
                 do {
                     previous = current;
                     global::System.EventHandler<IsValidMapFileCompletedEventArgs> combined = (global::System.EventHandler<IsValidMapFileCompletedEventArgs>)global::System.Delegate.Combine(previous, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref this.zr, combined, previous);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref this.isValidMapFileCompleted, combined, previous);
                 } while ((object)current != (object)previous);
             }
             remove {
-                global::System.EventHandler<IsValidMapFileCompletedEventArgs> current = this.zr;
+                global::System.EventHandler<IsValidMapFileCompletedEventArgs> current = this.isValidMapFileCompleted;
                 global::System.EventHandler<IsValidMapFileCompletedEventArgs> previous;
                 do {
                     previous = current;
                     global::System.EventHandler<IsValidMapFileCompletedEventArgs> removed = (global::System.EventHandler<IsValidMapFileCompletedEventArgs>)global::System.Delegate.Remove(previous, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref this.zr, removed, previous);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref this.isValidMapFileCompleted, removed, previous);
                 } while ((object)current != (object)previous);
             }
         }

@@ -207,95 +207,95 @@ namespace WcfLauncher.RemoteManager
 
         private System.Threading.SendOrPostCallback onUpdatePrinterSettingsCompletedDelegate;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> abk;
+        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> addUserCompleted;
 
-        private System.EventHandler<AsyncCompletedEventArgs> abf;
+        private System.EventHandler<AsyncCompletedEventArgs> changePortCompleted;
 
-        private System.EventHandler<CompileCompletedEventArgs> xv;
+        private System.EventHandler<CompileCompletedEventArgs> compileCompleted;
 
-        private EventHandler<System.ComponentModel.AsyncCompletedEventArgs> za;
+        private EventHandler<System.ComponentModel.AsyncCompletedEventArgs> deleteJobCompleted;
 
-        private EventHandler<System.ComponentModel.AsyncCompletedEventArgs> zb;
+        private EventHandler<System.ComponentModel.AsyncCompletedEventArgs> deleteSentinelCompleted;
 
-        private EventHandler<AsyncCompletedEventArgs> yx;
+        private EventHandler<AsyncCompletedEventArgs> enableSentinelCompleted;
 
-        private EventHandler<GetActiveSentinelsCompletedEventArgs> zi;
+        private EventHandler<GetActiveSentinelsCompletedEventArgs> getActiveSentinelsCompleted;
 
-        private System.EventHandler<GetDatabaseSettingsCompletedEventArgs> abw;
+        private System.EventHandler<GetDatabaseSettingsCompletedEventArgs> getDatabaseSettingsCompleted;
 
-        private System.EventHandler<GetDirectoryListCompletedEventArgs> zp;
+        private System.EventHandler<GetDirectoryListCompletedEventArgs> getDirectoryListCompleted;
 
-        private EventHandler<GetFenritorWebServerRestApiSettingsCompletedEventArgs> yk;
+        private EventHandler<GetFenritorWebServerRestApiSettingsCompletedEventArgs> getFenritorWebServerRestApiSettingsCompleted;
 
-        private System.EventHandler<GetFileListCompletedEventArgs> zq;
+        private System.EventHandler<GetFileListCompletedEventArgs> getFileListCompleted;
 
-        private System.EventHandler<GetFixedDrivesListCompletedEventArgs> zo;
+        private System.EventHandler<GetFixedDrivesListCompletedEventArgs> getFixedDrivesListCompleted;
 
-        private EventHandler<GetGroupListCompletedEventArgs> yw;
+        private EventHandler<GetGroupListCompletedEventArgs> getGroupListCompleted;
 
-        private System.EventHandler<GetInputPluginsCompletedEventArgs> zk;
+        private System.EventHandler<GetInputPluginsCompletedEventArgs> getInputPluginsCompleted;
 
-        private System.EventHandler<GetOutputPluginsCompletedEventArgs> zm;
+        private System.EventHandler<GetOutputPluginsCompletedEventArgs> getOutputPluginsCompleted;
 
-        private System.EventHandler<GetPortsCompletedEventArgs> abd;
+        private System.EventHandler<GetPortsCompletedEventArgs> getPortsCompleted;
 
-        private System.EventHandler<GetPrinterModelsCompletedEventArgs> abc;
+        private System.EventHandler<GetPrinterModelsCompletedEventArgs> getPrinterModelsCompleted;
 
-        private System.EventHandler<GetProcessPluginsCompletedEventArgs> zl;
+        private System.EventHandler<GetProcessPluginsCompletedEventArgs> getProcessPluginsCompleted;
 
-        private System.EventHandler<GetProgrammerSettingsCompletedEventArgs> xt;
+        private System.EventHandler<GetProgrammerSettingsCompletedEventArgs> getProgrammerSettingsCompleted;
 
-        private System.EventHandler<GetReportPluginsCompletedEventArgs> zn;
+        private System.EventHandler<GetReportPluginsCompletedEventArgs> getReportPluginsCompleted;
 
-        private EventHandler<GetSentinelInfoCompletedEventArgs> yy;
+        private EventHandler<GetSentinelInfoCompletedEventArgs> getSentinelInfoCompleted;
 
-        private EventHandler<GetSentinelListCompletedEventArgs> yv;
+        private EventHandler<GetSentinelListCompletedEventArgs> getSentinelListCompleted;
 
-        private EventHandler<GetSentinelStateCompletedEventArgs> zh;
+        private EventHandler<GetSentinelStateCompletedEventArgs> getSentinelStateCompleted;
 
-        private System.EventHandler<IsFolderPresentCompletedEventArgs> aab;
+        private System.EventHandler<IsFolderPresentCompletedEventArgs> isFolderPresentCompleted;
 
-        private System.EventHandler<IsFolderValidCompletedEventArgs> aaa;
+        private System.EventHandler<IsFolderValidCompletedEventArgs> isFolderValidCompleted;
 
-        private System.EventHandler<IsServerRespondingCompletedEventArgs> aad;
+        private System.EventHandler<IsServerRespondingCompletedEventArgs> isServerRespondingCompleted;
 
-        private System.EventHandler<IsUserValidCompletedEventArgs> aac;
+        private System.EventHandler<IsUserValidCompletedEventArgs> isUserValidCompleted;
 
-        private System.EventHandler<IsValidMapFileCompletedEventArgs> zr;
+        private System.EventHandler<IsValidMapFileCompletedEventArgs> isValidMapFileCompleted;
 
-        private System.EventHandler<MakeFolderCompletedEventArgs> zx;
+        private System.EventHandler<MakeFolderCompletedEventArgs> makeFolderCompleted;
 
-        private System.EventHandler<MakeFolderFromWebCompletedEventArgs> zz;
+        private System.EventHandler<MakeFolderFromWebCompletedEventArgs> makeFolderFromWebCompleted;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> xs;
+        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> putDatabaseSettingsCompleted;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> xu;
+        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> putProgrammerSettingsCompleted;
 
-        private EventHandler<System.ComponentModel.AsyncCompletedEventArgs> yz;
+        private EventHandler<System.ComponentModel.AsyncCompletedEventArgs> refreshJobsCompleted;
 
-        private EventHandler<AsyncCompletedEventArgs> yu;
+        private EventHandler<AsyncCompletedEventArgs> registerLogListenerCompleted;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> abn;
+        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> removeUserCompleted;
 
-        private System.EventHandler<RenameFolderCompletedEventArgs> zy;
+        private System.EventHandler<RenameFolderCompletedEventArgs> renameFolderCompleted;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> zw;
+        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> setDefaultMapPathCompleted;
 
-        private EventHandler<AsyncCompletedEventArgs> yj;
+        private EventHandler<AsyncCompletedEventArgs> setEmergencyModeCompleted;
 
-        private EventHandler<SetFenritorWebServerRestApiConnectionCompletedEventArgs> yl;
+        private EventHandler<SetFenritorWebServerRestApiConnectionCompletedEventArgs> setFenritorWebServerRestApiConnectionCompleted;
 
-        private EventHandler<AsyncCompletedEventArgs> yi;
+        private EventHandler<AsyncCompletedEventArgs> setLanguageCompleted;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> abm;
+        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> setUserLevelCompleted;
 
-        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> abl;
+        private System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> setUserPasswordCompleted;
 
-        private EventHandler<AsyncCompletedEventArgs> zg;
+        private EventHandler<AsyncCompletedEventArgs> startSentinelCompleted;
 
-        private EventHandler<AsyncCompletedEventArgs> zj;
+        private EventHandler<AsyncCompletedEventArgs> stopSentinelCompleted;
 
-        private System.EventHandler<UpdateTcpIpPortsCompletedEventArgs> abe;
+        private System.EventHandler<UpdateTcpIpPortsCompletedEventArgs> updateTcpIpPortsCompleted;
 
         public event System.EventHandler<System.ComponentModel.AsyncCompletedEventArgs> PutFenritorEmailReportSettingsCompleted;
 

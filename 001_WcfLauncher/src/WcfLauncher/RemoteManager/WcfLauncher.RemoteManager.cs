@@ -546,11 +546,11 @@ namespace WcfLauncher.RemoteManager
 
         private void OnRegisterLogListenerCompleted(object state)
         {
-            if ((yu != null))
+            if ((registerLogListenerCompleted != null))
             {
                 System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs e = ((System.ServiceModel.ClientBase<IRemoteManager>.InvokeAsyncCompletedEventArgs)(state));
 
-                yu(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
+                registerLogListenerCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(e.Error, e.Cancelled, e.UserState));
             }
         }
 
