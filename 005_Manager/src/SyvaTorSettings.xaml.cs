@@ -276,7 +276,7 @@ namespace Manager
 
 					var item = this.printersList.SelectedItems[0];
 					var container = (ListViewItem) this.printersList.ItemContainerGenerator.ContainerFromItem(item);
-					var box = XamlHelper.FindDecsendantFrameworkElementByName("AliasesTextBox", container) as CustomTextBox;
+					var box = XamlHelper.FindDescendantFrameworkElementByName("AliasesTextBox", container) as CustomTextBox;
 					if (box != null)
 					{
 						// Moves the caret to the end of the alias and scrolls it into view before

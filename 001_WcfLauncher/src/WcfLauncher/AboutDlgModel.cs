@@ -226,7 +226,7 @@ namespace WcfLauncher
             tableRow.Cells.Add(new TableCell(new Paragraph(new Run(
                 (SystemInfoHelper.IsRDPEnvironment()) ? Properties.Resources.Yes : Properties.Resources.No))));
                         
-            return XamlHelper.GetPlainTextFromDocument(fd);
+            return XamlHelper.GetXamlFromDocument(fd);
         }
 
         public FlowDocument GetLicenseInfoDocument()

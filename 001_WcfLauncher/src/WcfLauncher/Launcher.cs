@@ -44,10 +44,10 @@ namespace WcfLauncher
         private ToolStripMenuItem _start;
         private ToolStripMenuItem _stop;
         private ToolStripMenuItem _startStop;
-        private ToolStripMenuItem _printingMamager;
+        private ToolStripMenuItem _printingManager;
         #endregion
 
-        // flag have we started stoping application already?
+        // flag have we started stopping application already?
         private bool _stopping;
 
         /// <summary>
@@ -167,7 +167,7 @@ namespace WcfLauncher
 
 
             // printing manager
-            _printingMamager = new ToolStripMenuItem(Properties.Resources.LblPrintingMan, null, (s, a) =>
+            _printingManager = new ToolStripMenuItem(Properties.Resources.LblPrintingMan, null, (s, a) =>
             {
                 // Both stay empty unless the ini was read; the finally block restores only a
                 // non-empty value.
@@ -390,12 +390,12 @@ namespace WcfLauncher
                         _allowUpdateStartStop = false;
                         ThreadPool.QueueUserWorkItem(obj =>
                         {
-                            bool isStoped = ServiceHelper.ServiceStop();
+                            bool isStopped = ServiceHelper.ServiceStop();
                             Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
                             {
                                 _startStop.Enabled = true;
-                                _manager.Enabled = !isStoped;
-                                UpdateContextMenuItemAndTrayIcon(_contextMenu, _contextMenu.Items.IndexOf(_startStop), _startStop = isStoped ? _start : _stop);
+                                _manager.Enabled = !isStopped;
+                                UpdateContextMenuItemAndTrayIcon(_contextMenu, _contextMenu.Items.IndexOf(_startStop), _startStop = isStopped ? _start : _stop);
                                 _allowUpdateStartStop = true;
                             }));
                         });
@@ -451,7 +451,7 @@ namespace WcfLauncher
 					_help,
 					new ToolStripSeparator(),
 					_manager,
-                    _printingMamager,
+                    _printingManager,
 					separator,
 					_startStop,
 					new ToolStripSeparator(),

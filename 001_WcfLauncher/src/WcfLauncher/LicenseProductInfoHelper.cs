@@ -13,11 +13,11 @@ namespace WcfLauncher
     public static class LicenseProductInfoHelper
     {
         /// <summary>
-        /// The details as a XAML string (see XamlHelper.GetPlainTextFromDocument).
+        /// The details as a XAML string (see XamlHelper.GetXamlFromDocument).
         /// </summary>
         public static string GetLicenseDetails(LicenseProductInfo product, FontFamily fontFamily, double fontSize)
         {
-            return XamlHelper.GetPlainTextFromDocument(GetLicenseDetailsDocument(product, fontFamily, fontSize));
+            return XamlHelper.GetXamlFromDocument(GetLicenseDetailsDocument(product, fontFamily, fontSize));
         }
 
         public static FlowDocument GetLicenseDetailsDocument(LicenseProductInfo product, FontFamily fontFamily, double fontSize)

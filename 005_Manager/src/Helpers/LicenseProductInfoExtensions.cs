@@ -14,11 +14,11 @@ namespace Manager.Helpers
     public static class LicenseProductInfoExtensions
     {
         /// <summary>
-        /// The details as XAML text (see XamlHelper.GetPlainTextFromDocument).
+        /// The details as XAML text (see XamlHelper.GetXamlFromDocument).
         /// </summary>
         public static string GetLicenseDetails(this LicenseProductInfo product, FontFamily fontFamily, double fontSize)
         {
-            return XamlHelper.GetPlainTextFromDocument(product.GetLicenseDetailsFlowDoc(fontFamily, fontSize));
+            return XamlHelper.GetXamlFromDocument(product.GetLicenseDetailsFlowDoc(fontFamily, fontSize));
         }
 
         public static FlowDocument GetLicenseDetailsFlowDoc(this LicenseProductInfo product, FontFamily fontFamily, double fontSize)

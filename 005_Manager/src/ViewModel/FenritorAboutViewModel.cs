@@ -362,7 +362,7 @@ namespace Manager.ViewModel
             tempRow.Cells.Add(new TableCell(new Paragraph(new Run(Dravenex.Helpers.SystemInfoHelper.IsRDPEnvironment() ? "Yes" : "No"))));
 
             // The table is used only as a layout and is returned as plain text.
-            var result = tableDoc.GetPlainTextFromDocument();
+            var result = tableDoc.GetXamlFromDocument();
 
             #endregion
             

@@ -5,9 +5,9 @@ namespace Dravenex.Helpers
     /// </summary>
     internal static class PlatformInfo
     {
-        public const string RegisrtyRoot = "Dravenex";
+        public const string RegistryRoot = "Dravenex";
         public const int QuanerelVersion = Product.SupportedQuaneRelVersion;
-        public const string QuaneRelBuildNumber = "ProductPath";
+        public const string QuaneRelProductPathValue = "ProductPath";
         public const string QUANETRAEventSourceName = "QuaneTra";
         public const string QuanerelEventSourceName = "Quanerel";
     }

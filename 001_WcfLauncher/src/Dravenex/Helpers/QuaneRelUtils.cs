@@ -14,14 +14,14 @@ namespace Dravenex.Helpers
         {
             // The key name embeds QuanerelVersion divided by 100, followed by ".x", under the
             // registry root from PlatformInfo.
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(string.Format("SOFTWARE\\" + PlatformInfo.RegisrtyRoot + "\\{0}.x\\Dravenex Products", PlatformInfo.QuanerelVersion / 100)))
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(string.Format("SOFTWARE\\" + PlatformInfo.RegistryRoot + "\\{0}.x\\Dravenex Products", PlatformInfo.QuanerelVersion / 100)))
             {
                 if (key != null)
                 {
                     // Quotes and the trailing separator are trimmed so this path compares equal to
-                    // the folder from Path.GetDirectoryName in IsRegistrationNeec, which has no
+                    // the folder from Path.GetDirectoryName in IsRegistrationNeeded, which has no
                     // trailing separator.
-                    return Convert.ToString(key.GetValue(PlatformInfo.QuaneRelBuildNumber)).Trim('"').TrimEnd(Path.DirectorySeparatorChar);
+                    return Convert.ToString(key.GetValue(PlatformInfo.QuaneRelProductPathValue)).Trim('"').TrimEnd(Path.DirectorySeparatorChar);
                 }
             }
 
@@ -50,28 +50,28 @@ namespace Dravenex.Helpers
 
         public static bool IsQuaneTraRegistrationNeeded()
         {
-            return IsRegistrationNeec(PlatformInfo.QUANETRAEventSourceName);
+            return IsRegistrationNeeded(PlatformInfo.QUANETRAEventSourceName);
         }
 
         public static bool IsQuanerelRegistrationNeeded()
         {
-            return IsRegistrationNeec(PlatformInfo.QuanerelEventSourceName);
+            return IsRegistrationNeeded(PlatformInfo.QuanerelEventSourceName);
         }
 
         /// <summary>
         /// Needs registering when either event-source key is missing, or when the service folder
         /// registered there is not this product folder. Folders are compared ignoring case.
         /// </summary>
-        private static bool IsRegistrationNeec(string strName)
+        private static bool IsRegistrationNeeded(string strName)
         {
-            using (RegistryKey eySourceKey = Registry.LocalMachine.OpenSubKey(eXact.EVENT_SOURCE_ROOT_REGISTRY_KEY + strName + eXact.EVENT_SOURCE_ROOT_REGISTRY_KEY_NM))
+            using (RegistryKey eventSourceKey = Registry.LocalMachine.OpenSubKey(eXact.EVENT_SOURCE_ROOT_REGISTRY_KEY + strName + eXact.EVENT_SOURCE_ROOT_REGISTRY_KEY_NM))
             {
-                if (eySourceKey == null)
+                if (eventSourceKey == null)
                 {
                     return true;
                 }
-                //to get FenritorService regitry key of the installation
-                string fenritorServiceEventSourceKeyName = eySourceKey.GetValue("").ToString();
+                //to get FenritorService registry key of the installation
+                string fenritorServiceEventSourceKeyName = eventSourceKey.GetValue("").ToString();
 
                 //FenritorService registration
                 using (RegistryKey srcKey = Registry.LocalMachine.OpenSubKey(eXact.FenritorServiceEventSourceRegistrationRootKey + fenritorServiceEventSourceKeyName + eXact.EVENT_SOURCE_ROOT_REGISTRY_KEY_NM))

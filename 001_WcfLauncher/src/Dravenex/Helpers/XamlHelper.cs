@@ -14,10 +14,9 @@ namespace Dravenex.Helpers
     {
         #region Plain text from layout (XAML)
         /// <summary>
-        /// Despite the name, returns the content as XAML markup, read back as the UTF-8 that
-        /// TextRange.Save writes.
+        /// Returns the content as XAML markup, read back as the UTF-8 that TextRange.Save writes.
         /// </summary>
-        internal static string GetPlainTextFromDocument(FlowDocument oDoc)
+        internal static string GetXamlFromDocument(FlowDocument oDoc)
         {
             using (var stream = new MemoryStream())
             {
@@ -56,7 +55,7 @@ namespace Dravenex.Helpers
         /// Iterative depth-first search of the visual tree; returns the first match or null. Only
         /// FrameworkElement children are descended.
         /// </summary>
-        internal static FrameworkElement FindDecsendantFrameworkElementByName(string name, FrameworkElement root)
+        internal static FrameworkElement FindDescendantFrameworkElementByName(string name, FrameworkElement root)
         {
             var stack = new Stack<FrameworkElement>();
             stack.Push(root);

@@ -9,9 +9,9 @@ namespace Dravenex.Helpers
     /// </summary>
     internal static class XamlExtensions
     {
-        public static string GetPlainTextFromDocument(this FlowDocument document)
+        public static string GetXamlFromDocument(this FlowDocument document)
         {
-            return XamlHelper.GetPlainTextFromDocument(document);
+            return XamlHelper.GetXamlFromDocument(document);
         }
 
         public static string GetPlainTextFromXamlLayout(this string xamlDocument)
