@@ -112,8 +112,8 @@ namespace Manager
                 return false;
             }
 
-            var childeren = LogicalTreeHelper.GetChildren(instance).OfType<DependencyObject>();
-            return childeren.All((child) => IsValid(child));
+            var children = LogicalTreeHelper.GetChildren(instance).OfType<DependencyObject>();
+            return children.All((child) => IsValid(child));
         }
 
         /// <summary>

@@ -192,15 +192,15 @@ namespace Manager.ViewModel
 		/// Clears the signed-in Email and Token when the credentials they came from change. If
 		/// there is no sign-in, nothing happens; a null on either side always counts as a change.
 		/// </summary>
-		void TryEmptyServerLoginValue(string previosValue, string currentValue, bool caseSensitive)
+		void TryEmptyServerLoginValue(string previousValue, string currentValue, bool caseSensitive)
 		{
 			if (Email == null)
 				return;
 
 			var emptyRequired = false;
-			if (previosValue != null && currentValue != null)
+			if (previousValue != null && currentValue != null)
 			{
-				var trimmedPrevious = previosValue.Trim();
+				var trimmedPrevious = previousValue.Trim();
 				var trimmedCurrent = currentValue.Trim();
 				emptyRequired = (caseSensitive && trimmedPrevious != trimmedCurrent)
 					|| (!caseSensitive && !trimmedPrevious.Equals(trimmedCurrent,

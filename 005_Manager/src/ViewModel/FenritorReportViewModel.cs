@@ -40,7 +40,7 @@ namespace Manager.ViewModel
         #endregion
 
         private const string _defaultLogFormat = "(date) (time) | (num) | (event) : (plug) / (info)(crlf)";
-        private readonly ObservableCollection<FenritorFileLogProprty> _options = new ObservableCollection<FenritorFileLogProprty>();
+        private readonly ObservableCollection<FenritorFileLogProperty> _options = new ObservableCollection<FenritorFileLogProperty>();
         private bool _isDataReady;
 
         public RelayCommand BrowseCommand
@@ -70,7 +70,7 @@ namespace Manager.ViewModel
             get; set;
         }
 
-        public ObservableCollection<FenritorFileLogProprty> Options
+        public ObservableCollection<FenritorFileLogProperty> Options
         {
             get { return _options; }
         }
@@ -139,10 +139,10 @@ namespace Manager.ViewModel
                 // The first option is always shown as not available.
                 string[] names = Resources.LogFileOptionsNamesText.Split('|');
                 Options.Clear(); 
-                Options.Add(new FenritorFileLogProprty(names[0], e.Result.OptLicenseExp, false));
-                Options.Add(new FenritorFileLogProprty(names[1], e.Result.OptProcessed));
-                Options.Add(new FenritorFileLogProprty(names[2], e.Result.OptErrors));
-                Options.Add(new FenritorFileLogProprty(names[3], e.Result.OptDetails));
+                Options.Add(new FenritorFileLogProperty(names[0], e.Result.OptLicenseExp, false));
+                Options.Add(new FenritorFileLogProperty(names[1], e.Result.OptProcessed));
+                Options.Add(new FenritorFileLogProperty(names[2], e.Result.OptErrors));
+                Options.Add(new FenritorFileLogProperty(names[3], e.Result.OptDetails));
 
                 // An empty stored folder falls back to the service's standard log folder.
                 if (string.IsNullOrEmpty(_folder))

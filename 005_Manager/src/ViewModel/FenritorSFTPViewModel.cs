@@ -90,7 +90,7 @@ namespace Manager.ViewModel
             _remoteServerUserValidator.SetValidationParams(this);
         }
 
-        public RelayCommand BrowsPrivateFileCommand
+        public RelayCommand BrowsePrivateFileCommand
         {
             get
             {

@@ -119,7 +119,7 @@ namespace Manager.ViewModel
                 {
                     _serviceHostName = value;
                     RaisePropertyChanged("ServiceHostName");
-                    RaisePropertyChanged("IsTheSameMashine");
+                    RaisePropertyChanged("IsTheSameMachine");
                 }
             }
         }
@@ -139,7 +139,7 @@ namespace Manager.ViewModel
             }
         }
 
-        public bool IsTheSameMashine => ServiceHostName == Environment.MachineName;
+        public bool IsTheSameMachine => ServiceHostName == Environment.MachineName;
 
         internal uint Id { get; set; }
 

@@ -1091,7 +1091,7 @@ namespace Manager.ViewModel
             // _allPrinterTrayItems is rebuilt only after UpdatePrintersList has already used it.
             // So on the first load the printers get the trays from the previous contents, which
             // are empty at that point.
-            UpdatePrinersTraysList(PrinterTrays);
+            UpdatePrintersTraysList(PrinterTrays);
             _isSpecificDriverPack = e.Result.IsSpecificDriverPack;
             RefreshTableLookupBeforePrinting = e.Result.RefreshTableLookupBeforePrinting;
             EnableTabs = true;
@@ -1137,7 +1137,7 @@ namespace Manager.ViewModel
             if (e.Error == null && !string.IsNullOrEmpty(e.Result))
             {
                 PrinterTrays = e.Result.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-                UpdatePrinersTraysList(PrinterTrays);
+                UpdatePrintersTraysList(PrinterTrays);
                 RefreshSelPrinters();
             }
             Mouse.OverrideCursor = null;
@@ -1394,7 +1394,7 @@ namespace Manager.ViewModel
             RefreshSelPrinters();
         }
 
-        private void UpdatePrinersTraysList(string[] trays)
+        private void UpdatePrintersTraysList(string[] trays)
         {
             _allPrinterTrayItems.Clear();
             foreach (var item in trays)

@@ -3,10 +3,10 @@ using GalaSoft.MvvmLight;
 namespace Manager.ViewModel
 {
     /// <summary>
-    /// One named on/off option in the file log list; IsAvaliable controls whether the user may
+    /// One named on/off option in the file log list; IsAvailable controls whether the user may
     /// toggle it, and by default they can.
     /// </summary>
-    public class FenritorFileLogProprty : ObservableObject
+    public class FenritorFileLogProperty : ObservableObject
     {
         private bool _isSelected;
         public string Name { get; set; }
@@ -27,13 +27,13 @@ namespace Manager.ViewModel
             }
         }
 
-        public bool IsAvaliable { get; set; }
+        public bool IsAvailable { get; set; }
 
-        public FenritorFileLogProprty(string name, bool isSelected, bool isAvaliable = true)
+        public FenritorFileLogProperty(string name, bool isSelected, bool isAvailable = true)
         {
             Name = name;
             IsSelected = isSelected;
-            IsAvaliable = isAvaliable;
+            IsAvailable = isAvailable;
         }
     }
 }
