@@ -21,7 +21,7 @@ namespace DorvaRia
         private const string EndOfFileString = "{EOF}";
         private const string BeginOfFileString = "{BOF}";
 
-        private readonly Dictionary<string, string> _specisalCharacters = new Dictionary<string, string>()
+        private readonly Dictionary<string, string> _specialCharacters = new Dictionary<string, string>()
                                                                               {
                                                                                   {"{TAB}", "\t"},
                                                                                   {"{CRLF}", "\r\n"},
@@ -350,8 +350,8 @@ namespace DorvaRia
                 {
                     // Tokens such as {TAB} or {CRLF} are only recognised when they make up the
                     // whole search item.
-                    if (_specisalCharacters.ContainsKey(compileInput[s1]))
-                        s = s.Replace(_specisalCharacters[compileInput[s1]],compileReplace[s1]);
+                    if (_specialCharacters.ContainsKey(compileInput[s1]))
+                        s = s.Replace(_specialCharacters[compileInput[s1]],compileReplace[s1]);
                     else
                         if(compileInput[s1].Length>0)
                             s = s.Replace(compileInput[s1], compileReplace[s1]);

@@ -24,7 +24,7 @@ namespace Dravenex
 			var a = typeof(AssemblyMetadata).Assembly;
 			var fileVersion = GetAssemblyAttribute<AssemblyFileVersionAttribute>(a);
 			var companyName = GetAssemblyAttribute<AssemblyCompanyAttribute>(a);
-			var applictationName = GetAssemblyAttribute<AssemblyProductAttribute>(a);
+			var applicationName = GetAssemblyAttribute<AssemblyProductAttribute>(a);
 			var copyright = GetAssemblyAttribute<AssemblyCopyrightAttribute>(a);
 			var versionInfo = GetAssemblyAttribute<VersionAttribute>(a);
 			var licenseInfo = GetAssemblyAttribute<LicenseInfoAttribute>(a);
@@ -33,7 +33,7 @@ namespace Dravenex
 			// the same string.
 			AssemblyVersion = fileVersion.Version;
 			FileVersion = fileVersion.Version;
-			ProductName = applictationName.Product;
+			ProductName = applicationName.Product;
 			CompanyName = companyName.Company;
 			Copyright = copyright.Copyright;
 			// Any missing attribute leaves its variable null, and the dereference throws during

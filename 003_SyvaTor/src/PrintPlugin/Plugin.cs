@@ -64,7 +64,7 @@ namespace SyvaTor
 
                     if (WasPrintToPdf && !string.IsNullOrEmpty(pendingMessage) && string.IsNullOrEmpty(pathPdf) && !HandleFormFeed(Sentinel))
                     {
-                        LastError2 = TraceLocalized("ErrPrintingToPdf", TracingType.Error, TracingLevel.Medium);
+                        lastError = TraceLocalized("ErrPrintingToPdf", TracingType.Error, TracingLevel.Medium);
                         return FunctionResult.Failure;
                     }
 
@@ -259,7 +259,7 @@ namespace SyvaTor
 
                 if (string.IsNullOrEmpty(label))
                 {
-                    LastError2 = TraceLocalized("ErrLabelNotDef", TracingType.Error, TracingLevel.Medium);
+                    lastError = TraceLocalized("ErrLabelNotDef", TracingType.Error, TracingLevel.Medium);
                     return FunctionResult.Failure;
                 }
 
@@ -398,7 +398,7 @@ namespace SyvaTor
                         }
 
                         TraceManager.Instance.WriteInfo(Sentinel, TracingLevel.Medium, Name, "Activation of multiple label printer was exceeded. PrinterId= {0} PrintersTotal = {1} CurrentPrinterCount = {2}", clientId, MaxPrinters, ClientCount);
-                        LastError2 = string.Format(Resources.ResourceManager.GetString("ErrMaxNumberPrinter", kernel.CurrentCulture), clientId, MaxPrinters, ClientCount);
+                        lastError = string.Format(Resources.ResourceManager.GetString("ErrMaxNumberPrinter", kernel.CurrentCulture), clientId, MaxPrinters, ClientCount);
                         return FunctionResult.Failure;
                     }
                 }
@@ -467,8 +467,8 @@ namespace SyvaTor
 
                     if (!Directory.Exists(ImagePath))
                     {
-                        LastError2 = TraceLocalized("ErrInvalidPath", TracingType.Error, TracingLevel.Medium);
-                        TraceManager.Instance.WriteInfo(Sentinel, TracingLevel.Medium, Name, "{0}", LastError2);
+                        lastError = TraceLocalized("ErrInvalidPath", TracingType.Error, TracingLevel.Medium);
+                        TraceManager.Instance.WriteInfo(Sentinel, TracingLevel.Medium, Name, "{0}", lastError);
                         return FunctionResult.Failure;
                     }
 
@@ -514,7 +514,7 @@ namespace SyvaTor
                         var pdfDirectory = Path.GetDirectoryName(pathPdf);
                         if (string.IsNullOrEmpty(pdfDirectory) || !Directory.Exists(pdfDirectory))
                         {
-                            LastError2 = TraceLocalized("PrnInvalidPdfPrint", TracingType.Error, TracingLevel.Medium);
+                            lastError = TraceLocalized("PrnInvalidPdfPrint", TracingType.Error, TracingLevel.Medium);
                             return FunctionResult.Failure;
                         }
 
@@ -522,19 +522,19 @@ namespace SyvaTor
                         tmp2 = Path.GetExtension(fileName);
                         if (string.IsNullOrEmpty(fileName) || string.IsNullOrEmpty(tmp2) || (tmp2.ToLower() != ".pdf"))
                         {
-                            LastError2 = TraceLocalized("ErrPrnInvalidPdfFile", TracingType.Error, TracingLevel.Medium);
+                            lastError = TraceLocalized("ErrPrnInvalidPdfFile", TracingType.Error, TracingLevel.Medium);
                             return FunctionResult.Failure;
                         }
 
                         if (pendingMessage != pathPdf && !HandleFormFeed(Sentinel))
                         {
-                            LastError2 = TraceLocalized("ErrPrintingToPdf", TracingType.Error, TracingLevel.Medium);
+                            lastError = TraceLocalized("ErrPrintingToPdf", TracingType.Error, TracingLevel.Medium);
                             return FunctionResult.Failure;
                         }
                     }
                     else
                     {
-                        LastError2 = TraceLocalized("PrnInvalidPdfRequest", TracingType.Warning, TracingLevel.Medium);
+                        lastError = TraceLocalized("PrnInvalidPdfRequest", TracingType.Warning, TracingLevel.Medium);
                         return FunctionResult.Failure;
                     }
                 }
@@ -577,7 +577,7 @@ namespace SyvaTor
                     var document = OpenLabelDocument(label, ClearOnLoad, filter.Alias, Printers, true, Sentinel, showEditor);
                     if (!document.IsValid)
                     {
-                        LastError2 = TraceLocalized("ErrOpeningFile", TracingType.Warning, TracingLevel.Medium, label);
+                        lastError = TraceLocalized("ErrOpeningFile", TracingType.Warning, TracingLevel.Medium, label);
                         return FunctionResult.Failure;
                     }
 
@@ -617,8 +617,8 @@ namespace SyvaTor
 
                             if (!_engine.CachedPrinterSystem.TrySetDefaultPrinter(filter.Alias))
                             {
-                                LastError2 = TraceLocalized("ErrPrinterConfig", TracingType.Error, TracingLevel.Medium, filter.Alias);
-                                TraceManager.Instance.WriteError(Sentinel, TracingLevel.Medium, Name, "StartDoc failed to printer {0} does not exist.", LastError2);
+                                lastError = TraceLocalized("ErrPrinterConfig", TracingType.Error, TracingLevel.Medium, filter.Alias);
+                                TraceManager.Instance.WriteError(Sentinel, TracingLevel.Medium, Name, "StartDoc failed to printer {0} does not exist.", lastError);
                                 return FunctionResult.Failure;
                             }
                         }
@@ -631,7 +631,7 @@ namespace SyvaTor
                     var doc = OpenLabelDocument(label, ClearOnLoad, filter.Alias, Printers, false, Sentinel, showEditor);
                     if (!doc.IsValid)
                     {
-                        LastError2 = TraceLocalized("ErrOpeningFile", TracingType.Error, TracingLevel.Medium, label);
+                        lastError = TraceLocalized("ErrOpeningFile", TracingType.Error, TracingLevel.Medium, label);
                         return FunctionResult.Failure;
                     }
 
@@ -641,7 +641,7 @@ namespace SyvaTor
                         TraceManager.Instance.WriteInfo(Sentinel, TracingLevel.Low, Name, "Invalidate local label and change correct printer! TKA nome diferente, TKM {0}!", filter.Alias);
                         if (!doc.Prn.SwitchToEx(filter.Alias))
                         {
-                            LastError2 = TraceLocalized("ErrPrinterConfig", TracingType.Error, TracingLevel.Medium, filter.Alias);
+                            lastError = TraceLocalized("ErrPrinterConfig", TracingType.Error, TracingLevel.Medium, filter.Alias);
                             return FunctionResult.Failure;
                         }
                         doc.Prn = doc.Printer;
@@ -945,10 +945,10 @@ namespace SyvaTor
                             }
 
                             var errorText = _engine.ErrorMessage(_engine.GetLastError());
-                            LastError2 = string.Format(Resources.ResourceManager.GetString("ErrPrintingMsg", kernel.CurrentCulture), label, filter.Alias, errorText);
+                            lastError = string.Format(Resources.ResourceManager.GetString("ErrPrintingMsg", kernel.CurrentCulture), label, filter.Alias, errorText);
                             if (TraceManager.Instance.TracingLevel > TracingLevel.None)
                             {
-                                TraceManager.Instance.WriteInfo(Sentinel, TracingLevel.Medium, Name, "{0}", LastError2);
+                                TraceManager.Instance.WriteInfo(Sentinel, TracingLevel.Medium, Name, "{0}", lastError);
                                 TraceManager.Instance.WriteInfo(Sentinel, TracingLevel.Medium, Name, "{0}", errorText);
                             }
                         }
@@ -979,8 +979,8 @@ namespace SyvaTor
             catch (Exception ex)
             {
                 var error = _engine.ErrorMessage();
-                LastError2 = string.Format(Resources.ResourceManager.GetString("ErrPrintingFatalError", kernel.CurrentCulture), label, filter.Alias);
-                TraceManager.Instance.WriteError(Sentinel, TracingLevel.Medium, Name, "{0}", LastError2);
+                lastError = string.Format(Resources.ResourceManager.GetString("ErrPrintingFatalError", kernel.CurrentCulture), label, filter.Alias);
+                TraceManager.Instance.WriteError(Sentinel, TracingLevel.Medium, Name, "{0}", lastError);
                 TraceManager.Instance.WriteError(Sentinel, TracingLevel.Medium, Name, "{0}", error);
 
                 _engine.Quit();

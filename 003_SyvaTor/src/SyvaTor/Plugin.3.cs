@@ -40,7 +40,7 @@ namespace SyvaTor
 
 			if (string.IsNullOrEmpty(printerName))
 			{
-				LastError2 = TraceLocalized("RAISE_ALERT", TracingType.Alert, TracingLevel.INFO);
+				lastError = TraceLocalized("RAISE_ALERT", TracingType.Alert, TracingLevel.INFO);
 				return false;
 			}
 
@@ -58,7 +58,7 @@ namespace SyvaTor
 
 				if (printer == null)
 				{
-					LastError2 = TraceLocalized("RAISE_ALERT_PRINTER", TracingType.Alert, TracingLevel.INFO, printerName);
+					lastError = TraceLocalized("RAISE_ALERT_PRINTER", TracingType.Alert, TracingLevel.INFO, printerName);
 					return false;
 				}
 
@@ -83,7 +83,7 @@ namespace SyvaTor
 					}
 					else
 					{
-						LastError2 = TraceLocalized("RAISE_ALERT_PRINTER", TracingType.Alert, TracingLevel.INFO, printerName);
+						lastError = TraceLocalized("RAISE_ALERT_PRINTER", TracingType.Alert, TracingLevel.INFO, printerName);
 						return false;
 					}
 				}

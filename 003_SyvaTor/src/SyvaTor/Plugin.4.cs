@@ -33,15 +33,15 @@ namespace SyvaTor
             return r;
         }
 
-        private KPlugin::FunctionResult Reprint(string LablelCommonId)
+        private KPlugin::FunctionResult Reprint(string labelCommonId)
         {
             bool bResult = false;
             // An empty identifier or a disconnected archive returns Error without opening the
             // archive.
-            if (_engine.LasConnected && !string.IsNullOrEmpty(LablelCommonId))
+            if (_engine.LasConnected && !string.IsNullOrEmpty(labelCommonId))
             {
                 LabelArchive lArchive = _engine.LabelArchive();
-                bResult = lArchive.Reprint(LablelCommonId);
+                bResult = lArchive.Reprint(labelCommonId);
                 lArchive.Dispose();
             }
             return bResult ? KPlugin::FunctionResult.OK : KPlugin::FunctionResult.Error;

@@ -47,7 +47,7 @@ namespace SyvaTor
     /// All bits set, the Win32 INFINITE wait value.
     /// </summary>
     private const uint InfiniteTimeout = 0xFFFFFFFF;
-    private string LastError2 = string.Empty;
+    private string lastError = string.Empty;
     private string sentinel = string.Empty;
     private readonly List<string> PendingUpdates = new List<string>();
     private IPrintEngineItem currentEngineItem;
@@ -281,8 +281,8 @@ namespace SyvaTor
       {
         // Reading LastError consumes it: the stored message is returned once and reset to empty,
         // so a second read returns an empty string until a new error is recorded.
-        var lastMessage = LastError2;
-        LastError2 = string.Empty;
+        var lastMessage = lastError;
+        lastError = string.Empty;
         return lastMessage;
       }
     }

@@ -118,7 +118,7 @@ namespace PriviNix
             Socket.Close();
         }
 
-        public void CheckIfCompleded(int dataLen)
+        public void CheckIfCompleted(int dataLen)
         {
             Message message = Message.GetMessage(Buffer);
             FullDataLen += dataLen;

@@ -23,10 +23,10 @@ namespace PriviNix
 
         private IList<FenritorClientConnection> _connections = new List<FenritorClientConnection>();
 
-        public FenritorServer(IPAddress addres, int port, CancellationToken token)
+        public FenritorServer(IPAddress address, int port, CancellationToken token)
         {
-            _listener = new TcpListener(Dns.GetHostAddresses(addres.ToString())[0], port);
-            CancellationTokentoken = token;
+            _listener = new TcpListener(Dns.GetHostAddresses(address.ToString())[0], port);
+            CancellationToken = token;
         }
 
         public IList<FenritorClientConnection> Connections
@@ -63,7 +63,7 @@ namespace PriviNix
 
         public Timer ServerTimer { get; set; }
 
-        public CancellationToken CancellationTokentoken { get; set; }
+        public CancellationToken CancellationToken { get; set; }
 
         public TcpListener Listener
         {
@@ -90,7 +90,7 @@ namespace PriviNix
             handler?.Invoke(this, args);
         }
 
-        protected virtual void OnOnNewJobRecieved(FenritorClientEvent args)
+        protected virtual void OnJobReceived(FenritorClientEvent args)
         {
             NewJobReceived handler = OnNewJobReceived;
             handler?.Invoke(this, args);
@@ -103,7 +103,7 @@ namespace PriviNix
         {
             try
             {
-                Task.Factory.StartNew(Start, CancellationTokentoken);
+                Task.Factory.StartNew(Start, CancellationToken);
             }
             catch (AggregateException)
             {
@@ -272,7 +272,7 @@ namespace PriviNix
                             break;
 
                         case 2:
-                            OnOnNewJobRecieved(data);
+                            OnJobReceived(data);
                             Array.Clear(data.Buffer, 0, data.Buffer.Length);
                             Array.Resize(ref data.Buffer, 512);
                             break;

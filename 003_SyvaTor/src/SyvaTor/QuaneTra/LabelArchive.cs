@@ -39,7 +39,7 @@ namespace SyvaTor.QuaneTra
 
         private static int getCategoriesDispId;
 
-        private static int createDocumentPrivewDispId;
+        private static int createDocumentPreviewDispId;
         #endregion
 
         #region " Constructors / Destructor "
@@ -175,12 +175,12 @@ namespace SyvaTor.QuaneTra
         ///     Create a document preview from a given label archive ID and variable set number.
         /// </summary>
         /// <param name="tcArchiveLabelId">The label archive identifier.</param>
-        /// <param name="varibleSetNumber">The variable set number.</param>
+        /// <param name="variableSetNumber">The variable set number.</param>
         /// <param name="printImagePath">The print image path.</param>
         /// <returns>True on success</returns>
-        public bool CreateDocumentPreview(long tcArchiveLabelId, long varibleSetNumber, string printImagePath)
+        public bool CreateDocumentPreview(long tcArchiveLabelId, long variableSetNumber, string printImagePath)
         {
-            return DispatchUtility.InvokeMember<bool>(m_obj, createDocumentPrivewDispId, new object[] { tcArchiveLabelId, varibleSetNumber, printImagePath });
+            return DispatchUtility.InvokeMember<bool>(m_obj, createDocumentPreviewDispId, new object[] { tcArchiveLabelId, variableSetNumber, printImagePath });
         }
         #endregion
 
@@ -216,7 +216,7 @@ namespace SyvaTor.QuaneTra
 
                         DispatchUtility.GetDispId(o, "GetCategories", out getCategoriesDispId, true);
 
-                        DispatchUtility.GetDispId(o, "CreateDocumentPreview", out createDocumentPrivewDispId, true);
+                        DispatchUtility.GetDispId(o, "CreateDocumentPreview", out createDocumentPreviewDispId, true);
                     }
                 }
             }

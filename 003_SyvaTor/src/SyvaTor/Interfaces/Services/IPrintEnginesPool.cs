@@ -20,7 +20,7 @@ namespace SyvaTor.Interfaces.Services
 
         void SynchronizePrinters(PrintEngine engine);
 
-        void SynchronizeSettings(OptionsModel settigns);
+        void SynchronizeSettings(OptionsModel options);
 
         void ForceEnginesStop();
     }
