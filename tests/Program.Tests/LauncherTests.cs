@@ -62,7 +62,7 @@ namespace Program.Tests
         {
             using (var service = new ServiceFixture())
             {
-                service.StartInProcess(null, launcherPort: 45677);
+                service.StartInProcess(null, launcherPort: WcfKernelService.KernelServiceHost.LauncherPort);
                 var sessions = (IList)service.Host.Service.GetType().GetField("sessions", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(service.Host.Service);
 
                 var remote = new WcfLauncher.RemoteLicenseInfoService();

@@ -274,9 +274,7 @@ namespace Dravenex
     /// <returns>Returns the encrypted string.</returns>
     public string EncryptInt(string input)
     {
-      string inputString = input;
-
-      return inputString.Aggregate("", (e, c) => e + (c < 1000 ? Convert.ToUInt16(c).ToString("D3") : "x" + Convert.ToUInt16(c).ToString("D5")));
+      return input.Aggregate("", (e, c) => e + (c < 1000 ? Convert.ToUInt16(c).ToString("D3") : "x" + Convert.ToUInt16(c).ToString("D5")));
     }
 
     /// <summary>

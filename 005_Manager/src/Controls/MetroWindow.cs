@@ -575,15 +575,15 @@ namespace Manager.Controls
                             SetMenuItemInfo(windowMenuPointer, (uint)SystemCommands.SC_MAXIMIZE, false, ref menuInfo);
                             // A flag of 0 means the item is identified by command id, not by
                             // position.
-                            SetMenuDefaultItem(windowMenuPointer, (uint)SystemCommands.SC_CLOSE, (uint)0);
+                            SetMenuDefaultItem(windowMenuPointer, (uint)SystemCommands.SC_CLOSE, 0);
                             break;
                         case WindowState.Minimized:
                             SetMenuItemInfo(windowMenuPointer, (uint)SystemCommands.SC_MINIMIZE, false, ref menuInfo);
-                            SetMenuDefaultItem(windowMenuPointer, (uint)SystemCommands.SC_RESTORE, (uint)0);
+                            SetMenuDefaultItem(windowMenuPointer, (uint)SystemCommands.SC_RESTORE, 0);
                             break;
                         case WindowState.Normal:
                             SetMenuItemInfo(windowMenuPointer, (uint)SystemCommands.SC_RESTORE, false, ref menuInfo);
-                            SetMenuDefaultItem(windowMenuPointer, (uint)SystemCommands.SC_CLOSE, (uint)0);
+                            SetMenuDefaultItem(windowMenuPointer, (uint)SystemCommands.SC_CLOSE, 0);
                             break;
                         default:
                             break;

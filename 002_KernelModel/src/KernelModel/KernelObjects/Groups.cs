@@ -233,10 +233,9 @@ namespace KernelModel.KernelObjects
             global::PluginInterface.TraceManager.Instance.WriteInfo("Groups", global::PluginInterface.TracingLevel.Intensive, Dravenex.ServiceMetadata.ServiceName, "Groups_Serialize");
             // Each group writes itself under the parent in list order. That is the same order
             // LoadFromXml reads them back.
-            var xmlNode = xmlParent;
             foreach (Group group in _list)
             {
-                group.SaveToXml(xmlDom, xmlNode);
+                group.SaveToXml(xmlDom, xmlParent);
             }
             global::PluginInterface.TraceManager.Instance.WriteInfo("Groups", global::PluginInterface.TracingLevel.Intensive, Dravenex.ServiceMetadata.ServiceName, "Groups_SerializeEnd");
         }

@@ -1998,12 +1998,12 @@ namespace KernelModel.KernelObjects
             {
                 // The first element of the hot-folder input's Settings array is used as the input
                 // path.
-                Array settings = ((IPlugin)input).Settings as Array;
+                Array settings = input.Settings as Array;
 
                 if (settings != null)
                 {
-                    string settintoStr = settings.GetValue(0) as string;
-                    variables["_KERNEL_INPUT_FILE_PATH_"] = new global::PluginInterface.VarItem(settintoStr, 3, 0);
+                    string inputPath = settings.GetValue(0) as string;
+                    variables["_KERNEL_INPUT_FILE_PATH_"] = new global::PluginInterface.VarItem(inputPath, 3, 0);
                 }
 
                 variables["_KERNEL_PRINTER_"] = new global::PluginInterface.VarItem(string.Empty, 3, 0);

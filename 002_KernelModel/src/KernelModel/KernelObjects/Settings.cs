@@ -277,38 +277,33 @@ namespace KernelModel.KernelObjects
         /// </summary>
         internal void SaveSettings(XmlDocument doc, XmlNode section)
         {
-            var newRoot = section;
-
             // CDATA keeps the path text verbatim.
-            newRoot.AppendChild(doc.CreateElement("PcbMap")).AppendChild(doc.CreateCDataSection(MapPath));
+            section.AppendChild(doc.CreateElement("PcbMap")).AppendChild(doc.CreateCDataSection(MapPath));
 
-            newRoot.AppendChild(
+            section.AppendChild(
                 doc.CreateElement("WarnPeriodShort")).InnerText = WarnPeriodShort.ToString(CultureInfo.InvariantCulture);
-            newRoot.AppendChild(
+            section.AppendChild(
                 doc.CreateElement("WarnPeriodLong")).InnerText = WarnPeriodLong.ToString(CultureInfo.InvariantCulture);
-            newRoot.AppendChild(
+            section.AppendChild(
                 doc.CreateElement("MaxTraceSize")).InnerText = MaxTraceSize.ToString(CultureInfo.InvariantCulture);
 
-            newRoot.AppendChild(doc.CreateElement("TracePath")).AppendChild(doc.CreateCDataSection(TracePath));
+            section.AppendChild(doc.CreateElement("TracePath")).AppendChild(doc.CreateCDataSection(TracePath));
 
-            newRoot.AppendChild(
+            section.AppendChild(
                 doc.CreateElement("Language")).InnerText = Language.ToString(CultureInfo.InvariantCulture);
 
-            newRoot.AppendChild(doc.CreateElement("Programmer")).InnerText = Convert.ToInt32(IsProgPluginEnable).ToString();
+            section.AppendChild(doc.CreateElement("Programmer")).InnerText = Convert.ToInt32(IsProgPluginEnable).ToString();
             // Only a positive delay is written. On the next load the missing node leaves
             // WaitAtStartup at its current value.
             if (WaitAtStartup > 0)
             {
-                newRoot.AppendChild(
+                section.AppendChild(
                     doc.CreateElement("WaitAtStartup")).InnerText = WaitAtStartup.ToString(CultureInfo.InvariantCulture);
             }
 
-            var node = section;
-
-            var temp = doc.CreateElement("TraceLevel");
-            temp.SetAttribute("Default", "True");
-            var curNode = node.AppendChild(temp);
-            curNode.InnerText = TraceLevel.ToString(CultureInfo.InvariantCulture);
+            var traceLevel = doc.CreateElement("TraceLevel");
+            traceLevel.SetAttribute("Default", "True");
+            section.AppendChild(traceLevel).InnerText = TraceLevel.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -132,19 +132,17 @@ namespace KernelModel.KernelObjects
             node = node.AppendChild(xmlDocument.CreateElement("users"));
             foreach (var user in UsersList)
             {
-                var xmlElement = xmlDocument.CreateElement("user");
-                var xmlElement2 = xmlDocument.CreateElement("name");
-                var xmlElement3 = xmlDocument.CreateElement("password");
-                var xmlElement4 = xmlDocument.CreateElement("level");
-                xmlElement3.InnerText = SecureIt.EncryptString(SecureIt.ToSecureString(user.Password));
-                xmlElement.AppendChild(xmlElement2);
-                xmlElement.AppendChild(xmlElement3);
-                xmlElement.AppendChild(xmlElement4);
-                var xmlElement5 = xmlElement4;
-                var id = user.Level;
-                xmlElement5.InnerText = id.ToString();
-                xmlElement2.InnerText = user.Name;
-                node.AppendChild(xmlElement);
+                var userElement = xmlDocument.CreateElement("user");
+                var nameElement = xmlDocument.CreateElement("name");
+                var passwordElement = xmlDocument.CreateElement("password");
+                var levelElement = xmlDocument.CreateElement("level");
+                passwordElement.InnerText = SecureIt.EncryptString(SecureIt.ToSecureString(user.Password));
+                userElement.AppendChild(nameElement);
+                userElement.AppendChild(passwordElement);
+                userElement.AppendChild(levelElement);
+                levelElement.InnerText = user.Level.ToString();
+                nameElement.InnerText = user.Name;
+                node.AppendChild(userElement);
             }
             xmlDocument.Save(SettingsFile);
         }

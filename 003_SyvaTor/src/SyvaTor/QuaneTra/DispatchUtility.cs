@@ -282,7 +282,7 @@ namespace SyvaTor.QuaneTra
         {
             Ok = 0x0,
 
-            UnknownName = unchecked((int)0x80020006),
+            UnknownName = DISP_E_UNKNOWNNAME,
 
             Unknown = unchecked((int)0x800300FD)
         }

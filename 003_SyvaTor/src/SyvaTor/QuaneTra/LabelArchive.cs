@@ -141,22 +141,21 @@ namespace SyvaTor.QuaneTra
         public PluginInterface.LasCategory[] GetCategories()
         {
             // Both filter arguments are passed as empty strings.
-            var arrCatDetailes = DispatchUtility.InvokeMember<Array>(m_obj, getCategoriesDispId, new object[] { (string)string.Empty, (string)string.Empty });
-            var arrDetailes = arrCatDetailes as object;
+            var arrCatDetailes = DispatchUtility.InvokeMember<Array>(m_obj, getCategoriesDispId, new object[] { string.Empty, string.Empty });
             // A null result yields an empty array rather than null, so callers can always iterate
             // the result.
-            if (arrDetailes == null)
+            if (arrCatDetailes == null)
             {
                 return new PluginInterface.LasCategory[0];
             }
 
             // The result is read as a one-dimensional array of rows, each row itself an array of a
             // name and two integers.
-            PluginInterface.LasCategory[] categories = new PluginInterface.LasCategory[(arrDetailes as Array).Length]; // Limit to 1 dimentional array with length per dimension
+            PluginInterface.LasCategory[] categories = new PluginInterface.LasCategory[arrCatDetailes.Length]; // Limit to 1 dimentional array with length per dimension
 
             for (int i = 0; i < categories.Length; i++)
             {
-                Array temp = ((Array)arrDetailes).GetValue(i) as Array;
+                Array temp = arrCatDetailes.GetValue(i) as Array;
 
                 // A row that is not an array leaves a null entry at that index, so the returned
                 // array can contain nulls.
