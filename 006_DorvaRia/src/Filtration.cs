@@ -204,16 +204,16 @@ namespace DorvaRia
                 return s;
             }
             var ad = s.Split(('\t'));
-            var osef = string.Empty;
+            var expanded = string.Empty;
             var last = ad.Length - 1;
             for (var i = 0; i < last; i++)
             {
-                osef += ad[i];
+                expanded += ad[i];
                 // Pads to the next multiple of the tab size, counted from the start of the whole
                 // string. With size 8 and "abc" before a tab, 5 spaces are added.
-                osef += new string(' ', tailleTab - (osef.Length % tailleTab));
+                expanded += new string(' ', tailleTab - (expanded.Length % tailleTab));
             }
-            s = (osef + ad[last]);
+            s = (expanded + ad[last]);
             return s;
         }
 

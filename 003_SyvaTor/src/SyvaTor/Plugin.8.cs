@@ -276,11 +276,11 @@ namespace SyvaTor
                                 // added only for a named shared list, but any shared list is
                                 // loaded before its values are read.
                                 var listName = string.IsNullOrEmpty(vpl.Name) ? "pickList" : vpl.Name;
-                                var pek = AppendXmlElement(doc, variable, "varPickList", "usaPickList", listName);
+                                var pickListElement = AppendXmlElement(doc, variable, "varPickList", "usaPickList", listName);
                                 if (!string.IsNullOrEmpty(vpl.Name) && vpl.Shared)
                                 {
                                     var path = Path.Combine(_engine.Opts.DefaultSharedVarPath, vpl.Name + ".lst");
-                                    pek.AppendChild(doc.CreateElement("varPath")).InnerText = path;
+                                    pickListElement.AppendChild(doc.CreateElement("varPath")).InnerText = path;
                                 }
                                 if (vpl.Shared)
                                 {
@@ -294,7 +294,7 @@ namespace SyvaTor
                                 }
                                 foreach (var value in l)
                                 {
-                                    pek.AppendChild(doc.CreateElement("varOption")).AppendChild(doc.CreateCDataSection(value));
+                                    pickListElement.AppendChild(doc.CreateElement("varOption")).AppendChild(doc.CreateCDataSection(value));
                                 }
                             }
                         }

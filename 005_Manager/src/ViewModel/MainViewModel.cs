@@ -387,8 +387,8 @@ namespace Manager.ViewModel
         {
             get
             {
-                var inol = Jobs.FirstOrDefault(j => j.Name == "(...)");
-                return inol != null ? int.Parse(inol.Path) : Jobs.Count;
+                var overflow = Jobs.FirstOrDefault(j => j.Name == "(...)");
+                return overflow != null ? int.Parse(overflow.Path) : Jobs.Count;
             }
         }
 

@@ -1548,21 +1548,21 @@ namespace Manager.ViewModel
         {
             get
             {
-                var ppp = Printers.FirstOrDefault(p => p.IsCurrent);
-                if (ppp == null)
+                var currentPrinter = Printers.FirstOrDefault(p => p.IsCurrent);
+                if (currentPrinter == null)
                 {
                     return false;
                 }
-                if (ppp.Trays.Count > 0)
+                if (currentPrinter.Trays.Count > 0)
                 {
                     return true;
                 }
-                if (_previousPrinter == null || _previousPrinter != ppp)
+                if (_previousPrinter == null || _previousPrinter != currentPrinter)
                 {
-                    _previousPrinter = ppp;
+                    _previousPrinter = currentPrinter;
                     // The printer name is passed as the user state so the reply handler can find
                     // the printer again.
-                    Owner.Client.GetPrinterTraysAsync(ppp.Name, ppp.Name);
+                    Owner.Client.GetPrinterTraysAsync(currentPrinter.Name, currentPrinter.Name);
                 }
                 return false;
             }
