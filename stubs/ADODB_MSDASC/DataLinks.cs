@@ -1,6 +1,6 @@
 // Stand-in for the COM interop types of ADODB (ADO Connection) and MSDASC (OLE DB service
 // components: the "Data Link Properties" dialog), which exist only on Windows. They declare, as
-// late-bound COM interfaces, the members that 005_Manager's DbWatchViewModel.EditConnection calls;
+// late-bound COM interfaces, the members that Manager's DbWatchViewModel.EditConnection calls;
 // the objects themselves come from the Windows COM classes the Manager creates by CLSID. Where
 // COM is missing (here), that creation fails before any of these members is reached.
 using System.Runtime.InteropServices;

@@ -12,7 +12,7 @@ using Xunit;
 namespace Program.Tests
 {
 	/// <summary>
-	/// The management application's logic that runs without WPF (005_Manager): the web-service
+	/// The management application's logic that runs without WPF (Manager): the web-service
 	/// plug-in's description reader and call (WebService, Method, Soap), and the saved password.
 	/// </summary>
 	public class ManagerTests

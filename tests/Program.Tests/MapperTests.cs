@@ -8,7 +8,7 @@ using Xunit;
 namespace Program.Tests
 {
 	/// <summary>
-	/// The map designer's view models (004_Mapper), run without WPF: a map made through the
+	/// The map designer's view models (Mapper), run without WPF: a map made through the
 	/// new-file wizard is saved, opened again through DorvaRia and previewed on its sample.
 	/// </summary>
 	public class MapperTests : IDisposable

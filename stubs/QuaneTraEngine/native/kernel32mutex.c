@@ -1,5 +1,5 @@
 /*
- * Stand-in for the three kernel32 named-mutex calls of 003_SyvaTor/src/Common/NativeMethods.cs
+ * Stand-in for the three kernel32 named-mutex calls of SyvaTor/src/Common/NativeMethods.cs
  * (CreateMutex, WaitForSingleObject, ReleaseMutex), which Mono on Linux lacks. SyvaTor.dll.config
  * maps them here. A name gives one mutex in the process, owned by one thread at a time and taken
  * again by the same thread (as a Windows mutex); a release by a thread that does not own it fails.

@@ -2,7 +2,7 @@ namespace Dravenex.Helpers
 {
 	/// <summary>
 	/// WINDOWPLACEMENT structure of GetWindowPlacement/SetWindowPlacement (winuser.h), serialized
-	/// as XML by WindowPlacement (005_Manager/src/Dravenex/Helpers/PositionUtils.cs).
+	/// as XML by WindowPlacement (Manager/src/Dravenex/Helpers/PositionUtils.cs).
 	/// </summary>
 	[System.Serializable]
 	[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential)]

@@ -1,6 +1,6 @@
 // Out of every build: these licence enums of 005's generated client are the kernel's own
 // (their data contract namespace is KernelModel.PluginInterface); the one definition is
-// KernelModel.PluginInterface in 002_KernelModel, which the RemoteManager library references.
+// KernelModel.PluginInterface in KernelModel, which the RemoteManager library references.
 namespace Manager.RemoteManager
 {
     using System.CodeDom.Compiler;
