@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight.CommandWpf;
 using WcfLauncher.RemoteManager;
 using Manager.ViewModel;
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.IO;
@@ -136,7 +135,6 @@ namespace Manager
                     // Changing the drive replaces the tree with a single root for that drive and
                     // clears the file list.
                     folderTree.Items.Clear();
-                    _pendingItems.Clear();
 
                     TreeViewItem item = new TreeViewItem { Header = Drive, Tag = Drive };
                     // The placeholder child makes an expand arrow appear before the subfolders are
@@ -161,31 +159,14 @@ namespace Manager
             if (item?.Items.Count == 1 && item.Items[0] == _dummyNode)
             {
                 item.Items.Clear();
-                // Nodes waiting for a reply are kept, and each reply is added under the node
-                // whose path is the parent of the returned folders.
+                // The node is handed on as the request's user state, so each reply is added
+                // under the node that asked for it.
                 _curItem = item;
-                _pendingItems.Add(item);
-                Model.Client.GetDirectoryListAsync(item.Tag as string);
+                Model.Client.GetDirectoryListAsync(item.Tag as string, item);
             }
         }
 
         private TreeViewItem _curItem;
-
-        private readonly List<TreeViewItem> _pendingItems = new List<TreeViewItem>();
-
-        private TreeViewItem FindPendingItem(string parentPath)
-        {
-            string key = (parentPath ?? string.Empty).TrimEnd('\\');
-            foreach (TreeViewItem pending in _pendingItems)
-            {
-                string tag = ((pending.Tag as string) ?? string.Empty).TrimEnd('\\');
-                if (string.Compare(tag, key, StringComparison.InvariantCultureIgnoreCase) == 0)
-                {
-                    return pending;
-                }
-            }
-            return null;
-        }
 
         private void FolderTreeSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
         {
@@ -227,14 +208,9 @@ namespace Manager
             {
                 if (_curItem != null)
                 {
-                    TreeViewItem matched = null;
+                    TreeViewItem parent = e.UserState as TreeViewItem ?? _curItem;
                     foreach (string dir in e.Result)
                     {
-                        TreeViewItem parent = FindPendingItem(Path.GetDirectoryName(dir)) ?? _curItem;
-                        if (parent != _curItem || matched == null)
-                        {
-                            matched = parent;
-                        }
                         // The header shows the last path segment. For example, "C:\Jobs\Out" is
                         // shown as "Out".
                         TreeViewItem item = new TreeViewItem { Header = dir.Substring(dir.LastIndexOf('\\') + 1), Tag = dir };
@@ -256,10 +232,6 @@ namespace Manager
                                 item.IsExpanded = true;
                             }
                         }
-                    }
-                    if (matched != null)
-                    {
-                        _pendingItems.Remove(matched);
                     }
                 }
             }
