@@ -713,13 +713,8 @@ namespace DorvaRia
 		{
 			int baseArray = r.ReadInt16(); // Index
 			int c = r.ReadInt16() - baseArray + 1; // UBound
-			var ret = new object[c];
 			r.ReadBytes(6);
-			for (int i = 0; i < c; i++)
-			{
-				ret[i] = Read(r);
-			}
-			return ret;
+			return ReadElements(r, c);
 		}
 
 		private static object[] ReadElements(BinaryReader r, int c)
