@@ -167,6 +167,27 @@ namespace Program.Tests
 		}
 
 		[Fact]
+		public void StartInput_PortInUse_FailureGoesToLastError()
+		{
+			var busy = new TcpListener(IPAddress.Loopback, 0);
+			busy.Start();
+			try
+			{
+				var app = KernelTestHost.NewKernel(_data, "PriviNixTests");
+				var sentinel = app.Groups.Add("Line 1").Add("Labels");
+				var plugin = new PriviNix.Plugin();
+				plugin.Initialize(app, sentinel.Id);
+				plugin.Settings = new object[] { ((IPEndPoint)busy.LocalEndpoint).Port, 5, string.Empty, "127.0.0.1", new BitArray(3, true) };
+				plugin.StartInput(new CancellationTokenSource());
+				Assert.NotEmpty(plugin.LastError);
+			}
+			finally
+			{
+				busy.Stop();
+			}
+		}
+
+		[Fact]
 		public void Report_OnlyErrorsFlag_ProcessedJobSendsNoEventToClients()
 		{
 			var sentinel = NewSentinel(new BitArray(new[] { false, true, false }), out int port);

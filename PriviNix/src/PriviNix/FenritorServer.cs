@@ -97,12 +97,14 @@ namespace PriviNix
         }
 
         /// <summary>
-        /// Uruchamia wątek, który w pętli nasłuchuje nowe połączenai przychodzące z aplikacji klienckich
+        /// Uruchamia wątek, który w pętli nasłuchuje nowe połączenai przychodzące z aplikacji klienckich;
+        /// błąd otwarcia gniazda (np. zajęty port) trafia do wywołującego
         /// </summary>
         public void StartServer()
         {
             try
             {
+                Listener.Start(100);
                 Task.Factory.StartNew(Start, CancellationToken);
             }
             catch (AggregateException)
@@ -112,23 +114,26 @@ namespace PriviNix
 
         public void StopServer(IKernel kernel, string sentinel, string name)
         {
-            for (int i = 0; i < Connections.Count; i++)
+            lock (Connections)
             {
-                //wysyłamy wiadomość close z kodem powodu zamknięcia połaczenia - dwa, a następnie zamykamy gniazdo
-                try
+                for (int i = 0; i < Connections.Count; i++)
                 {
-                    Message tmp = new Message() { Command = 3, Param1 = 2, Param2 = 0 };
-                    Connections[i].Socket.Send(tmp.GetStream(), tmp.GetStream().Length, SocketFlags.None);
-                    Connections[i].Socket.Shutdown(SocketShutdown.Both);
+                    //wysyłamy wiadomość close z kodem powodu zamknięcia połaczenia - dwa, a następnie zamykamy gniazdo
+                    try
+                    {
+                        Message tmp = new Message() { Command = 3, Param1 = 2, Param2 = 0 };
+                        Connections[i].Socket.Send(tmp.GetStream(), tmp.GetStream().Length, SocketFlags.None);
+                        Connections[i].Socket.Shutdown(SocketShutdown.Both);
+                    }
+                    catch (Exception e)
+                    {
+                        kernel.OnLogEvent(sentinel, name, 
+                            string.Format("Socket close error with '{0}'", e.Message), EventType.Debug);
+                    }
                 }
-                catch (Exception e)
-                {
-                    kernel.OnLogEvent(sentinel, name, 
-                        string.Format("Socket close error with '{0}'", e.Message), EventType.Debug);
-                }
-            }
 
-            Connections.Clear();
+                Connections.Clear();
+            }
             Listener.Stop();
         }
 
@@ -142,7 +147,7 @@ namespace PriviNix
 
         public void SendAll(FenritorClientConnection connection, byte[] buffer)
         {
-            if (connection.Socket.Connected || connection.IsLogined)
+            if (connection.Socket.Connected)
             {
                 try
                 {
@@ -150,7 +155,7 @@ namespace PriviNix
                 }
                 catch (SocketException e)
                 {
-                    Connections.Remove(connection);
+                    lock (Connections) Connections.Remove(connection);
                     Error = e.SocketErrorCode;
                     Trace.WriteLine(e.Message);
                 }
@@ -161,7 +166,6 @@ namespace PriviNix
         {
             try
             {
-                Listener.Start(100);
                 while (true)
                 {
                     AllDone.Reset();
@@ -195,7 +199,7 @@ namespace PriviNix
             Task.Factory.StartNew(
                delegate
                {
-                   Connections.Add(connection);
+                   lock (Connections) Connections.Add(connection);
                });
 
             if (connection.Socket != null)
@@ -213,7 +217,7 @@ namespace PriviNix
             if (!IsSocketConnected(data.Socket))
             {
                 data.Kill();
-                Connections.Remove(data);
+                lock (Connections) Connections.Remove(data);
                 return;
             }
 
@@ -290,9 +294,11 @@ namespace PriviNix
                 // odczytujemy kolejne dane
                 data.Socket.BeginReceive(data.Buffer, data.DataOffset, data.Socket.Available, SocketFlags.None, ReadCallBack, data);
             }
-            // it is safe to ignore it
+            // połączenia, którego nie da się już czytać, nie zostawiamy na liście
             catch (Exception)
             {
+                data.Kill();
+                lock (Connections) Connections.Remove(data);
             }
         }
 

@@ -8,6 +8,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Xml;
@@ -178,14 +179,23 @@ namespace PriviNix
         #region IPluginInput
 
         /// <summary>
-        /// Uruchamia serwer; zatrzymanie tokenu zamyka połączenia i gniazdo nasłuchujące
+        /// Uruchamia serwer; zatrzymanie tokenu zamyka połączenia i gniazdo nasłuchujące.
+        /// Gdy gniazdo nie da się otworzyć, błąd trafia do LastError i do dziennika wartownika
         /// </summary>
         public Task StartInput(CancellationTokenSource cancellation)
         {
             server = new FenritorServer(IPAddress.Parse(Address), Port, cancellation.Token);
             server.OnNewClientLogins += OnClientLogins;
             server.OnNewJobReceived += OnJobReceived;
-            server.StartServer();
+            try
+            {
+                server.StartServer();
+            }
+            catch (SocketException e)
+            {
+                LastError = e.Message;
+                kernel.OnLogEvent(sentinel, Name, LastError, EventType.SentinelError);
+            }
 
             cancellation.Token.Register(() => StopServer(sentinel));
 
@@ -261,9 +271,12 @@ namespace PriviNix
         {
             if (server != null)
             {
-                foreach (FenritorClientConnection client in server.Connections.Where(c => c.IsLogined).ToList())
+                lock (server.Connections)
                 {
-                    server.SendAnswer(client, ReportCommand, (int)type, 0, module, message);
+                    foreach (FenritorClientConnection client in server.Connections.Where(c => c.IsLogined).ToList())
+                    {
+                        server.SendAnswer(client, ReportCommand, (int)type, 0, module, message);
+                    }
                 }
             }
 
