@@ -147,7 +147,7 @@ internal sealed class Inflator
                 if (storedRemaining > 0)
                 {
                     int length = Math.Min(count, storedRemaining);
-                    bits.ReadBytes(buffer, offset, length);
+                    length = bits.ReadBytes(buffer, offset, length);
                     window.WriteBytes(buffer, offset, length);
                     storedRemaining -= length;
                     count -= length;
@@ -363,10 +363,11 @@ internal sealed class Inflator
             bitBuffer = 0u;
         }
 
-        internal void ReadBytes(byte[] buffer, int offset, int count)
+        internal int ReadBytes(byte[] buffer, int offset, int count)
         {
             int read = stream.Read(buffer, offset, count);
             Position += read << 3;
+            return read;
         }
     }
 

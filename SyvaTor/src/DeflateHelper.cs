@@ -187,7 +187,7 @@ internal sealed class DeflateHelper
                 if (storedRemaining > 0)
                 {
                     int length = Math.Min(count, storedRemaining);
-                    reader.ReadBytes(buffer, offset, length);
+                    length = reader.ReadBytes(buffer, offset, length);
                     window.WriteBytes(buffer, offset, length);
                     storedRemaining -= length;
                     offset += length;
@@ -471,10 +471,11 @@ internal sealed class DeflateHelper
             bitBuffer = 0u;
         }
 
-        internal void ReadBytes(byte[] buffer, int offset, int count)
+        internal int ReadBytes(byte[] buffer, int offset, int count)
         {
             int read = stream.Read(buffer, offset, count);
             BitPosition += read << 3;
+            return read;
         }
     }
 
