@@ -14,16 +14,16 @@ namespace KernelModel.KernelObjects
         /// </summary>
         public TValue Value(TKey key)
         {
-            if (!ContainsKey(key))
+            lock (_synk)
             {
-                lock (_synk)
+                if (!ContainsKey(key))
                 {
                     Add(key, new TValue());
                 }
-            }
 
-            TryGetValue(key, out var value);
-            return value;
+                TryGetValue(key, out var value);
+                return value;
+            }
         }
     }
 }
