@@ -60,11 +60,12 @@ namespace SyvaTor.QuaneTra
         private static extern int VariantClear(IntPtr variant);
 
         /// <summary>
-        /// Releases a COM object's runtime wrapper; a managed dispatch object has none to release.
+        /// Releases a COM object's runtime wrapper; a managed dispatch object, or a null one (a list
+        /// the engine didn't give), has none to release.
         /// </summary>
         public static int Release(object o)
         {
-            return Marshal.IsComObject(o) ? Marshal.ReleaseComObject(o) : 0;
+            return o != null && Marshal.IsComObject(o) ? Marshal.ReleaseComObject(o) : 0;
         }
 
         // Helpers:
