@@ -9,7 +9,8 @@ namespace Manager.ViewModel
 {
     /// <summary>
     /// Owns the e-mail report settings for one module and sentinel; it shows defaults until the
-    /// service replies, then swaps in a new settings view model.
+    /// service replies to its own request, then swaps in a new settings view model, or none when
+    /// the call failed.
     /// </summary>
     public class FenritorEmailReportViewModel : ViewModelBase
     {
@@ -31,7 +32,7 @@ namespace Manager.ViewModel
             _settings = new FenritorEmailReportSettingsViewModel(this, new EmailReportSettings());
 
             Owner.Client.GetFenritorEmailReportSettingsCompleted += GetFenritorEmailReportSettingsCompleted;
-            Owner.Client.GetFenritorEmailReportSettingsAsync(module, _sentinel);
+            Owner.Client.GetFenritorEmailReportSettingsAsync(module, _sentinel, this);
         }
 
         public MainViewModel Owner { get; private set; }
@@ -62,9 +63,16 @@ namespace Manager.ViewModel
 
         private void GetFenritorEmailReportSettingsCompleted(object sender, GetFenritorEmailReportSettingsCompletedEventArgs arguments)
         {
-            // On error the defaults stay in place and nothing is reported.
+            if (arguments.UserState != this)
+            {
+                return;
+            }
+            Owner.Client.GetFenritorEmailReportSettingsCompleted -= GetFenritorEmailReportSettingsCompleted;
+            // On error no settings are shown, so OK stays disabled and the defaults can't be saved
+            // over the service's settings.
             if (arguments.Error != null)
             {
+                Settings = null;
                 return;
             }
             Settings = new FenritorEmailReportSettingsViewModel(this, arguments.Result);
